@@ -47,6 +47,13 @@ namespace EldaLor.BaseModule
         /// </summary>
         CanOrig = 32,
         CanDest = 64,
-        IncClosed = 128
+        IncClosed = 128,
+        /// <summary>
+        /// OrganizationTree.GetStores 取店范围用的名称：下级公司、所有下级、上级公司、所有上级的门店
+        /// </summary>
+        ChildStore = DownDirect,
+        ChildOrg = DownAll,
+        UpStore = UpDirect,
+        UpOrg = UpAll
     }
 }

@@ -1,0 +1,20 @@
+namespace EldaLor.CommonConfig
+{
+    /// <summary>
+    /// 全局会话信息：当前子系统、登录用户、门店、经销商、账套
+    /// </summary>
+    public static class CommonGlobal
+    {
+        /// <summary>
+        /// 当前子系统编号（TSysSystemInfo.SubSys）
+        /// </summary>
+        public static int CurrentSubSystem;
+
+        public static string UserId;
+        public static string UserName;
+        public static string StoreId;
+        public static string StoreName;
+        public static string BuyerId;
+        public static string BuyerName;
+    }
+}

@@ -1,0 +1,12 @@
+using EldaLor.ServerDataModels;
+
+namespace EldaLor.ItfLogicEntity
+{
+    /// <summary>
+    /// 系统参数
+    /// </summary>
+    public interface ISysParameter
+    {
+        MySysParameterData GetDataAll_TSysParm();
+    }
+}
