@@ -7,19 +7,16 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using EldaLor.BaseModule;
-using EldaLor.BaseModule.SharedData;
+using static EldaLor.BaseModule.SharedData;
 using EldaLor.CommonConfig;
 using EldaLor.DataInvokeTool;
-using EldaLor.ExcelOperation;
 using EldaLor.ModuleItfs;
 using EldaLor.ModuleServiceFramework;
 using EldaLor.ServerDataModels;
 using EldaLor.UtilityLibrary;
 using WeifenLuo.WinFormsUI.Docking;
 using Blink.SocketLibrary;
-using pos.UIAccess;
 using pos.Win32UICommon;
-using pos.Win32Print;
 using pos.Win32Print.PrintForms;
 using pos.Win32UIOnOperate;
 using pos.ClientLogic;
@@ -1237,7 +1234,7 @@ namespace EldaLor.UIFramework
             // 
             this.menuWindowCascade.Name = "menuWindowCascade";
             resources.ApplyResources(this.menuWindowCascade, "menuWindowCascade");
-            this.menuWindowCascade.Click += new System.EventHandler(this.menuSystemPrintSet_Click);
+            this.menuWindowCascade.Click += new System.EventHandler(this.cascadeToolStripMenuItem_Click);
             // 
             // menuWindowTileVertical
             // 

@@ -11,7 +11,6 @@ using EldaLor.UIFramework;
 using pos.ClientConfig;
 
 using pos.WinWSProxy;
-using pos.Win32DexReport;
 using pos.WinFacade;
 using pos.WinFacade.WFForms;
 using pos.WinFacade.posForms;

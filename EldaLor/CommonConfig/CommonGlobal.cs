@@ -16,5 +16,15 @@ namespace EldaLor.CommonConfig
         public static string StoreName;
         public static string BuyerId;
         public static string BuyerName;
+
+        /// <summary>
+        /// 当前账套名称
+        /// </summary>
+        public static string CurrentDbName;
+
+        /// <summary>
+        /// 客户名称
+        /// </summary>
+        public static string ClientName;
     }
 }

@@ -11,6 +11,14 @@ namespace EldaLor.LogLibrary
     {
         private static readonly object lockobj = new object();
 
+        /// <summary>
+        /// 日志文件
+        /// </summary>
+        public static string LogFile
+        {
+            get { return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RunLog.txt"); }
+        }
+
         public void WriteLog(string message, Exception ex, object context)
         {
             string text = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + " " + message;
@@ -18,7 +26,7 @@ namespace EldaLor.LogLibrary
             if (null != ex) text += Environment.NewLine + ex;
             lock (lockobj)
             {
-                File.AppendAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RunLog.txt"), text + Environment.NewLine);
+                File.AppendAllText(LogFile, text + Environment.NewLine);
             }
         }
     }

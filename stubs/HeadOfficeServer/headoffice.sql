@@ -55,18 +55,20 @@ insert into TSysUserDataPri values ('ADMIN', 'P004', 'F01', 1);
 insert into TSysUserDataPri values ('U01', 'P001', 'S01', 0);
 insert into TSysUserDataPri values ('U01', 'P001', 'S02', 1);
 
--- Menu directories of the subsystems (SubSys 8 = POS). TSysRolePri rows above grant them to roles.
+-- Menu directories of the subsystems (SubSys 8 = POS): folders have IsNode = 0; an entry (IsNode = 1) names the
+-- form it opens in FormName (type name, assembly). TSysRolePri rows grant entries to roles.
 create table TSysSystemInfo (SubSys int primary key, SysName varchar(50));
 create table TSysDir (DirId varchar(20) primary key, DirName varchar(50), ParentDir varchar(20), DirLevel int default 0,
-  ShowOrder int default 0, ShowIco varchar(50) default '', SubSys int, IsNode int default 1);
+  ShowOrder int default 0, ShowIco varchar(50) default '', SubSys int, IsNode int default 1, FormName varchar(200));
 create table TSysFavorite (UserId varchar(20), TreeId varchar(20), primary key (UserId, TreeId));
 
 insert into TSysSystemInfo values (1, '总部管理系统');
 insert into TSysSystemInfo values (8, 'POS前台系统');
-insert into TSysDir values ('A08', '前台业务', '', 0, 1, '', 8, 0);
-insert into TSysDir values ('A0801', '小票查询', 'A08', 1, 1, '', 8, 1);
-insert into TSysDir values ('A0802', 'VIP卡管理', 'A08', 1, 2, '', 8, 1);
-insert into TSysDir values ('A0803', '销售退货', 'A08', 1, 3, '', 8, 1);
+insert into TSysDir values ('A00', 'POS前台', '', 0, 0, '', 8, 0, null);
+insert into TSysDir values ('A08', '前台业务', 'A00', 1, 1, '', 8, 0, null);
+insert into TSysDir values ('A0801', '小票查询', 'A08', 2, 1, '', 8, 1, 'pos.WinFacade.QueryRefNo, pos.WinFacade');
+insert into TSysDir values ('A0802', 'VIP卡管理', 'A08', 2, 2, '', 8, 1, 'pos.Win32UIOnOperate.TDefVipListForm, pos.Win32UIOnOperate');
+insert into TSysDir values ('A0803', '销售退货', 'A08', 2, 3, '', 8, 1, 'pos.Win32UIOnOperate.TBusSalRetListForm, pos.Win32UIOnOperate');
 insert into TSysRolePri values ('R01', 'A0801', 1);
 insert into TSysRolePri values ('R01', 'A0802', 1);
 insert into TSysRolePri values ('R01', 'A0803', 1);
