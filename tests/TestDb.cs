@@ -9,18 +9,41 @@ using Xunit;
 namespace Program.Tests
 {
     /// <summary>
-    /// Test databases: each is built from the shipped schema in a new temporary folder, which the settings'
-    /// |DataDirectory| then points at.
+    /// Test databases and settings: the databases are built from the shipped schema files in a new temporary folder,
+    /// which the settings' |DataDirectory| then points at; the settings files are the shipped ones, copied beside the
+    /// test assembly where the programs look for them.
     /// </summary>
     public static class TestDb
     {
+        public static string BaseDir
+        {
+            get { return AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/') + "/"; }
+        }
+
         public static string CreateHeadOffice()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "pos-tests-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+            string dir = Path.Combine(Path.GetTempPath(), "pos-tests-" + Guid.NewGuid().ToString("N")) + "/";
             Directory.CreateDirectory(dir);
             UseDataDirectory(dir);
             File.WriteAllBytes(dir + "headoffice.db", new byte[0]);
-            DirectDbHelper.ExecuteNonQuery(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "headoffice.sql")), CommandType.Text);
+            DirectDbHelper.ExecuteNonQuery(File.ReadAllText(BaseDir + "headoffice.sql"), CommandType.Text);
+            return dir;
+        }
+
+        /// <summary>
+        /// A head-office and a store database in a new data folder, and fresh copies of the shipped settings files.
+        /// </summary>
+        public static string CreateAll()
+        {
+            string dir = CreateHeadOffice();
+            File.WriteAllBytes(dir + "store.db", new byte[0]);
+            pos.ClientDataAccess.OleDbHelp.Db.ExecuteNonQuery(File.ReadAllText(BaseDir + "store.sql"), CommandType.Text);
+            foreach (string file in new[] { "AppConfig.xml", "PosConfig.xml" })
+            {
+                File.Copy(BaseDir + "shipped/" + file, BaseDir + file, true);
+            }
+            File.Delete(BaseDir + "CustomConfig.xml");
+            File.Delete(BaseDir + "FormColor.xml");
             return dir;
         }
 

@@ -1,0 +1,119 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+
+namespace Program.Tests
+{
+    /// <summary>
+    /// Drives the program's own windows while they run their message loops: a timer on the UI thread answers each
+    /// message box (recording its text) and runs the next step once it reports that it could act. Steps run as posted
+    /// messages, outside the timer's tick, so that a dialog a step opens still gets the next ticks.
+    /// </summary>
+    public sealed class FormDriver : IDisposable
+    {
+        private readonly Timer timer = new Timer { Interval = 100 };
+        private readonly List<Func<bool>> steps;
+
+        /// <summary>Texts of the message boxes answered so far.</summary>
+        public readonly List<string> Messages = new List<string>();
+
+        /// <summary>The answer given to the next message boxes.</summary>
+        public DialogResult Answer = DialogResult.Yes;
+
+        /// <summary>A step's exception, or the timeout; the program's windows are then closed.</summary>
+        public Exception Error;
+
+        private readonly DateTime deadline = DateTime.Now.AddSeconds(60);
+        private readonly Control poster = new Control();
+        private bool posted;
+
+        /// <summary>The driver of the windows now running.</summary>
+        public static FormDriver Current;
+
+        public FormDriver(params Func<bool>[] steps)
+        {
+            Current = this;
+            // A quit message that an earlier run of the program left behind would end the next message loop at once.
+            Application.DoEvents();
+            this.steps = new List<Func<bool>>(steps);
+            poster.CreateControl();
+            timer.Tick += Tick;
+            timer.Start();
+        }
+
+        /// <summary>Throws a step's exception; fails if a step did not run.</summary>
+        public void Check()
+        {
+            if (Error != null) throw new Exception("step failed", Error);
+            Xunit.Assert.True(steps.Count == 0, steps.Count + " steps did not run");
+        }
+
+        private void Tick(object sender, EventArgs e)
+        {
+            foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+            {
+                if (form.GetType().Name == "MessageBoxForm")
+                {
+                    Messages.Add(Get<string>(form, "msgbox_text"));
+                    form.DialogResult = Answer;
+                    return;
+                }
+            }
+            // A step may open a modal dialog, whose loop runs the next steps; it is taken off the list while it runs.
+            if (steps.Count == 0 || Error != null || posted) return;
+            Func<bool> step = steps[0];
+            steps.RemoveAt(0);
+            posted = true;
+            poster.BeginInvoke((MethodInvoker)delegate
+            {
+                posted = false;
+                try
+                {
+                    if (DateTime.Now > deadline) throw new TimeoutException("the windows did not reach the step");
+                    if (!step())
+                    {
+                        steps.Insert(0, step);
+                    }
+                }
+                catch (Exception ex)
+                {
+                    Error = ex;
+                    Application.Exit();
+                }
+            });
+        }
+
+        public static T Find<T>() where T : Form
+        {
+            return Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+        }
+
+        public static T Get<T>(object owner, string field)
+        {
+            for (Type t = owner.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo fi = t.GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (fi != null) return (T)fi.GetValue(owner);
+            }
+            throw new ArgumentException(field);
+        }
+
+        /// <summary>Sets the text of a control field and clicks a button field of the form.</summary>
+        public static void Fill(Form form, string button, params string[] fieldTexts)
+        {
+            for (int i = 0; i < fieldTexts.Length; i += 2)
+            {
+                Get<Control>(form, fieldTexts[i]).Text = fieldTexts[i + 1];
+            }
+            Get<Button>(form, button).PerformClick();
+        }
+
+        public void Dispose()
+        {
+            timer.Dispose();
+            poster.Dispose();
+        }
+    }
+}
