@@ -8,7 +8,6 @@ using pos.WinWSProxy;
 using pos.WinFacade;
 using pos.Win32UICommon;
 using pos.ServerDataModel;
-using pos.Win32UIOnReport;
 using pos.Win32UIOnOperate.ServerAccessEntity;
 using pos.Win32UIOnOperate.SosFroms;
 

@@ -1,4 +1,3 @@
-using EldaLor.DExWinLibrary;
 using EldaLor.UtilityLibrary;
 using pos.ClientConfig;
 using pos.ClientDataAccess;

@@ -8,7 +8,6 @@ using pos.ClientLogic;
 using pos.ClientConfig;
 using pos.ClientEntity;
 using pos.Win32UICommon;
-using pos.Win32UIOnReport;
 using pos.WinWSProxy;
 
 namespace pos.Win32UIOnOperate

@@ -21,10 +21,8 @@ using Interface;
 using System.IO;
 
 
-using pos.Win32UIOnReport.ReportForms;
 using pos.WinWSProxy;
 using pos.WinFacade.TryVip.PosFormsLocal;
-using pos.WinFacade.Properties;
 
 namespace pos.WinFacade
 {
@@ -1689,7 +1687,7 @@ INSERT INTO TDefCardLog(CardNo,LogDate,Active,Creater,CreateDate,Memo) VALUES ('
                                 }
 
                                 #region
-                                string strDBCon = @"Driver={MySQL ODBC 5.1 Driver};Server=203.0.113.10;Database=posdata;Port=3306;User=dalritia;Password=<password>;OPTION=3";
+                                string strDBCon = XmlAppConfig.MallOdbcConnection;
                                 OdbcConnection odbConn = null;
                                 OdbcCommand odCommand = null;
                                 try

@@ -1,4 +1,3 @@
-using System;
 using EldaLor.CommonFunction;
 
 namespace EldaLor.DataInvokeTool
@@ -17,7 +16,7 @@ namespace EldaLor.DataInvokeTool
                 case DataInvokeMode.BusinessLogicLayer:
                     return (T)new DataEntityProxy(typeof(T)).GetTransparentProxy();
                 default:
-                    throw new NotSupportedException("不支持的数据访问方式：" + mode);
+                    return (T)new WebInvokeProxy(typeof(T)).GetTransparentProxy();
             }
         }
     }
