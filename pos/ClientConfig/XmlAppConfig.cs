@@ -41,6 +41,10 @@ namespace pos.ClientConfig
         /// </summary>
         public static int IsUserInterSCLO;
         /// <summary>
+        /// 海鼎商场系统主机地址，以“/”结尾
+        /// </summary>
+        public static string SCLOServerURL;
+        /// <summary>
         /// 商场数据库的ODBC连接串
         /// </summary>
         public static string MallOdbcConnection;
@@ -75,6 +79,7 @@ namespace pos.ClientConfig
                 ClientType = XmlConfigFile.Get(doc, "ClientType", "");
                 IsUserInter = int.Parse(XmlConfigFile.Get(doc, "IsUserInter", "0"));
                 IsUserInterSCLO = int.Parse(XmlConfigFile.Get(doc, "IsUserInterSCLO", "0"));
+                SCLOServerURL = XmlConfigFile.Get(doc, "SCLOServerURL", "");
                 MallOdbcConnection = XmlConfigFile.Get(doc, "MallOdbcConnection", "");
                 InitPayTypeSCLO = bool.Parse(XmlConfigFile.Get(doc, "InitPayTypeSCLO", "False"));
                 StoreNo = XmlConfigFile.Get(doc, "StoreNo", "");

@@ -10,8 +10,9 @@ SUDO=""
 OUT_DIR="${RECEIPT_PDF_DIR:-/var/spool/cups-pdf/receipts}"
 QUEUE=PDF
 
-# 1. Packages: CUPS, the cups-pdf backend, pdftotext, a font with Chinese glyphs.
-PKGS="cups printer-driver-cups-pdf poppler-utils fonts-wqy-microhei"
+# 1. Packages: CUPS, the cups-pdf backend, pdftotext, a font with Chinese glyphs (Droid Sans Fallback: CJK only,
+#    so Latin comes from another font and the PDF keeps all text; with a font holding both, Ghostscript drops some).
+PKGS="cups printer-driver-cups-pdf poppler-utils fonts-droid-fallback"
 missing=""
 for p in $PKGS; do
     dpkg-query -W -f='${Status}' "$p" 2>/dev/null | grep -q "install ok installed" || missing="$missing $p"
