@@ -23,7 +23,8 @@ if [ -n "$missing" ]; then
     $SUDO apt-get install -y --no-install-recommends $missing
 fi
 
-# 2. cups-pdf: every job, whoever sends it, goes to one known folder, named after the job title.
+# 2. cups-pdf: every job, whoever sends it, goes to one known folder as job_<job id>-<title>.pdf (Mono sends the
+#    title "Untitled").
 CONF=/etc/cups/cups-pdf.conf
 $SUDO mkdir -p "$OUT_DIR"
 $SUDO chmod 1777 "$OUT_DIR"
@@ -56,6 +57,8 @@ if ! lpstat -p "$QUEUE" >/dev/null 2>&1; then
 fi
 $SUDO cupsenable "$QUEUE"
 $SUDO cupsaccept "$QUEUE"
+# the system default too: a POS with no receipt printer set prints here as well
+$SUDO lpadmin -d "$QUEUE"
 for i in $(seq 1 30); do
     lpstat -p "$QUEUE" 2>/dev/null | grep -q "$QUEUE" && break
     sleep 1
