@@ -4,7 +4,7 @@ using System.Xml;
 namespace pos.ClientConfig
 {
     /// <summary>
-    /// POS设置（PosConfig.xml）：收银机号、小票单号前缀、统一价格、盘点
+    /// POS设置（PosConfig.xml）：收银机号、小票起始流水号、统一价格、盘点、小票打印机与备注
     /// </summary>
     public static class XmlPosConfig
     {
@@ -17,7 +17,7 @@ namespace pos.ClientConfig
 
         public static string POSNo;
         /// <summary>
-        /// 本地小票单号前缀
+        /// 本地小票的起始流水号，其位数即流水号的位数
         /// </summary>
         public static string RetailPrefixNo;
         /// <summary>

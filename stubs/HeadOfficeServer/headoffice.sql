@@ -144,3 +144,106 @@ insert into TDefPayWay values ('02', '银行卡');
 insert into TDefPayWay values ('03', '储值卡');
 insert into TSysReportList values ('RPT01', '零售小票', 'A0801');
 insert into TSysReportFormats values ('RPT01', 'F1', '标准小票');
+
+-- Sales returns of a store (Orig) to another store (Dest): headers and lines. Dates are text: BillDate 'yyyy-MM-dd',
+-- the stamps 'yyyy-MM-dd HH:mm:ss', OpDate as the client writes it. Checked = approved, Charged = posted to the stock
+-- (once), Abolished = cancelled; ModifyDate stamps the last change of what the approval covers (BillDate, Orig, Dest,
+-- ReturnType, the lines' Sku and PreQty): a bill changed after its CheckDate cannot be posted. Return types (Stopped = 1:
+-- not offered for new bills); bill numbers: the prefix in TSysBillIdGen, a sequence per store and day in
+-- TSysBillIdStore; the buyers' return prices of styles (else the style's DPrice).
+create table TBusSalRet (MasterId varchar(30) primary key, BillDate varchar(10), Orig varchar(20), Dest varchar(20),
+  ReturnType varchar(10), Remark varchar(200), Opr varchar(20), OpDate varchar(30), Checked int default 0,
+  Checker varchar(20), CheckDate varchar(19), Charged int default 0, Charger varchar(20), ChargeDate varchar(19),
+  Accepted int default 0, Accepter varchar(20), AcceptDate varchar(19), Abolished int default 0, ModifyDate varchar(19));
+create table TBusSalRetDt (MasterId varchar(30), Sku varchar(30), PreQty int default 0, QtyOut int default 0,
+  QtyIn int default 0, FobOut decimal(12,2) default 0, FobIn decimal(12,2) default 0, DPrice decimal(12,2) default 0,
+  FPrice decimal(12,2) default 0, primary key (MasterId, Sku));
+create view VDefSaleRetType as
+  select '01' RetType, '正常退货' RetTypeName, 0 Stopped union select '02', '次品退货', 0
+  union select '03', '换季退货', 0 union select '09', '其他退货', 1;
+create table TSysBillIdStore (BillType varchar(20), Store varchar(20), BillDate varchar(8), CurrentNo int default 0,
+  primary key (BillType, Store, BillDate));
+create table TDefBuyerStylePrice (BuyerId varchar(20), Style varchar(20), RetPrice decimal(12,2),
+  primary key (BuyerId, Style));
+
+insert into TSysBillIdGen values ('TBusSalRet', 'TH', 0);
+insert into TDefBuyerStylePrice values ('B01', 'ST001', 79);
+insert into TBusSalRet values ('THS0120261201001', '2026-12-01', 'S01', 'S02', '03', '换季退回', 'ADMIN',
+  '2026-12-01 10:00:00', 1, 'E01', '2026-12-01 15:00:00', 0, null, null, 0, null, null, 0, '2026-12-01 10:00:00');
+insert into TBusSalRet values ('THS0120261205001', '2026-12-05', 'S01', 'S02', '02', '次品', 'ADMIN',
+  '2026-12-05 09:30:00', 0, null, null, 0, null, null, 0, null, null, 0, '2026-12-05 09:30:00');
+insert into TBusSalRetDt values ('THS0120261201001', 'ST00101M', 3, 0, 0, 0, 0, 99, 99);
+insert into TBusSalRetDt values ('THS0120261201001', 'ST00201L', 1, 0, 0, 0, 0, 399, 399);
+insert into TBusSalRetDt values ('THS0120261205001', 'ST00102M', 2, 0, 0, 0, 0, 99, 99);
+
+-- Store stock by SKU: posting a sales return takes QtyOut from the origin and adds QtyIn to the destination.
+-- The stores' last upload through the transfer tool.
+create table TAccStock (Store varchar(20), Sku varchar(30), Qty int default 0, primary key (Store, Sku));
+create table TSysStoreUpDate (Store varchar(20) primary key, LastUpDate varchar(19));
+
+insert into TAccStock values ('S01', 'ST00101M', 20);
+insert into TAccStock values ('S01', 'ST00201L', 5);
+insert into TAccStock values ('S02', 'ST00101M', 4);
+
+-- VIP cards (valid 0 not activated, 1 valid, 2 invalid; dates text 'yyyy-MM-dd'), their types and sexes. Member cards
+-- (tdefcard: baseamt the balance) and stored-value cards (tbusdeposit by customerno: amount deposited, useamount spent)
+-- with their logs; recharge records (Status 0 entered, 1 approved), shown with the holder by TDefCardValueView.
+create table TDefVipType (VipType varchar(10) primary key, VipTypeName varchar(50), Grade int default 0,
+  Discount decimal(8,4) default 1);
+create view VDefSex as select '0' Sex, '女' SexName union select '1', '男';
+create table TDefVip (CardNo varchar(30) primary key, VipName varchar(50), VipType varchar(10), Sex varchar(2),
+  Store varchar(20), valid int default 0, ValidDate varchar(10), IdNo varchar(30), Birthday varchar(10), Age int,
+  Phone varchar(30), Mobil varchar(30), Email varchar(50), Address varchar(100), Password varchar(50) default '',
+  CreateDate varchar(19), Memo varchar(200));
+create table tdefcard (cardno varchar(30) primary key, baseamt decimal(14,2) default 0, CreateDate varchar(19));
+create table TDefCardLog (LogId integer primary key, CardNo varchar(30), LogDate varchar(19), Active varchar(20),
+  Creater varchar(20), CreateDate varchar(19), Memo varchar(200), Amt decimal(14,2));
+create table tbusdeposit (customerno varchar(30) primary key, amount decimal(14,2) default 0,
+  useamount decimal(14,2) default 0);
+create table TBusDepositLog (LogId integer primary key, CardNo varchar(30), LogDate varchar(19), Active varchar(20),
+  Creater varchar(20), CreateDate varchar(19), Memo varchar(200), Amt decimal(14,2));
+create table TDefCardValue (Id integer primary key, CardNo varchar(30), Status int default 0, LogDate varchar(19),
+  AmtShou decimal(14,2) default 0, AmtChong decimal(14,2) default 0, ScoreSong int default 0, Creater varchar(20),
+  CreateDate varchar(19), Checker varchar(20), CheckDate varchar(19), Memo varchar(200));
+create view TDefCardValueView as
+  select a.Id, a.Status, case a.Status when 1 then '已审核' else '未审核' end as StatusName, a.CardNo,
+  b.VipName as VIPName, a.LogDate, a.AmtShou, a.AmtChong, a.ScoreSong, a.Creater, a.CreateDate, a.Checker,
+  a.CheckDate, a.Memo
+  from TDefCardValue a left join TDefVip b on a.CardNo = b.CardNo;
+
+insert into TDefVipType values ('01', '普通卡', 1, 0.95);
+insert into TDefVipType values ('02', '金卡', 2, 0.88);
+insert into TDefVip values ('V0001', '陈小姐', '02', '0', 'S01', 1, '2027-12-31', '', '1990-05-01', 36, '021-6000001',
+  '13900000001', 'chen@example.com', '', '1234', '2026-01-10 10:00:00', '会员卡');
+insert into TDefVip values ('V0002', '周先生', '01', '1', 'S01', 1, '2027-06-30', '', '1985-08-15', 41, '', '13900000002',
+  '', '', '', '2026-02-01 11:00:00', '储值卡');
+insert into TDefVip values ('V0003', '吴小姐', '01', '0', 'S01', 0, '2027-12-31', '', '1998-03-20', 28, '', '13900000003',
+  '', '', '', '2026-11-20 16:00:00', '');
+insert into TDefVip values ('V0004', '郑先生', '01', '1', 'S01', 2, '2025-12-31', '', '1970-11-11', 56, '', '13900000004',
+  '', '', '', '2024-01-05 09:00:00', '');
+insert into TDefVip values ('V1001', '钱小姐', '02', '0', 'S02', 1, '2027-12-31', '', '1992-07-07', 34, '', '13900001001',
+  '', '', '', '2026-03-03 12:00:00', '');
+insert into TDefVip values ('V1002', '孙先生', '01', '1', 'S02', 0, '2027-12-31', '', '2000-01-01', 26, '', '13900001002',
+  '', '', '', '2026-12-01 12:00:00', '');
+insert into TDefVip values ('V1003', '李小姐', '01', '0', 'S02', 2, '2025-06-30', '', '1988-12-12', 38, '', '13900001003',
+  '', '', '', '2023-06-30 12:00:00', '');
+insert into tdefcard values ('V0001', 500, '2026-01-10 10:00:00');
+insert into TDefCardLog values (1, 'V0001', '2026-01-10 10:00:00', '充值', 'ADMIN', '2026-01-10 10:00:00', '开卡充值', 500);
+insert into TDefCardValue values (1, 'V0001', 1, '2026-01-10 10:00:00', 500, 500, 0, 'ADMIN', '2026-01-10 10:00:00',
+  'ADMIN', '2026-01-10 10:00:00', '开卡充值');
+insert into tbusdeposit values ('V0002', 1000, 200);
+insert into TBusDepositLog values (1, 'V0002', '2026-02-01 11:00:00', '存款', 'ADMIN', '2026-02-01 11:00:00', '开卡存款', 1000);
+
+-- Messages from head office to users (IsRead 1 once read).
+create table TDefMsg (MsgId integer primary key, Sender varchar(20), Receiver varchar(20), Title varchar(100),
+  Content varchar(500), SendDate varchar(19), IsRead int default 0, ReadDate varchar(19));
+
+insert into TDefMsg values (1, 'HQ', 'ADMIN', '盘点通知', '请于月底前完成门店盘点。', '2026-12-10 09:00:00', 0, null);
+insert into TDefMsg values (2, 'HQ', 'ADMIN', '新品到店', '秋冬新款已发货。', '2026-11-01 09:00:00', 1, '2026-11-01 10:00:00');
+
+-- System parameters of the VIP screens (P004 VIP client type, P005 YES: show other stores' VIPs, P006 NO: do not edit
+-- them) and the current stock month (receipts of earlier months may not be reversed).
+insert into TSysParm values ('P004', 'VIP客户端类型', '0');
+insert into TSysParm values ('P005', '显示其他店VIP', 'YES');
+insert into TSysParm values ('P006', '修改其他店VIP', 'NO');
+insert into TSysParm values ('D0140', '当前库存月份', '2026-12');

@@ -60,19 +60,19 @@ namespace Program.Tests.POS
             long before = new FileInfo(OleDbHelp.DatabaseFile).Length;
             RunMainWindow(
                 Click("menuSystemSet"), Password(),
-                OnDialog<PosVarsForm>(f => FormDriver.Fill(f, "btnOk", "txtPosNo", "09", "txtPrefixNo", "X09")),
+                OnDialog<PosVarsForm>(f => FormDriver.Fill(f, "btnOk", "txtPosNo", "09", "txtPrefixNo", "000009")),
                 Click("toolStripPosColor"), Password(),
                 OnDialog<MainColorCfgForm>(f => { MyColorHelper.ColorCfgForEdit.MainBackColor = Color.Red; FormDriver.Fill(f, "btnOk"); }),
                 Click("toolStripMoneyBox"),
                 OnDialog<MoneyBoxOpenAutoForm>(f => { FormDriver.Get<CheckBox>(f, "chkOpenAuto").Checked = true; FormDriver.Fill(f, "btnOk"); }),
                 Click("menuSystemPrintSet"),
-                OnDialog<PrinterSetupForm>(f => FormDriver.Fill(f, "btnOk", "cmbPrinter", "PDF")),
+                OnDialog<PrinterSetupForm>(f => FormDriver.Fill(f, "btnOk", "cmbPrinter", "TM-T88")),
                 Click("toolStripPrintMemo"),
                 OnDialog<PrintMemoEditForm>(f => FormDriver.Fill(f, "btnOk", "txtMemo", "多谢光临")),
                 Click("toolStripDbAccess"),
                 OnDialog<CompactAccessForm>(f => { FormDriver.Fill(f, "btnCompact"); f.Close(); }));
 
-            Assert.Equal(new[] { "09", "X09", "PDF", "多谢光临" }, new[] { "POSNo", "RetailPrefixNo", "RetailPrintName", "PrintMemo" }
+            Assert.Equal(new[] { "09", "000009", "TM-T88", "多谢光临" }, new[] { "POSNo", "RetailPrefixNo", "RetailPrintName", "PrintMemo" }
                 .Select(n => PosStartTests.Setting("PosConfig.xml", n)));
             FormColorCfg colors = new FormColorCfg();
             MyColorHelper.LoadColorContent(ref colors, MyColorHelper.LoadData());

@@ -6,7 +6,7 @@ using pos.ClientConfig;
 namespace pos.WinFacade.posForms
 {
     /// <summary>
-    /// POS参数设置：收银机号、小票单号前缀、统一价格、盘点，保存到POS设置文件
+    /// POS参数设置：收银机号、小票起始流水号、统一价格、盘点，保存到POS设置文件
     /// </summary>
     public class PosVarsForm : Form
     {
@@ -65,7 +65,7 @@ namespace pos.WinFacade.posForms
             // 
             this.labelPrefix.Location = new Point(20, 58);
             this.labelPrefix.Size = new Size(100, 22);
-            this.labelPrefix.Text = "小票单号前缀：";
+            this.labelPrefix.Text = "小票起始流水号：";
             // 
             // txtPrefixNo
             // 
