@@ -1,5 +1,7 @@
 using System;
+using System.Configuration;
 using System.Data;
+using System.Reflection;
 using System.IO;
 using EldaLor.DatabaseLibrary;
 using Xunit;
@@ -15,6 +17,19 @@ namespace Program.Tests
     /// </summary>
     public static class TestDb
     {
+        /// <summary>
+        /// Mono's web-services configuration, on its first use, puts a web configuration system in place, which in the
+        /// test host (no entry assembly) finds no application settings: it is made to do so once here, before any
+        /// proxy call, and the test assembly's configuration is put back.
+        /// </summary>
+        static TestDb()
+        {
+            FieldInfo system = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
+            object testConfig = system.GetValue(null);
+            System.Web.Services.Configuration.WebServicesSection.Current.ToString();
+            system.SetValue(null, testConfig);
+        }
+
         public static string BaseDir
         {
             get { return AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/') + "/"; }
