@@ -52,6 +52,14 @@ namespace Program.Tests
 
         private void Tick(object sender, EventArgs e)
         {
+            // Under Mono a message loop may outlive its closed main window after a modal bill form was shown from a
+            // posted step (and ExitThread does not end it); with every window closed and every step run, the program
+            // is done, and the tick's exception ends the loop.
+            if (steps.Count == 0 && Application.OpenForms.Count == 0)
+            {
+                timer.Stop();
+                throw new ProgramEndedException();
+            }
             foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
             {
                 if (form.GetType().Name == "MessageBoxForm")
@@ -108,6 +116,11 @@ namespace Program.Tests
                 Get<Control>(form, fieldTexts[i]).Text = fieldTexts[i + 1];
             }
             Get<Button>(form, button).PerformClick();
+        }
+
+        /// <summary>Ends a message loop that outlived the program's windows.</summary>
+        public class ProgramEndedException : Exception
+        {
         }
 
         public void Dispose()

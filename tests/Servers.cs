@@ -85,6 +85,7 @@ namespace Program.Tests
             POS.PosStartTests.SetSetting("AppConfig.xml", "ServerURL", ServerUrl);
             POS.PosStartTests.SetSetting("AppConfig.xml", "SCLOServerURL", MallUrl);
             GlobalVariables.ServerPath = ServerUrl;
+            pos.ClientConfig.XmlAppConfig.LoadXmlConfig();
         }
 
         public void Dispose()

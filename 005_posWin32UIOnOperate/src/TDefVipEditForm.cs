@@ -87,7 +87,7 @@ namespace pos.Win32UIOnOperate
 				txtVipName.Text = row["VipName"].ToString();
 				cmbVipType.SelectedValue = row["VipType"].ToString();
 				cmbSex.SelectedValue = row["Sex"].ToString();
-				txtTel.Text = row["Tel"].ToString();
+				txtTel.Text = row["Phone"].ToString();
 				SetDate(dtBirthday, row["Birthday"]);
 				SetDate(dtValidDate, row["ValidDate"]);
 				lblStore.Text = row["Store"].ToString();
@@ -131,7 +131,7 @@ namespace pos.Win32UIOnOperate
 			row["VipName"] = txtVipName.Text.Trim();
 			row["VipType"] = cmbVipType.SelectedValue;
 			row["Sex"] = cmbSex.SelectedValue;
-			row["Tel"] = txtTel.Text.Trim();
+			row["Phone"] = txtTel.Text.Trim();
 			row["Birthday"] = GetDate(dtBirthday);
 			row["ValidDate"] = GetDate(dtValidDate);
 			row["Store"] = lblStore.Text;

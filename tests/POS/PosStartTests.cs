@@ -22,8 +22,14 @@ namespace Program.Tests.POS
 
         public static void RunPos()
         {
-            Assembly.Load("POS").GetType("POS.Program").GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static)
-                .Invoke(null, new object[] { new string[0] });
+            try
+            {
+                Assembly.Load("POS").GetType("POS.Program").GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static)
+                    .Invoke(null, new object[] { new string[0] });
+            }
+            catch (TargetInvocationException ex) when (ex.InnerException is FormDriver.ProgramEndedException)
+            {
+            }
         }
 
         public static string Setting(string file, string name)

@@ -39,6 +39,10 @@ namespace pos.Win32UIOnOperate.SosFroms
 				if (!matrix.Columns.Contains(size))
 				{
 					matrix.Columns.Add(size, typeof(int)).DefaultValue = 0;
+					foreach (DataRow added in matrix.Rows)
+					{
+						added[size] = 0;
+					}
 				}
 				string key = line["Style"] + "\t" + line["Clr"];
 				DataRow row;
@@ -51,7 +55,7 @@ namespace pos.Win32UIOnOperate.SosFroms
 					rows.Add(key, row);
 				}
 				int qty = line[qtyColumn] == DBNull.Value ? 0 : Convert.ToInt32(line[qtyColumn]);
-				row[size] = (row[size] == DBNull.Value ? 0 : (int)row[size]) + qty;
+				row[size] = (int)row[size] + qty;
 			}
 			DataColumn total = matrix.Columns.Add("合计", typeof(int));
 			foreach (DataRow row in matrix.Rows)
@@ -59,7 +63,7 @@ namespace pos.Win32UIOnOperate.SosFroms
 				int sum = 0;
 				for (int i = 2; i < matrix.Columns.Count - 1; i++)
 				{
-					sum += row[i] == DBNull.Value ? 0 : (int)row[i];
+					sum += (int)row[i];
 				}
 				row[total] = sum;
 			}
