@@ -58,6 +58,9 @@ namespace Program.Tests.POS
             }
             OleDbHelp.Db.ExecuteNonQuery("delete from td_saled", CommandType.Text);
             long before = new FileInfo(OleDbHelp.DatabaseFile).Length;
+            Directory.CreateDirectory(TestDb.BaseDir + "StylePictures");
+            File.WriteAllBytes(TestDb.BaseDir + "StylePictures/ST001.jpg", new byte[] { 1, 2, 3 });
+            string exportDir = dataDir + "pictures/";
             RunMainWindow(
                 Click("menuSystemSet"), Password(),
                 OnDialog<PosVarsForm>(f => FormDriver.Fill(f, "btnOk", "txtPosNo", "09", "txtPrefixNo", "000009")),
@@ -70,7 +73,9 @@ namespace Program.Tests.POS
                 Click("toolStripPrintMemo"),
                 OnDialog<PrintMemoEditForm>(f => FormDriver.Fill(f, "btnOk", "txtMemo", "多谢光临")),
                 Click("toolStripDbAccess"),
-                OnDialog<CompactAccessForm>(f => { FormDriver.Fill(f, "btnCompact"); f.Close(); }));
+                OnDialog<CompactAccessForm>(f => { FormDriver.Fill(f, "btnCompact"); f.Close(); }),
+                Click("StylePictureSet"),
+                OnDialog<StylePictureExportForm>(f => { FormDriver.Fill(f, "btnExport", "txtPath", exportDir); f.Close(); }));
 
             Assert.Equal(new[] { "09", "000009", "TM-T88", "多谢光临" }, new[] { "POSNo", "RetailPrefixNo", "RetailPrintName", "PrintMemo" }
                 .Select(n => PosStartTests.Setting("PosConfig.xml", n)));
@@ -80,6 +85,7 @@ namespace Program.Tests.POS
             CustomConfig.InitConfig();
             Assert.True(CustomConfig.MyMonneyBoxOpenAuto);
             Assert.True(new FileInfo(OleDbHelp.DatabaseFile).Length < before);
+            Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(exportDir + "ST001.jpg"));
         }
 
         [Fact]
