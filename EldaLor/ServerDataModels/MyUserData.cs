@@ -27,8 +27,6 @@ namespace EldaLor.ServerDataModels
 
             public DataColumn UserIdColumn { get { return Columns["UserId"]; } }
             public DataColumn UserNameColumn { get { return Columns["UserName"]; } }
-
-            public TAdmUserRow FindByUserId(string userId) { return FindByKey(userId); }
         }
 
         public class TAdmUserRow : TypedDataRow

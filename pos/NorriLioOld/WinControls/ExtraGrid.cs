@@ -145,22 +145,13 @@ namespace NorriLioOld.WinControls
         }
 
         /// <summary>
-        /// 是否使用交替行颜色（AlterBackColor）
+        /// 是否使用交替行颜色
         /// </summary>
         [DefaultValue(true)]
         public bool IsUseAlterColor
         {
             get { return this.isUseAlterColor; }
             set { this.isUseAlterColor = value; this.ApplyColors(); this.Invalidate(); }
-        }
-
-        /// <summary>
-        /// 交替行的背景色
-        /// </summary>
-        public Color AlterBackColor
-        {
-            get { return this.alterBackColor; }
-            set { this.alterBackColor = value; this.ApplyColors(); this.Invalidate(); }
         }
 
         /// <summary>
