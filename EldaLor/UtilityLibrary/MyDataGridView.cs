@@ -1,0 +1,111 @@
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace EldaLor.UtilityLibrary
+{
+    /// <summary>
+    /// 表格：经自己的BindingSource(MyDataSource)绑定数据，行头显示行号，提供加列的方法；
+    /// 回车、Esc交给所属窗口的确认、取消按钮
+    /// </summary>
+    public class MyDataGridView : DataGridView
+    {
+        /// <summary>
+        /// 表格的数据源，DataSource、DataMember、Filter、Sort都在它上面设置
+        /// </summary>
+        public BindingSource MyDataSource = new BindingSource();
+
+        /// <summary>
+        /// 所属窗口：回车、Esc执行它的AcceptButton、CancelButton
+        /// </summary>
+        public Form OwnerForm;
+
+        /// <summary>
+        /// 导入时总是显示
+        /// </summary>
+        public bool IsImportAllwaysShow;
+
+        private bool showHeaderLine;
+
+        public bool ibVirtual
+        {
+            get { return VirtualMode; }
+            set { VirtualMode = value; }
+        }
+
+        /// <summary>
+        /// 表格是否绑定到MyDataSource
+        /// </summary>
+        public bool MyIsBindSourceUsed
+        {
+            get { return DataSource == MyDataSource; }
+            set { DataSource = value ? MyDataSource : null; }
+        }
+
+        /// <summary>
+        /// 行头是否显示行号
+        /// </summary>
+        public bool MyIsShowHeaderLine
+        {
+            get { return showHeaderLine; }
+            set { showHeaderLine = value; Invalidate(); }
+        }
+
+        public void AddTextBoxColumn(string dataPropertyName, string headerText, int width)
+        {
+            AddTextBoxColumn(dataPropertyName, headerText, width, true);
+        }
+
+        public void AddTextBoxColumn(string dataPropertyName, string headerText, int width, bool readOnly)
+        {
+            AddColumn(new DataGridViewTextBoxColumn(), dataPropertyName, headerText, width, readOnly);
+        }
+
+        public void AddTextBoxHideColumn(string dataPropertyName, string headerText, int width)
+        {
+            AddColumn(new DataGridViewTextBoxColumn(), dataPropertyName, headerText, width, true).Visible = false;
+        }
+
+        public void AddCheckBoxColumn(string dataPropertyName, string headerText, int width, bool readOnly)
+        {
+            AddColumn(new DataGridViewCheckBoxColumn(), dataPropertyName, headerText, width, readOnly);
+        }
+
+        private DataGridViewColumn AddColumn(DataGridViewColumn col, string dataPropertyName, string headerText, int width, bool readOnly)
+        {
+            col.DataPropertyName = dataPropertyName;
+            col.Name = dataPropertyName;
+            col.HeaderText = headerText;
+            col.Width = width;
+            col.ReadOnly = readOnly;
+            Columns.Add(col);
+            return col;
+        }
+
+        protected override void OnRowPostPaint(DataGridViewRowPostPaintEventArgs e)
+        {
+            base.OnRowPostPaint(e);
+            if (!showHeaderLine || !RowHeadersVisible) return;
+            Rectangle r = new Rectangle(e.RowBounds.Left, e.RowBounds.Top, RowHeadersWidth, e.RowBounds.Height);
+            TextRenderer.DrawText(e.Graphics, (e.RowIndex + 1).ToString(), RowHeadersDefaultCellStyle.Font ?? Font, r,
+                RowHeadersDefaultCellStyle.ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.Right);
+        }
+
+        protected override bool ProcessDialogKey(Keys keyData)
+        {
+            if (null != OwnerForm && !IsCurrentCellInEditMode)
+            {
+                if (keyData == Keys.Enter && null != OwnerForm.AcceptButton)
+                {
+                    OwnerForm.AcceptButton.PerformClick();
+                    return true;
+                }
+                if (keyData == Keys.Escape && null != OwnerForm.CancelButton)
+                {
+                    OwnerForm.CancelButton.PerformClick();
+                    return true;
+                }
+            }
+            return base.ProcessDialogKey(keyData);
+        }
+    }
+}
