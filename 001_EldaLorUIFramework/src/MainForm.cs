@@ -509,6 +509,7 @@ namespace EldaLor.UIFramework
         private void InitServices()
         {
             AddService(typeof(EldaLor.ModuleServiceFramework.IServiceRTOutput), new ImpRTOutputService(this));
+            AddService(typeof(IServiceNavTree), new ImpNavTreeService(this));
         }
         public DockPanel MainPanel
         {

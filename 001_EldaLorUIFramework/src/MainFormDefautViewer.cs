@@ -34,14 +34,14 @@ namespace EldaLor.UIFramework
                 Button btnCancel = new Button();
                 config.Location = new Point(10, 10);
                 btnOk.DialogResult = DialogResult.OK;
-                btnOk.Location = new Point(100, 55);
+                btnOk.Location = new Point(250, 12);
                 btnOk.Text = "保存(&S)";
                 btnCancel.DialogResult = DialogResult.Cancel;
-                btnCancel.Location = new Point(190, 55);
+                btnCancel.Location = new Point(250, 45);
                 btnCancel.Text = "取消(&C)";
                 frm.AcceptButton = btnOk;
                 frm.CancelButton = btnCancel;
-                frm.ClientSize = new Size(365, 95);
+                frm.ClientSize = new Size(340, 85);
                 frm.Controls.AddRange(new Control[] { config, btnOk, btnCancel });
                 frm.FormBorderStyle = FormBorderStyle.FixedDialog;
                 frm.StartPosition = FormStartPosition.CenterParent;

@@ -12,7 +12,7 @@ namespace pos.WinFacade
     /// <summary>
     /// POS登录：登录成功后设置本机注册的门店、客户类型和操作员
     /// </summary>
-    public class LoginNewForm : LoginForm
+    public class LoginNewForm : LoginFormBase
     {
         public LoginNewForm()
         {

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace EldaLor.CommonConfig
 {
     /// <summary>
@@ -26,5 +28,19 @@ namespace EldaLor.CommonConfig
         /// 客户名称
         /// </summary>
         public static string ClientName;
+
+        /// <summary>
+        /// License服务器提供的账套列表：名称、连接串、超时（秒），按序号对应
+        /// </summary>
+        public static List<string> DbNames;
+        public static List<string> DbStrings;
+        public static List<int> DbTimeouts;
+
+        /// <summary>
+        /// License许可的POS、DMS、SMP数量
+        /// </summary>
+        public static int LicensePOSCount;
+        public static int LicenseDMSCount;
+        public static int LicenseSMPCount;
     }
 }

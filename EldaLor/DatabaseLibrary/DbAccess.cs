@@ -22,6 +22,11 @@ namespace EldaLor.DatabaseLibrary
             get { return ConfigurationManager.ConnectionStrings[connectionName]; }
         }
 
+        /// <summary>
+        /// 设置后代替配置文件中的连接串（提供者不变），如License服务器提供的账套连接串
+        /// </summary>
+        public string ConnectionString;
+
         public DbProviderFactory Factory
         {
             get { return DbProviderFactories.GetFactory(Settings.ProviderName); }
@@ -33,7 +38,7 @@ namespace EldaLor.DatabaseLibrary
         public DbConnection OpenConnection()
         {
             DbConnection con = Factory.CreateConnection();
-            con.ConnectionString = Settings.ConnectionString;
+            con.ConnectionString = ConnectionString ?? Settings.ConnectionString;
             con.Open();
             return con;
         }

@@ -12,6 +12,14 @@ namespace EldaLor.DatabaseLibrary
         private static readonly DbAccess db = new DbAccess(ConnectionName);
 
         /// <summary>
+        /// 改用所选账套的连接串
+        /// </summary>
+        public static void UseConnectionString(string connectionString)
+        {
+            db.ConnectionString = connectionString;
+        }
+
+        /// <summary>
         /// 执行SQL返回第一行第一列
         /// </summary>
         public static object ExecuteScalar(string sql, CommandType type, params object[] parms)

@@ -17,6 +17,14 @@ namespace EldaLor.SystemConfig
         public ServerConfigControl()
         {
             InitializeComponent();
+        }
+
+        /// <summary>
+        /// 显示时读取当前设置（所在窗口的设计器代码在构造之后才给属性赋初值）
+        /// </summary>
+        protected override void OnLoad(System.EventArgs e)
+        {
+            base.OnLoad(e);
             MyDatabaseConfigSection config = MyConfigSetting.GetDbConfig();
             this.Server = config.Host;
             this.Port = config.LicensePort;
@@ -60,24 +68,24 @@ namespace EldaLor.SystemConfig
             // txtServer
             // 
             this.txtServer.Location = new Point(62, 5);
-            this.txtServer.Size = new Size(150, 22);
+            this.txtServer.Size = new Size(165, 22);
             // 
             // labelPort
             // 
-            this.labelPort.Location = new Point(220, 8);
-            this.labelPort.Size = new Size(45, 22);
+            this.labelPort.Location = new Point(5, 38);
+            this.labelPort.Size = new Size(55, 22);
             this.labelPort.Text = "端口：";
             // 
             // nudPort
             // 
-            this.nudPort.Location = new Point(265, 5);
+            this.nudPort.Location = new Point(62, 35);
             this.nudPort.Maximum = 65535;
             this.nudPort.Size = new Size(70, 22);
             // 
             // ServerConfigControl
             // 
             this.Controls.AddRange(new Control[] { this.labelServer, this.txtServer, this.labelPort, this.nudPort });
-            this.Size = new Size(345, 35);
+            this.Size = new Size(233, 63);
             ((System.ComponentModel.ISupportInitialize)(this.nudPort)).EndInit();
             this.ResumeLayout(false);
         }

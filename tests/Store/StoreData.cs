@@ -57,8 +57,7 @@ namespace Program.Tests.Store
             {
                 TreeView tree = FormDriver.Get<TreeView>(m.navfrm, "treeMenu");
                 TreeNode node = All(tree.Nodes).First(n => n.Text == entry);
-                m.navfrm.GetType().GetMethod("treeMenu_NodeMouseDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic)
-                    .Invoke(m.navfrm, new object[] { tree, new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 2, 0, 0) });
+                Call(tree, "OnNodeMouseDoubleClick", new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 2, 0, 0));
                 return true;
             };
         }

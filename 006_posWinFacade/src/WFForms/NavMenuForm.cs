@@ -14,7 +14,7 @@ namespace pos.WinFacade.WFForms
     /// </summary>
     public class NavMenuForm : DockFormBase
     {
-        private TreeView treeMenu;
+        private MenuTreeControl treeMenu;
 
         public NavMenuForm()
         {
@@ -31,15 +31,13 @@ namespace pos.WinFacade.WFForms
         /// </summary>
         public void PrepareData()
         {
-            DataView roots = MenuTreeHelper.GetTreeRoots();
-            if (null == roots || roots.Count == 0) return;
-            MenuTreeHelper.GenerateSystemTree(this.treeMenu, roots[0]["DirId"].ToString());
+            this.treeMenu.InitGroups();
         }
 
-        private void treeMenu_NodeMouseDoubleClick(object sender, TreeNodeMouseClickEventArgs e)
+        private void treeMenu_MySysTreeNodeDoubleClicked(object sender, MyTreeNodeDoubleClickedEventArgs e)
         {
-            SysTreeItemData item = e.Node.Tag as SysTreeItemData;
-            if (null == item || !item.IsNode || null == this.MdiParentForm) return;
+            SysTreeItemData item = (SysTreeItemData)e.TagData;
+            if (null == this.MdiParentForm) return;
 
             // 该目录的窗口已打开时只激活
             foreach (Form child in this.MdiParentForm.MdiChildren)
@@ -51,10 +49,7 @@ namespace pos.WinFacade.WFForms
                 }
             }
 
-            MySysDirData dirData = SharedData.DataTSysSystemInfo;
-            DataRow row = null == dirData ? null : dirData.TSysDir.Rows.Find(item.DirId);
-            string formName = null == row ? "" : Convert.ToString(row["FormName"]);
-            Type formType = Type.GetType(formName);
+            Type formType = e.ChildType;
             if (null == formType || !typeof(DockContent).IsAssignableFrom(formType))
             {
                 MsgBoxHelper.ShowWarning("菜单“" + item.DirName + "”没有对应的功能窗口。");
@@ -69,14 +64,13 @@ namespace pos.WinFacade.WFForms
 
         private void InitializeComponent()
         {
-            this.treeMenu = new TreeView();
+            this.treeMenu = new MenuTreeControl();
             this.SuspendLayout();
             // 
             // treeMenu
             // 
             this.treeMenu.Dock = DockStyle.Fill;
-            this.treeMenu.HideSelection = false;
-            this.treeMenu.NodeMouseDoubleClick += new TreeNodeMouseClickEventHandler(this.treeMenu_NodeMouseDoubleClick);
+            this.treeMenu.MySysTreeNodeDoubleClicked += new EventHandler<MyTreeNodeDoubleClickedEventArgs>(this.treeMenu_MySysTreeNodeDoubleClicked);
             // 
             // NavMenuForm
             // 

@@ -6,19 +6,19 @@ using EldaLor.CommonConfig;
 namespace EldaLor.UtilityLibrary
 {
     /// <summary>
-    /// 登录：核对总部用户表中的用户和密码，成功后设置CommonGlobal并调用OnLogin
+    /// 登录窗口的基类：核对总部用户表中的用户和密码，成功后设置CommonGlobal并调用OnLogin
     /// </summary>
-    public class LoginForm : Form
+    public class LoginFormBase : Form
     {
         private Label labelTitle;
         private Label labelUser;
         private TextBox txtUserId;
         private Label labelPwd;
         private TextBox txtPassword;
-        private Button btnOk;
-        private Button btnCancel;
+        protected Button btnOk;
+        protected Button btnCancel;
 
-        public LoginForm()
+        public LoginFormBase()
         {
             InitializeComponent();
         }
@@ -28,7 +28,7 @@ namespace EldaLor.UtilityLibrary
             string msg;
             try
             {
-                msg = UserLogin.Login(this.txtUserId.Text, this.txtPassword.Text);
+                msg = this.CheckLogin(this.txtUserId.Text, this.txtPassword.Text);
             }
             catch (Exception ex)
             {
@@ -42,6 +42,14 @@ namespace EldaLor.UtilityLibrary
             }
             this.OnLogin();
             this.DialogResult = DialogResult.OK;
+        }
+
+        /// <summary>
+        /// 核对用户和密码并设置CommonGlobal，返回空串表示成功，否则返回原因
+        /// </summary>
+        protected virtual string CheckLogin(string userId, string password)
+        {
+            return UserLogin.Login(userId, password);
         }
 
         /// <summary>
@@ -117,7 +125,7 @@ namespace EldaLor.UtilityLibrary
             this.btnCancel.Size = new Size(75, 26);
             this.btnCancel.Text = "退出(&X)";
             // 
-            // LoginForm
+            // LoginFormBase
             // 
             this.AcceptButton = this.btnOk;
             this.CancelButton = this.btnCancel;
