@@ -37,7 +37,7 @@ namespace Program.Tests
             WaitFor(ServerUrl + "TSysTransPWS.asmx");
         }
 
-        private static int FreePort()
+        internal static int FreePort()
         {
             TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
@@ -46,7 +46,7 @@ namespace Program.Tests
             return port;
         }
 
-        private static Process Start(string script, params string[] environment)
+        internal static Process Start(string script, params string[] environment)
         {
             ProcessStartInfo psi = new ProcessStartInfo("sh", RepoDir + script) { UseShellExecute = false };
             for (int i = 0; i < environment.Length; i += 2)

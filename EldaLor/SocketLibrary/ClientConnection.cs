@@ -10,7 +10,7 @@ namespace Blink.SocketLibrary
 {
     /// <summary>
     /// License服务器的客户端连接。
-    /// 报文为一行UTF-8文本：各令牌以制表符分隔，以换行结束；令牌中的“\”、制表符、换行写作“\\”、“\t”、“\n”。
+    /// 报文为一行UTF-8文本：各令牌以制表符分隔，以换行结束；令牌中的“\”、制表符、换行、回车写作“\\”、“\t”、“\n”、“\r”。
     /// 服务器应答的第一个令牌为命令：LICENSEOK（其后为附加信息）、LICENSEREJECT（其后为原因），
     /// 其他命令交给按命令注册的处理类，其后的令牌放在tokenList中。事件在创建连接的线程上触发。
     /// </summary>
@@ -72,7 +72,7 @@ namespace Blink.SocketLibrary
             string[] escaped = new string[tokens.Length];
             for (int i = 0; i < tokens.Length; i++)
             {
-                escaped[i] = tokens[i].Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\n", "\\n");
+                escaped[i] = tokens[i].Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\n", "\\n").Replace("\r", "\\r");
             }
             writer.Write(string.Join("\t", escaped) + "\n");
             writer.Flush();
@@ -125,7 +125,7 @@ namespace Blink.SocketLibrary
                 else if (c == '\\' && i + 1 < line.Length)
                 {
                     char n = line[++i];
-                    sb.Append(n == 't' ? '\t' : n == 'n' ? '\n' : n);
+                    sb.Append(n == 't' ? '\t' : n == 'n' ? '\n' : n == 'r' ? '\r' : n);
                 }
                 else
                 {

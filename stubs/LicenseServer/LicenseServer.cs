@@ -1,8 +1,9 @@
 // Stand-in for the licence server that Blink.SocketLibrary's ClientConnection talks to (the splash asks it for the
 // licence, then for the account-set list). It speaks the same protocol: one UTF-8 line per message, tokens separated
-// by tabs, "\" tab and newline inside a token written as "\\" "\t" "\n"; the first token is the command. It holds no
-// licence and ALWAYS refuses: LICENSEREQ and GETDBLIST are answered with LICENSEREJECT and the reason; EXIT closes the
-// connection; other commands are logged and ignored. Every request is appended to the log file, one line each.
+// by tabs, "\" tab newline and carriage return inside a token written as "\\" "\t" "\n" "\r"; the first token is
+// the command. It holds no licence and ALWAYS refuses: LICENSEREQ and GETDBLIST are answered with LICENSEREJECT and the
+// reason; EXIT closes the connection; other commands are logged and ignored. Every request is appended to the log
+// file, one line each.
 // Usage: mono LicenseServer.exe [address] [port] [logfile]   (run.sh takes them from server.conf)
 using System;
 using System.Collections.Generic;
@@ -81,7 +82,7 @@ namespace LicenseServer
         {
             for (int i = 0; i < tokens.Length; i++)
             {
-                tokens[i] = tokens[i].Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\n", "\\n");
+                tokens[i] = tokens[i].Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\n", "\\n").Replace("\r", "\\r");
             }
             return string.Join("\t", tokens);
         }
@@ -101,7 +102,7 @@ namespace LicenseServer
                 else if (c == '\\' && i + 1 < line.Length)
                 {
                     char n = line[++i];
-                    sb.Append(n == 't' ? '\t' : n == 'n' ? '\n' : n);
+                    sb.Append(n == 't' ? '\t' : n == 'n' ? '\n' : n == 'r' ? '\r' : n);
                 }
                 else
                 {
