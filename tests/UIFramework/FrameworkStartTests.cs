@@ -12,6 +12,7 @@ using System.Xml;
 using System.Xml.Serialization;
 using Blink.SocketLibrary;
 using EldaLor.CommonConfig;
+using EldaLor.DatabaseLibrary;
 using EldaLor.SystemConfig;
 using EldaLor.UIFramework;
 using Xunit;
@@ -109,45 +110,98 @@ namespace Program.Tests.UIFramework
             Assert.EndsWith("EXIT -> connection closed", requests[1]);
         }
 
-        [Fact]
-        public void AccountSetReplyOnTheConnectionFillsTheSession()
+        /// <summary>
+        /// Behind the licence: a reply the connection receives from its peer, as the licence server sends it once the
+        /// licence is granted (an indented XML with CR LF line ends).
+        /// </summary>
+        private static Thread ReplyAccountSets(TcpListener listener, InterDbList list, List<string> requests)
         {
-            InterDbList list = new InterDbList();
-            list.Names.AddRange(new[] { "总部账套", "测试账套" });
-            list.Dbs.AddRange(new[] { "Data Source=a.db", "Data Source=b.db" });
-            list.Timeouts.AddRange(new[] { 30, 60 });
             MemoryStream xml = new MemoryStream();
             using (XmlWriter writer = XmlWriter.Create(xml, new XmlWriterSettings { Indent = true, NewLineChars = "\r\n", Encoding = new UTF8Encoding(false) }))
             {
                 new XmlSerializer(typeof(InterDbList)).Serialize(writer, list);
             }
             string token = Encoding.UTF8.GetString(xml.ToArray()).Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\n", "\\n").Replace("\r", "\\r");
+            Thread peer = new Thread(() =>
+            {
+                using (TcpClient client = listener.AcceptTcpClient())
+                {
+                    StreamReader reader = new StreamReader(client.GetStream());
+                    requests.Add(reader.ReadLine());
+                    byte[] reply = Encoding.UTF8.GetBytes(ClientCmdDbListProcess.RSPDBLIST + "\t" + token + "\n");
+                    client.GetStream().Write(reply, 0, reply.Length);
+                    reader.ReadLine();
+                }
+            });
+            peer.Start();
+            return peer;
+        }
 
+        [Fact]
+        public void AccountSetReplyFillsTheSessionAndTheLoginChecksTheUserInTheChosenSet()
+        {
+            string dir = TestDb.CreateHeadOffice();
+            InterDbList list = new InterDbList();
+            list.Names.AddRange(new[] { "总部账套", "测试账套" });
+            list.Dbs.AddRange(new[] { "Data Source=" + dir + "none.db;FailIfMissing=True", "Data Source=" + dir + "headoffice.db;FailIfMissing=True" });
+            list.Timeouts.AddRange(new[] { 30, 60 });
             TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
-            ClientCmdDbListProcess.RegCmd();
-            using (SplashForm splash = new SplashForm())
-            {
-                ClientConnection connection = FormDriver.Get<ClientConnection>(splash, "clientConnection1");
-                connection.Host = "127.0.0.1";
-                connection.Port = ((IPEndPoint)listener.LocalEndpoint).Port;
-                connection.Active = true;
-                using (TcpClient peer = listener.AcceptTcpClient())
+            List<string> requests = new List<string>();
+            Thread peer = ReplyAccountSets(listener, list, requests);
+            string configFile = System.Configuration.ConfigurationManager.OpenExeConfiguration(System.Configuration.ConfigurationUserLevel.None).FilePath;
+            string shipped = File.ReadAllText(configFile);
+            string[] offered = null;
+            string preselected = null;
+            DialogResult result;
+            FormDriver driver = new FormDriver(
+                () =>
                 {
-                    byte[] reply = Encoding.UTF8.GetBytes(ClientCmdDbListProcess.RSPDBLIST + "\t" + token + "\n");
-                    peer.GetStream().Write(reply, 0, reply.Length);
-                    for (DateTime end = DateTime.Now.AddSeconds(10); splash.DialogResult != DialogResult.OK && DateTime.Now < end; )
-                    {
-                        Application.DoEvents();
-                        Thread.Sleep(20);
-                    }
+                    LoginForm login = FormDriver.Find<LoginForm>();
+                    ComboBox sets = login == null ? null : FormDriver.Get<ComboBox>(login, "cmbDbName");
+                    if (sets == null || sets.Items.Count == 0) return false;
+                    offered = sets.Items.Cast<string>().ToArray();
+                    preselected = sets.Text;
+                    FormDriver.Fill(login, "btnOk", "txtUserId", "ADMIN", "txtPassword", "123");
+                    return true;
+                },
+                () =>
+                {
+                    LoginForm login = FormDriver.Find<LoginForm>();
+                    FormDriver.Get<ComboBox>(login, "cmbDbName").SelectedIndex = 1;
+                    FormDriver.Fill(login, "btnOk", "txtUserId", "ADMIN", "txtPassword", "123");
+                    return true;
+                });
+            try
+            {
+                MyConfigSetting.GetDbConfig().LicensePort = ((IPEndPoint)listener.LocalEndpoint).Port;
+                MyConfigSetting.SaveConfig();
+                using (LoginForm login = new LoginForm())
+                {
+                    result = login.ShowDialog();
                 }
-                connection.Active = false;
+                driver.Check();
             }
-            listener.Stop();
+            finally
+            {
+                driver.Dispose();
+                File.WriteAllText(configFile, shipped);
+                MyConfigSetting.InitConfig();
+                DirectDbHelper.UseConnectionString(null);
+                if (ShareValues.Connection != null && ShareValues.Connection.Active) ShareValues.Connection.Active = false;
+                peer.Join(5000);
+                listener.Stop();
+            }
+            Assert.Equal(new[] { "LICENSEREQ" }, requests);
             Assert.Equal(list.Names, CommonGlobal.DbNames);
             Assert.Equal(list.Dbs, CommonGlobal.DbStrings);
             Assert.Equal(list.Timeouts, CommonGlobal.DbTimeouts);
+            Assert.Equal(list.Names, offered);
+            Assert.Equal("总部账套", preselected);
+            Assert.Single(driver.Messages);
+            Assert.StartsWith("连接数据库失败：", driver.Messages[0]);
+            Assert.Equal(DialogResult.OK, result);
+            Assert.Equal(new[] { "测试账套", "ADMIN", "系统管理员" }, new[] { CommonGlobal.CurrentDbName, CommonGlobal.UserId, CommonGlobal.UserName });
         }
     }
 }
