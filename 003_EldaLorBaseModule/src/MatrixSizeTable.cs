@@ -7,17 +7,6 @@ using System.Data.Common;
 namespace EldaLor.BaseModule
 {
     /// <summary>
-    /// Values are 0, 1 and 2 in this order. Parameter C0111 stores them as numbers, so reordering
-    /// changes what stored settings mean.
-    /// </summary>
-    public enum SizeTextMode
-    {
-        SizeName,//尺
-        SizeIdName,//[105/50A]尺
-        SizeId//105/50A
-    };
-
-    /// <summary>
     /// Grid table with one column per size or size slot. SizeColumns tracks those columns so they
     /// can be told apart from fixed columns and removed later.
     /// </summary>

@@ -180,6 +180,8 @@ namespace EldaLor.BaseModule
 
             SharedConvert.ConvertDataSet(md.TDefSizeGroup.TableName, md, SharedInvoke.GetInvokeType<ITDefSize>
                 (DataInvokeMode.DataEntity).GetDataAll_TDefSizeGroup());
+            SharedConvert.ConvertDataSet(md.TDefSizeView.TableName, md, SharedInvoke.GetInvokeType<ITDefSize>
+                (DataInvokeMode.DataEntity).GetDataAll_TDefSizeView());
             return md;
         }
     }
@@ -202,6 +204,8 @@ namespace EldaLor.BaseModule
 
             SharedConvert.ConvertDataSet(md.TDefClrGroup.TableName, md, SharedInvoke.GetInvokeType<ITDefColor>
                 (DataInvokeMode.DataEntity).GetDataAll_TDefClrGroup());
+            SharedConvert.ConvertDataSet(md.TDefClrView.TableName, md, SharedInvoke.GetInvokeType<ITDefColor>
+                (DataInvokeMode.DataEntity).GetDataAll_TDefClrView());
             return md;
         }
     }

@@ -10,5 +10,7 @@ namespace EldaLor.ItfLogicEntity
         MyColorData GetDataAll_TDefClr();
 
         MyColorData GetDataAll_TDefClrGroup();
+
+        MyColorData GetDataAll_TDefClrView();
     }
 }

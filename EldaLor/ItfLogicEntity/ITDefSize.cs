@@ -10,5 +10,7 @@ namespace EldaLor.ItfLogicEntity
         MySizeData GetDataAll_TDefSize();
 
         MySizeData GetDataAll_TDefSizeGroup();
+
+        MySizeData GetDataAll_TDefSizeView();
     }
 }

@@ -68,6 +68,7 @@ namespace EldaLor.ServerDataModels
             public string Style { get { return Get<string>("Style"); } set { this["Style"] = value; } }
             public string Clr { get { return Get<string>("Clr"); } set { this["Clr"] = value; } }
             public string Size { get { return Get<string>("Size"); } set { this["Size"] = value; } }
+            public string PName { get { return Get<string>("PName"); } set { this["PName"] = value; } }
         }
     }
 }

@@ -26,6 +26,28 @@ namespace EldaLor.UtilityLibrary
 
         private bool showHeaderLine;
 
+        /// <summary>
+        /// 默认绑定到MyDataSource，列由调用方加入，行由程序加入(不显示新行)
+        /// </summary>
+        public MyDataGridView()
+        {
+            AutoGenerateColumns = false;
+            AllowUserToAddRows = false;
+            DataSource = MyDataSource;
+            MyDataSource.DataSourceChanged += MyDataSource_Changed;
+            MyDataSource.DataMemberChanged += MyDataSource_Changed;
+        }
+
+        /// <summary>
+        /// Mono的DataGridView在绑定源换了数据后，已有的列仍按旧数据取字段(显示为空)：重新绑定一次
+        /// </summary>
+        private void MyDataSource_Changed(object sender, System.EventArgs e)
+        {
+            if (DataSource != MyDataSource) return;
+            DataSource = null;
+            DataSource = MyDataSource;
+        }
+
         public bool ibVirtual
         {
             get { return VirtualMode; }

@@ -101,6 +101,10 @@ create view VDefSkuName as
   select a.Sku, a.Style, b.StyleName, a.Clr, c.ClrName, a.Size, d.SizeName
   from TDefSku a, TDefStyle b, TDefClr c, TDefSize d
   where a.Style = b.Style and b.ClrGId = c.ClrGId and a.Clr = c.Clr and b.SizeGId = d.SizeGId and a.Size = d.Size;
+-- Colour and size views (group and code with name), and the size table under the names the matrix SQL uses.
+create view TDefClrView as select ClrGId, Clr, ClrName from TDefClr;
+create view TDefSizeView as select SizeGId, Size, SizeName, ShowOrder from TDefSize;
+create view Tmerchsize as select SizeGId sizegrp, Size sizeid, SizeName, ShowOrder showorder from TDefSize;
 
 insert into TDefClrGroup values ('C1', '基本色');
 insert into TDefClr values ('C1', '01', '黑色');
