@@ -345,7 +345,7 @@ namespace EldaLor.BaseModule
             DataRow row = this.NewRow();
             row[MatrixSkuInputTable.Sku] = skuView[0][skudata.TDefSku.SkuColumn.ColumnName].ToString();
             row[MatrixSkuInputTable.Style] = skuView[0][skudata.TDefSku.StyleColumn.ColumnName].ToString();
-            row[MatrixSkuInputTable.StyleName] = skuView[0][skudata.TDefSku.SkuColumn.ColumnName].ToString();
+            row[MatrixSkuInputTable.StyleName] = skuView[0][styledata.TDefStyle.StyleNameColumn.ColumnName].ToString();
             row[MatrixSkuInputTable.Clr] = skuView[0][skudata.TDefSku.ClrColumn.ColumnName].ToString();
             row[MatrixSkuInputTable.ClrName] = "[" + skuView[0][skudata.TDefSku.ClrColumn.ColumnName].ToString() + "]" + skuView[0][MatrixSkuInputTable.ClrName].ToString();
             row[MatrixSkuInputTable.DPrice] = skuView[0][skudata.TDefStyle.DPriceColumn.ColumnName];
