@@ -7,17 +7,6 @@ using System.Data.Common;
 namespace EldaLor.BaseModule
 {
     /// <summary>
-    /// Values are 0, 1 and 2 in this order. Parameter C0111 stores them as numbers, so reordering
-    /// changes what stored settings mean.
-    /// </summary>
-    public enum SizeTextMode
-    {
-        SizeName,//尺
-        SizeIdName,//[105/50A]尺
-        SizeId//105/50A
-    };
-
-    /// <summary>
     /// Grid table with one column per size or size slot. SizeColumns tracks those columns so they
     /// can be told apart from fixed columns and removed later.
     /// </summary>
@@ -356,7 +345,7 @@ namespace EldaLor.BaseModule
             DataRow row = this.NewRow();
             row[MatrixSkuInputTable.Sku] = skuView[0][skudata.TDefSku.SkuColumn.ColumnName].ToString();
             row[MatrixSkuInputTable.Style] = skuView[0][skudata.TDefSku.StyleColumn.ColumnName].ToString();
-            row[MatrixSkuInputTable.StyleName] = skuView[0][skudata.TDefSku.SkuColumn.ColumnName].ToString();
+            row[MatrixSkuInputTable.StyleName] = skuView[0][styledata.TDefStyle.StyleNameColumn.ColumnName].ToString();
             row[MatrixSkuInputTable.Clr] = skuView[0][skudata.TDefSku.ClrColumn.ColumnName].ToString();
             row[MatrixSkuInputTable.ClrName] = "[" + skuView[0][skudata.TDefSku.ClrColumn.ColumnName].ToString() + "]" + skuView[0][MatrixSkuInputTable.ClrName].ToString();
             row[MatrixSkuInputTable.DPrice] = skuView[0][skudata.TDefStyle.DPriceColumn.ColumnName];
