@@ -6,7 +6,6 @@ using System.Text;
 
 using VbPowerPack;
 
-using EldaLor.ConstString;
 using EldaLor.CommonFunction;
 using EldaLor.CommonConfig;
 using EldaLor.CommonItfs;

@@ -91,7 +91,7 @@ namespace EldaLor.BaseModule
                                     try
                                     {
                                         if (((Form)c).AcceptButton != null)
-                                            ((Form)c).AcceptButton.Focus();
+                                            ((Control)((Form)c).AcceptButton).Focus();
                                     }
                                     catch (Exception) { }
                                     c.Focus();
@@ -197,7 +197,7 @@ namespace EldaLor.BaseModule
                                 try
                                 {
                                     if (((Form)c).AcceptButton != null)
-                                        ((Form)c).AcceptButton.Focus();
+                                        ((Control)((Form)c).AcceptButton).Focus();
                                 }
                                 catch (Exception) { }
                                 c.Focus();

@@ -4,9 +4,6 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 
-using DevExpress.XtraEditors;
-using DevExpress.XtraEditors.Controls;
-using DevExpress.XtraEditors.Repository;
 
 using EldaLor.CommonConfig;
 using EldaLor.CommonItfs;

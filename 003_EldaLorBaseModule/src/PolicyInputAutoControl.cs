@@ -5,7 +5,6 @@ using System.Windows;
 using System.Data;
 using EldaLor.CommonConfig;
 
-using EldaLor.ItfArguments;
 using EldaLor.ServerDataModels;
 using EldaLor.ItfLogicEntity;
 

@@ -1,9 +1,6 @@
 using System;
 using System.Data;
 
-using DevExpress.XtraEditors;
-using DevExpress.XtraEditors.Controls;
-using DevExpress.XtraEditors.Repository;
 
 using EldaLor.ServerDataModels;
 using EldaLor.ItfLogicEntity;

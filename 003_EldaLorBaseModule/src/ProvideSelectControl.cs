@@ -5,8 +5,6 @@ using System.Data;
 using System.Text;
 using System.Windows;
 using System.Windows.Forms;
-using DevExpress.XtraTab;
-using DevExpress.XtraGrid.Columns;
 
 using WeifenLuo.WinFormsUI.Docking;
 using EldaLor.UtilityLibrary;
@@ -14,9 +12,7 @@ using EldaLor.CommonConfig;
 using EldaLor.ServerDataModels;
 using EldaLor.CommonFunction;
 using EldaLor.ModuleServiceFramework;
-using EldaLor.CommonBusinessItfs;
 using EldaLor.CommonItfs;
-using EldaLor.CommonConfig.MyConfigurationEx;
 
 namespace EldaLor.BaseModule
 {

@@ -3,22 +3,13 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using DevExpress.XtraPivotGrid;
 using EldaLor.UtilityLibrary;
-using EldaLor.CommonBusinessItfs;
 using EldaLor.CommonConfig;
-using DevExpress.XtraGrid.Columns;
 using EldaLor.CommonFunction;
 using EldaLor.ServerDataModels;
-using EldaLor.CommonItfs.CommonStoreInterface;
 using EldaLor.CommonItfs;
-using DevExpress.XtraEditors.Repository;
 using EldaLor.ItfLogicEntity;
 using System.Data;
-using DevExpress.Utils;
-using EldaLor.ModuleServiceFramework.ManageClient;
-using CommonItfs.PrinterInterface;
-using EldaLor.CommonConfig.MyConfigurationEx;
 
 namespace EldaLor.BaseModule
 {

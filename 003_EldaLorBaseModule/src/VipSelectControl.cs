@@ -6,13 +6,7 @@ using EldaLor.CommonFunction ;
 using EldaLor.DataInvokeTool;
 using EldaLor.ItfLogicEntity;
 using System.Security.Permissions;
-using DevExpress.XtraGrid.Columns;
 using System.Diagnostics.CodeAnalysis;
-using DevExpress.XtraGrid;
-using DevExpress.XtraEditors.Controls;
-using DevExpress.XtraEditors;
-using DevExpress.Accessibility ;
-using DevExpress.XtraGrid.Views.Grid;
 using EldaLor.CommonItfs;
 using EldaLor.UtilityLibrary;
 
