@@ -62,6 +62,14 @@ namespace EldaLor.BaseModule
 
         private void FilterData()
         {
+            // 只留下组织机构树中用户有权限的门店所属的经销商
+            MyStoreData stores = SharedData.DataStore;
+            if (null == stores) return;
+            for (int i = _data.TDefBuyer.Count - 1; i >= 0; i--)
+            {
+                if (stores.TDefStore.Select("BuyerId = '" + _data.TDefBuyer[i].BuyerId.Replace("'", "''") + "'").Length == 0) _data.TDefBuyer[i].Delete();
+            }
+            _data.TDefBuyer.AcceptChanges();
         }
 
         public string SelectedResult

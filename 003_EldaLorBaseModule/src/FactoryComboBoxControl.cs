@@ -65,7 +65,14 @@ namespace EldaLor.BaseModule
 
         private void FilterData()
         {
- 
+            // 只留下用户有工厂权限(P004)的工厂
+            OrganizationTree tree = SharedCacheData.GetValue<OrganizationTree>("MyOrgTreeCache");
+            if (null == tree) return;
+            for (int i = _data.TDefFactory.Count - 1; i >= 0; i--)
+            {
+                if (null == tree.UserPriData.TSysUserDataPri.FindByUserIdPriTypeDataId(EldaLor.CommonConfig.CommonGlobal.UserId, "P004", _data.TDefFactory[i].FactoryId)) _data.TDefFactory[i].Delete();
+            }
+            _data.TDefFactory.AcceptChanges();
         }
 
         /// <summary>

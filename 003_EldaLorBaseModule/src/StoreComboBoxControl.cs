@@ -74,8 +74,11 @@ namespace EldaLor.BaseModule
             StorePriProcessor processor = new StorePriProcessor();
             if (useDefaultData)
             {
+                processor.StoreRelation = this.StoreRelation;
+                processor.StorePri = this.StorePri;
                 processor.DoRefresh(true);
                 _storedata = processor.StoreData;
+                _buyerdata = SharedData.DataBuyer.Copy() as MyBuyerData;
             }
 
             base.Items.Clear();

@@ -119,7 +119,7 @@ namespace EldaLor.BaseModule
             // ReturnStores is assigned before the check, so it holds the control's result string
             // even when the dialog is not confirmed.
             this.ReturnStores = storeQueryControl1.MakeSelectedStores();
-            if (this.ReturnStores.Equals("")) return;
+            if (this.ReturnStores.Equals("")) { this.DialogResult = DialogResult.None; return; }
             this.DialogResult = DialogResult.OK;
         }
 

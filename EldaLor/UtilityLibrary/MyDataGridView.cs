@@ -26,6 +26,22 @@ namespace EldaLor.UtilityLibrary
 
         private bool showHeaderLine;
 
+        public MyDataGridView()
+        {
+            MyDataSource.DataSourceChanged += new System.EventHandler(MyDataSource_Changed);
+            MyDataSource.DataMemberChanged += new System.EventHandler(MyDataSource_Changed);
+        }
+
+        /// <summary>
+        /// MyDataSource换了数据后重新绑定表格，列才对上新数据的字段（Mono的表格只在绑定时对列）
+        /// </summary>
+        private void MyDataSource_Changed(object sender, System.EventArgs e)
+        {
+            if (DataSource != MyDataSource) return;
+            DataSource = null;
+            DataSource = MyDataSource;
+        }
+
         public bool ibVirtual
         {
             get { return VirtualMode; }
