@@ -138,7 +138,7 @@ namespace EldaLor.BaseModule
             SharedConvert.ConvertDataSet(styledataLeft.TDefStyle.TableName, styledataLeft,SharedInvoke.GetInvokeType<ITDefStyle>(DataInvokeMode.RemoteWebService).GetDataBySql_TDefStyle(sql));
 
             //采购专用
-            SharedConvert.ConvertDataSet(styledataLeft.TDefSku.TableName, myStyleData, SharedInvoke.GetInvokeType<ITDefStyle>(DataInvokeMode.RemoteWebService).GetDataAll_TDefSku());
+            SharedConvert.ConvertDataSet(styledataLeft.TDefSku.TableName, styledataLeft, SharedInvoke.GetInvokeType<ITDefStyle>(DataInvokeMode.RemoteWebService).GetDataAll_TDefSku());
            
 
             myGridLeft.MyDataSource.DataSource = styledataLeft;
@@ -176,6 +176,8 @@ namespace EldaLor.BaseModule
                     strFilter += " and ( " + styleAttribTaskPane1.ResultString + " ) ";
                 }
             }
+            // 不包括过期款号时只显示有效款
+            if (!checkOutDate.Checked) strFilter += " and (IsValid = 1) ";
 
 
 
