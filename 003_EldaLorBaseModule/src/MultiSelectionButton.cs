@@ -106,6 +106,7 @@ namespace EldaLor.BaseModule
             control.IsShowFullCheckBox = IsShowFullCheckBoxButton;
             control.SelectedResult.SetValue(base.Value);
 
+            control.ButtonOKEvent += new EventHandler(control_ButtonOKEvent);
             control.InitShowName(CodeShowName,CodeNameShowName,CodeAllSelectedName);
             if (null != InputData)
             {

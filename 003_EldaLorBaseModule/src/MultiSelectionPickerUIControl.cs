@@ -453,7 +453,7 @@ namespace EldaLor.BaseModule
                         DataRowView rv = myDataGridView1.Rows[i].DataBoundItem as DataRowView;
                         if (rv == null || null == rv.Row) continue;
                         DataRow dr = rv.Row;
-                        if (Convert.ToBoolean(dr[CODECHECKED]))
+                        if (true.Equals(dr[CODECHECKED]))
                         {
                             SelectedResult.ValueList.Add(Convert.ToString(dr[CODE]), Convert.ToString(dr[CODENAME]));
                         }
