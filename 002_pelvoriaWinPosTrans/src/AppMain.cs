@@ -3,12 +3,12 @@ using System;
 using System.Web;
 using System.Windows.Forms;
 using System.Diagnostics;
-using pelvoria.PelvoriaBusinessLogic;
-using pelvoria.PelvoriaDataAccess;
-using pelvoria.PelvoriaClientData;
-using pelvoria.PelvoriaServerData;
-using pelvoria.PelvoriaConfig;
-using pelvoria.PelvoriaTransfer;
+using pos.ClientLogic;
+using pos.ClientDataAccess;
+using pos.ClientDataModel;
+using pos.ServerDataModel;
+using pos.ClientConfig;
+using pos.ClientTransfer;
 using System.IO;
 
 namespace pelvoria.WinPosTrans
@@ -24,6 +24,7 @@ namespace pelvoria.WinPosTrans
 			// shown and logged.
 			AppDomain.CurrentDomain.UnhandledException += new UnhandledExceptionEventHandler(CurrentDomain_UnhandledException);
 			System.Windows.Forms.Application.ThreadException += new System.Threading.ThreadExceptionEventHandler(Application_ThreadException);
+			EldaLor.CommonItfs.LogHelper.RegisterLogger(new EldaLor.LogLibrary.LogManager());
 
 			ArgvCount = args.Length;
 			TransForm f1 = new TransForm();

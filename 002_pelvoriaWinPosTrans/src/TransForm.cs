@@ -3,8 +3,8 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.IO;
-using pelvoria.PelvoriaConfig;
-using pelvoria.PelvoriaTransfer;
+using pos.ClientConfig;
+using pos.ClientTransfer;
 
 namespace pelvoria.WinPosTrans
 {
@@ -66,8 +66,8 @@ namespace pelvoria.WinPosTrans
 		//Ws Object
 		private pelvoria.WinPosTrans.TBusRetailWS.TBusRetailPWSWse myupws = new pelvoria.WinPosTrans.TBusRetailWS.TBusRetailPWSWse();
 		//BL Object
-		private pelvoria.PelvoriaBusinessLogic.td_saledBL mymain = new pelvoria.PelvoriaBusinessLogic.td_saledBL();
-		private pelvoria.PelvoriaBusinessLogic.td_saled_dtBL mydt = new pelvoria.PelvoriaBusinessLogic.td_saled_dtBL();
+		private pos.ClientLogic.td_saledBL mymain = new pos.ClientLogic.td_saledBL();
+		private pos.ClientLogic.td_saled_dtBL mydt = new pos.ClientLogic.td_saled_dtBL();
         private bool _ispageload = false;
 		public TransForm()
 		{
@@ -512,7 +512,7 @@ namespace pelvoria.WinPosTrans
 		private void TransForm_Load(object sender, System.EventArgs e)
 		{
 			this.myupws.Url = XmlAppConfig.ServerURL + "TBusRetailPWS.asmx";
-			this.myupws.SetPolicy(new pelvoria.PelvoriaTransfer.ZipPolicyClient());
+			this.myupws.SetPolicy(new pos.ClientTransfer.ZipPolicyClient());
 			//设置按钮初始状态
 			this.SetNiIconState();
 			this.SetTransButtonState();
@@ -557,7 +557,7 @@ namespace pelvoria.WinPosTrans
 		private void btnTransStart_Click(object sender, System.EventArgs e)
 		{
 			this.Cursor = Cursors.WaitCursor;
-			pelvoria.PelvoriaConfig.XmlAppConfig.LoadServerURL();
+			pos.ClientConfig.XmlAppConfig.LoadServerURL();
 			bool a = XmlAppConfig.PcOnlineNow;
 			bool b = this.CheckInterNet();
 			// PcOnlineNow is written, and LoadPcOnline called, only when the probe result differs
@@ -863,7 +863,7 @@ namespace pelvoria.WinPosTrans
         private void btnDownStart_Click(object sender, System.EventArgs e)
         {
             this.Cursor = Cursors.WaitCursor;
-            pelvoria.PelvoriaConfig.XmlAppConfig.LoadServerURL();
+            pos.ClientConfig.XmlAppConfig.LoadServerURL();
             bool a = XmlAppConfig.PcOnlineNow;
             bool b = this.CheckInterNet();
             if (b.ToString() != a.ToString())

@@ -1,13 +1,13 @@
 using System;
 using System.Data;
-using pelvoria.PelvoriaConfig;
-using pelvoria.PelvoriaDataAccess;
+using pos.ClientConfig;
+using pos.ClientDataAccess;
 using pelvoria.PelvoriaTransfer.TTDbHelperWS;
-using pelvoria.PelvoriaTransfer.TBusRetailWS;
-using pelvoria.PelvoriaBusinessLogic;
-using pelvoria.PelvoriaClientData;
-using pelvoria.PelvoriaServerData;
-using pelvoria.PelvoriaTransfer;
+using pelvoria.WinPosTrans.TBusRetailWS;
+using pos.ClientLogic;
+using pos.ClientDataModel;
+using pos.ServerDataModel;
+using pos.ClientTransfer;
 using pelvoria.WinPosTrans.TSysTransWS;
 using pelvoria.WinPosTrans.TSysParmWS;
 
@@ -31,10 +31,10 @@ namespace pelvoria.WinPosTrans
         {
             myupws.Url = XmlAppConfig.ServerURL + "TBusRetailPWS.asmx";
             //about zip
-            myupws.SetPolicy(new pelvoria.PelvoriaTransfer.ZipPolicyClient());
+            myupws.SetPolicy(new pos.ClientTransfer.ZipPolicyClient());
 
             objparm.Url = XmlAppConfig.ServerURL + "OnLineSOS/TSysParmPWS.asmx";
-            objparm.SetPolicy(new pelvoria.PelvoriaTransfer.ZipPolicyClient());
+            objparm.SetPolicy(new pos.ClientTransfer.ZipPolicyClient());
         }
 
         private static string EscapeSql(object value)
@@ -457,7 +457,7 @@ namespace pelvoria.WinPosTrans
 
             TSysParmPWSWse objparm159 = new TSysParmPWSWse();
             objparm159.Url = XmlAppConfig.ServerURL + "OnLineSOS/TSysParmPWS.asmx";
-            objparm159.SetPolicy(new pelvoria.PelvoriaTransfer.ZipPolicyClient());
+            objparm159.SetPolicy(new pos.ClientTransfer.ZipPolicyClient());
             try
             {
                 string s159 = objparm159.GetDataStringById("1801");

@@ -1,10 +1,10 @@
 using System.Windows.Forms;
 
-using pelvoria.PelvoriaTransfer;
-using pelvoria.PelvoriaDataAccess;
-using pelvoria.PelvoriaClientData;
-using pelvoria.PelvoriaConfig;
-using pelvoria.PelvoriaBusinessLogic;
+using pos.ClientTransfer;
+using pos.ClientDataAccess;
+using pos.ClientDataModel;
+using pos.ClientConfig;
+using pos.ClientLogic;
 using System.Xml.Serialization;
 
 namespace pelvoria.WinPosTrans

@@ -109,5 +109,21 @@ namespace pos.ClientLogic
             }
             return prefix + next.ToString().PadLeft(startNo.Length, '0');
         }
+
+        /// <summary>
+        /// 已付款、上传状态为state（0 未上传，1 已上传）的小票
+        /// </summary>
+        public DataSet GetDataByTransState(int state)
+        {
+            return OleDbHelp.GetDataSet("td_saled", "select * from td_saled where hangup = 0 and transstate = @p0 order by ref_no", state);
+        }
+
+        /// <summary>
+        /// 设置小票的上传状态
+        /// </summary>
+        public int UpdateTransState(int state, string refNo)
+        {
+            return OleDbHelp.Db.ExecuteNonQuery("update td_saled set transstate = @p0 where ref_no = @p1", CommandType.Text, state, refNo);
+        }
     }
 }

@@ -12,5 +12,10 @@ namespace pos.ClientLogic
         {
             return OleDbHelp.GetDataSet("td_saled_dt1", "select * from td_saled_dt1 where ref_no = @p0 order by line", refNo);
         }
+
+        public DataSet GetAllByRefno(string refNo)
+        {
+            return GetPayWay(refNo);
+        }
     }
 }

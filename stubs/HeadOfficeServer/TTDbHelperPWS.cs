@@ -1,5 +1,5 @@
-// Stand-in for the head-office server's SQL service TTDbHelperPWS.asmx (client: pos.WinWSProxy.ProxyTTDbHelper): runs
-// the SQL the client sends, as given (the SqlBridge provider translates the T-SQL).
+// Stand-in for the head-office server's SQL service TTDbHelperPWS.asmx (clients: pos.WinWSProxy.ProxyTTDbHelper and the
+// transfer tool's TTDbHelperPWSWse): runs the SQL the client sends, as given (the SqlBridge provider translates the T-SQL).
 using System.Data;
 using System.Web.Services;
 
@@ -25,6 +25,15 @@ namespace HeadOfficeServer
         public int ExecuteNonQuery(string sql)
         {
             return InTransaction(tx => tx.Execute(sql));
+        }
+
+        /// <summary>
+        /// Runs the statements in one transaction; whether they changed any row.
+        /// </summary>
+        [WebMethod]
+        public bool ExecuteNonQueryInt(string sql)
+        {
+            return ExecuteNonQuery(sql) > 0;
         }
     }
 }

@@ -247,3 +247,90 @@ insert into TSysParm values ('P004', 'VIP客户端类型', '0');
 insert into TSysParm values ('P005', '显示其他店VIP', 'YES');
 insert into TSysParm values ('P006', '修改其他店VIP', 'NO');
 insert into TSysParm values ('D0140', '当前库存月份', '2026-12');
+
+-- The transfer tool (PosTransfer.exe). Retail sales the stores upload: TBusRetail (Charged 1 once posted into the
+-- store stock, Abolished 1 voided; RefNo and the time columns are the store's own receipt), its lines, payments,
+-- vouchers and salespeople; numbers from TSysBillIdGen/TSysBillIdStore. Staff attendance the stores fill in
+-- (TPersnWorkSchedule). Transfer parameters: P003 (NO: do not stamp the last upload), 1801 (YES: stock-take in the
+-- store), 1104 (NO: prices by store from TAccStylePrice, else the style price for all stores).
+create table TBusRetail (MasterId varchar(30) primary key, BillDate varchar(10), Store varchar(20), VipNo varchar(30),
+  CardNO varchar(30), PayWay varchar(10), PayAmount decimal(14,2) default 0, TicketAmount decimal(14,2) default 0,
+  TPayAmount decimal(14,2) default 0, HangUp int default 0, Opr varchar(20), OpDate varchar(19), Remark varchar(200),
+  TransState int default 0, RefNo varchar(30), TicketFAmount decimal(14,2) default 0, DisModified int default 0,
+  flag int default 0, MyHour int, MyMinute int, MySecond int, Manager varchar(20), Ext1 varchar(50), Ext2 varchar(50),
+  Ext3 varchar(50), Ext4 varchar(50), Ext5 varchar(50), Charged int default 0, ChargeDate varchar(19),
+  Abolished int default 0);
+create table TBusRetailDt (MasterId varchar(30), Sku varchar(30), Qty int default 0, Fob decimal(14,2) default 0,
+  DPrice decimal(14,2) default 0, Price decimal(14,2) default 0, FAmount decimal(14,2) default 0, Sales varchar(20),
+  RetailPrice decimal(14,2) default 0, RetailDiscount decimal(8,4) default 1, SkuLine int, SkuStatus int default 0,
+  NorDis int default 0, NorDisValue decimal(8,4) default 0, SingleDis int default 0, SingleDisId varchar(20),
+  SingleDisType varchar(10), SingleDisContent varchar(200), SingleDisResultValue decimal(14,2) default 0,
+  VipDis int default 0, VipDisVipNo varchar(30), VipDisValue decimal(8,4) default 0, VipDisResultValue decimal(14,2) default 0,
+  MultiDis int default 0, MultiDisId varchar(20), MultiDisType varchar(10), MultiDisContent varchar(200),
+  MultiDisResultValue decimal(14,2) default 0, TotalDis int default 0, TotalDisId varchar(20), TotalDisType varchar(10),
+  TotalDisContent varchar(200), TotalDisResultValue decimal(14,2) default 0, TicketDisc decimal(14,2) default 0,
+  Ext1 varchar(50), Ext2 varchar(50), Ext3 varchar(50), Ext4 varchar(50), Ext5 varchar(50), primary key (MasterId, SkuLine));
+create table TBusRetailDtPw (MasterId varchar(30), Line int, PayWay varchar(10), PayAmount decimal(14,2) default 0,
+  PrePayId varchar(50), primary key (MasterId, Line));
+create table TBusVouchersUse (MasterId varchar(30), VouchNo varchar(30), BatchID varchar(20), VouchName varchar(50),
+  ParValue decimal(14,2) default 0, useType int default 0, UsedAmt decimal(14,2) default 0, Creator varchar(20),
+  CustName varchar(30), SendDate varchar(27), SendResult varchar(50), Checked int default 0, CheckDate varchar(27),
+  PosDisId varchar(20), primary key (MasterId, VouchNo));
+create table TBusRetailDtUser (MasterId varchar(30), UserID varchar(20), Ex1 varchar(50), Ex2 varchar(50), Ex3 varchar(50),
+  Ex4 varchar(50), Ex5 varchar(50), Amt1 decimal(14,2) default 0, Amt2 decimal(14,2) default 0, Amt3 decimal(14,2) default 0,
+  Amt4 decimal(14,2) default 0, Amt5 decimal(14,2) default 0, primary key (MasterId, UserID));
+create table TPersnWorkSchedule (StoreID varchar(20), UserID varchar(20), date varchar(10), ClassID int,
+  BeginTime varchar(19), EndTime varchar(19), primary key (StoreID, UserID, date, ClassID));
+
+insert into TSysBillIdGen (BillType, Prefix, CurrentNo) values ('TBusRetail', 'LS', 0);
+insert into TSysParm values ('P003', '记录最后上传日期', 'YES');
+insert into TSysParm values ('1801', '门店盘点中', 'NO');
+insert into TSysParm values ('1104', '各店统一价格', 'NO');
+insert into TPersnWorkSchedule values ('S01', 'E01', '2026-12-13', 1, null, null);
+insert into TPersnWorkSchedule values ('S01', 'E01', '2026-12-14', 1, null, null);
+
+-- Master data the stores download that the tables above do not hold: VIP discounts by style, promotions, vouchers,
+-- the stores' style prices; the pay ways of member card and voucher.
+create table TDefVipDis (VipType varchar(10), Style varchar(20), Discount decimal(8,4) default 1, primary key (VipType, Style));
+create table TDefPosDis (PosDisId varchar(20) primary key, PosDisName varchar(50), DisType varchar(10), BeginDate varchar(10),
+  EndDate varchar(10), DisContent varchar(200), DisValue decimal(14,4) default 0);
+create table TDefVouchers (VouchNo varchar(30) primary key, BatchID varchar(20), VouchName varchar(50),
+  ParValue decimal(14,2) default 0);
+create table TAccStylePrice (Style varchar(20), Store varchar(20), FPrice decimal(14,2) default 0, Fob decimal(14,2) default 0,
+  Pot decimal(14,2) default 0, ConVip int default 0, Abolished int default 0, RowVers bigint default 1,
+  primary key (Style, Store));
+
+insert into TDefPayWay values ('04', '会员卡');
+insert into TDefPayWay values ('05', '购物券');
+insert into TDefVipDis values ('02', 'ST002', 0.8);
+insert into TDefPosDis values ('PD01', '冬季满减', '1', '2026-12-01', '2026-12-31', '满300减50', 50);
+insert into TDefVouchers values ('Q001', 'B2026', '满减券', 20);
+insert into TDefVouchers values ('Q002', 'B2026', '满减券', 20);
+insert into TAccStylePrice values ('ST001', 'S01', 89, 89, 89, 0, 0, 1);
+insert into TAccStylePrice values ('ST002', 'S01', 359, 359, 359, 0, 0, 1);
+insert into TAccStylePrice values ('ST001', 'S02', 99, 99, 99, 0, 0, 1);
+
+-- Row versions (SQL Server's rowversion): TSysRowVers holds the database's last version; every insert or update of a
+-- style, SKU, VIP card or style price takes the next one into the row's RowVers, so a store downloads only the rows
+-- changed since its last download.
+create table TSysRowVers (Vers bigint);
+insert into TSysRowVers values (1);
+alter table TDefStyle add column RowVers bigint default 1;
+alter table TDefSku add column RowVers bigint default 1;
+alter table TDefVip add column RowVers bigint default 1;
+create trigger TDefStyleIns after insert on TDefStyle begin update TSysRowVers set Vers = Vers + 1;
+  update TDefStyle set RowVers = (select Vers from TSysRowVers) where rowid = new.rowid; end;
+create trigger TDefStyleUpd after update on TDefStyle begin update TSysRowVers set Vers = Vers + 1;
+  update TDefStyle set RowVers = (select Vers from TSysRowVers) where rowid = new.rowid; end;
+create trigger TDefSkuIns after insert on TDefSku begin update TSysRowVers set Vers = Vers + 1;
+  update TDefSku set RowVers = (select Vers from TSysRowVers) where rowid = new.rowid; end;
+create trigger TDefSkuUpd after update on TDefSku begin update TSysRowVers set Vers = Vers + 1;
+  update TDefSku set RowVers = (select Vers from TSysRowVers) where rowid = new.rowid; end;
+create trigger TDefVipIns after insert on TDefVip begin update TSysRowVers set Vers = Vers + 1;
+  update TDefVip set RowVers = (select Vers from TSysRowVers) where rowid = new.rowid; end;
+create trigger TDefVipUpd after update on TDefVip begin update TSysRowVers set Vers = Vers + 1;
+  update TDefVip set RowVers = (select Vers from TSysRowVers) where rowid = new.rowid; end;
+create trigger TAccStylePriceIns after insert on TAccStylePrice begin update TSysRowVers set Vers = Vers + 1;
+  update TAccStylePrice set RowVers = (select Vers from TSysRowVers) where rowid = new.rowid; end;
+create trigger TAccStylePriceUpd after update on TAccStylePrice begin update TSysRowVers set Vers = Vers + 1;
+  update TAccStylePrice set RowVers = (select Vers from TSysRowVers) where rowid = new.rowid; end;
