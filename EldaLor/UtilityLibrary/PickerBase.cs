@@ -133,7 +133,11 @@ namespace EldaLor.UtilityLibrary
             popup.ShowInTaskbar = false;
             popup.StartPosition = FormStartPosition.Manual;
             popup.ClientSize = control.Size;
-            popup.Location = PointToScreen(new Point(0, Height));
+            Rectangle area = Screen.FromControl(this).WorkingArea;
+            Point at = PointToScreen(new Point(0, Height));
+            if (at.Y + popup.Height > area.Bottom) at.Y = Math.Max(area.Top, at.Y - Height - popup.Height);
+            if (at.X + popup.Width > area.Right) at.X = Math.Max(area.Left, area.Right - popup.Width);
+            popup.Location = at;
             control.Dock = DockStyle.Fill;
             popup.Controls.Add(control);
 
