@@ -7,8 +7,8 @@ namespace pelvoria.WinPosTrans
     /// </summary>
     public class MainFormState
     {
-        public Icon StartIcon = SystemIcons.Information;
-        public Icon StopIcon = SystemIcons.Error;
+        public Icon StartIcon = (Icon)SystemIcons.Information.Clone();
+        public Icon StopIcon = (Icon)SystemIcons.Error.Clone();
 
         public bool IsTransRun { get; set; }
         public bool IsNetRun { get; set; }
