@@ -55,7 +55,7 @@ namespace Program.Tests.BaseModule
             Assert.Equal(new[] { "ST90002M" }, Column(SharedData.DataCacheTDefSkuOutDate.TDefSku, "Sku"));
             Assert.Equal(new[] { "R01", "R01", "R01" }, Column(SharedData.DataTSysRolePri.TSysRolePri, "RoleId"));
             Assert.Equal(5, SharedCacheData.GetValue<DataTable>("MyVDefSkuCache").Rows.Count);
-            Assert.Equal(3, SharedCacheData.GetValue<MyBillRetailData>("MyTDefPayWayCache").TDefPayWay.Rows.Count);
+            Assert.Equal(5, SharedCacheData.GetValue<MyBillRetailData>("MyTDefPayWayCache").TDefPayWay.Rows.Count);
         }
 
         [Fact]

@@ -285,9 +285,11 @@ namespace Program.Tests.Transfer
             Assert.Equal("本次共下载12个表，其中12个成功.", label);
             Assert.Equal("True", PosStartTests.Setting("PosConfig.xml", "IsUnitedPrice"));
             Assert.Equal("True", PosStartTests.Setting("PosConfig.xml", "PandStoreCharge"));
-            Assert.Equal(new object[] { 5L, 3L, 7L, 2L, 1L, 5L, 2L, 2L },
+            string[] server = { "TDefSku", "TDefStyle", "TDefVip", "TAdmUser", "TDefEmp where Store = 'S01'", "TDefPayWay", "TDefStore", "TDefVouchers" };
+            Assert.Equal(server.Select(t => DirectDbHelper.ExecuteScalar("select count(*) from " + t, CommandType.Text)),
                 new[] { "tc_sku", "tc_style", "tc_vip", "tc_user", "tc_emp", "tc_payway", "tc_store", "tc_vouchers" }
                     .Select(t => StoreData.Query("select count(*) from " + t).Rows[0][0]));
+            Assert.Equal(5L, StoreData.Query("select count(*) from tc_payway").Rows[0][0]);
             Assert.Equal(new[] { "ST001 S01 99", "ST002 S01 399", "ST900 S01 59" },
                 StoreData.Query("select style, store, fprice, fob, pot from tc_styleprice order by style").Rows.Cast<DataRow>()
                     .Select(r => r[0] + " " + r[1] + " " + Convert.ToDouble(r[2]) + (r[2].Equals(r[3]) && r[2].Equals(r[4]) ? "" : " ?")));
