@@ -166,7 +166,7 @@ namespace EldaLor.BaseModule
             string strFilter = string.Empty;
 
             // The always-true seed lets every further clause be appended with " and ".
-            // MakeFilter(false) therefore shows every loaded row.
+            // MakeFilter(false) therefore shows every loaded row the expired-style box lets through.
             strFilter =  " (1=1) ";
 
             if (incAttrib)
