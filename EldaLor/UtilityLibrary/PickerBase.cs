@@ -38,7 +38,7 @@ namespace EldaLor.UtilityLibrary
             textBox.Dock = DockStyle.Fill;
             textBox.KeyDown += new KeyEventHandler(textBox_KeyDown);
             textBox.DoubleClick += delegate { ShowDropDown(); };
-            button.Text = "...";
+            button.Image = DropArrow();
             button.Width = 24;
             button.Dock = DockStyle.Right;
             button.Click += delegate { ShowDropDown(); };
@@ -67,6 +67,7 @@ namespace EldaLor.UtilityLibrary
             {
                 _adapter = value;
                 textBox.Visible = null == value;
+                button.Image = null == value ? DropArrow() : null;
                 button.Dock = null == value ? DockStyle.Right : DockStyle.Fill;
                 ShowValue();
             }
@@ -164,6 +165,16 @@ namespace EldaLor.UtilityLibrary
             };
             _popup = popup;
             popup.Show(FindForm());
+        }
+
+        private static Bitmap DropArrow()
+        {
+            Bitmap bmp = new Bitmap(9, 5);
+            using (Graphics g = Graphics.FromImage(bmp))
+            {
+                g.FillPolygon(Brushes.Black, new[] { new Point(0, 0), new Point(9, 0), new Point(4, 5) });
+            }
+            return bmp;
         }
 
         private void ShowValue()
