@@ -3,22 +3,13 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using DevExpress.XtraPivotGrid;
 using EldaLor.UtilityLibrary;
-using EldaLor.CommonBusinessItfs;
 using EldaLor.CommonConfig;
-using DevExpress.XtraGrid.Columns;
 using EldaLor.CommonFunction;
 using EldaLor.ServerDataModels;
-using EldaLor.CommonItfs.CommonStoreInterface;
 using EldaLor.CommonItfs;
-using DevExpress.XtraEditors.Repository;
 using EldaLor.ItfLogicEntity;
 using System.Data;
-using DevExpress.Utils;
-using EldaLor.ModuleServiceFramework.ManageClient;
-using CommonItfs.PrinterInterface;
-using EldaLor.CommonConfig.MyConfigurationEx;
 
 namespace EldaLor.BaseModule
 {
@@ -128,7 +119,7 @@ namespace EldaLor.BaseModule
             // ReturnStores is assigned before the check, so it holds the control's result string
             // even when the dialog is not confirmed.
             this.ReturnStores = storeQueryControl1.MakeSelectedStores();
-            if (this.ReturnStores.Equals("")) return;
+            if (this.ReturnStores.Equals("")) { this.DialogResult = DialogResult.None; return; }
             this.DialogResult = DialogResult.OK;
         }
 

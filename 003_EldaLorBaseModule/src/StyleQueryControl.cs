@@ -138,7 +138,7 @@ namespace EldaLor.BaseModule
             SharedConvert.ConvertDataSet(styledataLeft.TDefStyle.TableName, styledataLeft,SharedInvoke.GetInvokeType<ITDefStyle>(DataInvokeMode.RemoteWebService).GetDataBySql_TDefStyle(sql));
 
             //采购专用
-            SharedConvert.ConvertDataSet(styledataLeft.TDefSku.TableName, myStyleData, SharedInvoke.GetInvokeType<ITDefStyle>(DataInvokeMode.RemoteWebService).GetDataAll_TDefSku());
+            SharedConvert.ConvertDataSet(styledataLeft.TDefSku.TableName, styledataLeft, SharedInvoke.GetInvokeType<ITDefStyle>(DataInvokeMode.RemoteWebService).GetDataAll_TDefSku());
            
 
             myGridLeft.MyDataSource.DataSource = styledataLeft;
@@ -166,7 +166,7 @@ namespace EldaLor.BaseModule
             string strFilter = string.Empty;
 
             // The always-true seed lets every further clause be appended with " and ".
-            // MakeFilter(false) therefore shows every loaded row.
+            // MakeFilter(false) therefore shows every loaded row the expired-style box lets through.
             strFilter =  " (1=1) ";
 
             if (incAttrib)
@@ -176,6 +176,8 @@ namespace EldaLor.BaseModule
                     strFilter += " and ( " + styleAttribTaskPane1.ResultString + " ) ";
                 }
             }
+            // 不包括过期款号时只显示有效款
+            if (!checkOutDate.Checked) strFilter += " and (IsValid = 1) ";
 
 
 
