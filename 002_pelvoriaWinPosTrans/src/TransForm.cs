@@ -419,7 +419,7 @@ namespace pelvoria.WinPosTrans
 			// TransForm
 			// 
 			this.AutoScaleBaseSize = new System.Drawing.Size(8, 18);
-			this.ClientSize = new System.Drawing.Size(723, 200);
+			this.ClientSize = new System.Drawing.Size(723, 290);
 			this.ControlBox = false;
 			this.Controls.Add(this.groupBox1);
 			this.Controls.Add(this.lblDownText);
