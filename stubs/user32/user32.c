@@ -176,13 +176,16 @@ int ReleaseCapture(void)
  * toplevel window follows the pointer; returns once it is let go. */
 int SendMessage(void *hwnd, int msg, int wparam, int lparam)
 {
-    XID w, root, child;
+    XID w, root, child, parent, *children = NULL;
     int rx, ry, x, y, x0, y0, lx, ly, dummy;
-    unsigned int mask;
+    unsigned int mask, n;
     if (msg != WM_SYSCOMMAND || (wparam & 0xFFF0) != SC_MOVE || !x11()) return 0;
     w = toplevel((XID)(unsigned long)hwnd);
     if (!XQueryPointer_(dpy, w, &root, &child, &rx, &ry, &dummy, &dummy, &mask) || !(mask & (1 << 8))) return 0;
-    XTranslateCoordinates_(dpy, w, root, 0, 0, &x0, &y0, &child);
+    /* A window manager places a moved window's frame (its parent) where the window is asked to go. */
+    if (!XQueryTree_(dpy, w, &root, &parent, &children, &n) || parent == root) parent = w;
+    if (children) XFree_(children);
+    XTranslateCoordinates_(dpy, parent, root, 0, 0, &x0, &y0, &child);
     lx = rx;
     ly = ry;
     while (XQueryPointer_(dpy, w, &root, &child, &x, &y, &dummy, &dummy, &mask) && (mask & (1 << 8)))
