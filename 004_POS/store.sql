@@ -99,3 +99,7 @@ insert into sys_rowvers (TableName) values ('TDefStyle');
 insert into sys_rowvers (TableName) values ('TAccStylePrice');
 insert into sys_rowvers (TableName) values ('TDefVip');
 insert into sys_rowvers (TableName) values ('TDefVouchers');
+
+-- Staff attendance of the day the database is made, not yet uploaded: E01's first shift.
+insert into UserScheduleInfo values ('S01', 'E01', date('now', 'localtime'), 1, date('now', 'localtime') || ' 09:00:00',
+  date('now', 'localtime') || ' 18:00:00', 0);

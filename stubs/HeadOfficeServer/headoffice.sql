@@ -290,8 +290,15 @@ insert into TSysBillIdGen (BillType, Prefix, CurrentNo) values ('TBusRetail', 'L
 insert into TSysParm values ('P003', '记录最后上传日期', 'YES');
 insert into TSysParm values ('1801', '门店盘点中', 'NO');
 insert into TSysParm values ('1104', '各店统一价格', 'NO');
-insert into TPersnWorkSchedule values ('S01', 'E01', '2026-12-13', 1, null, null);
-insert into TPersnWorkSchedule values ('S01', 'E01', '2026-12-14', 1, null, null);
+-- E01's two shifts of the day the database is made (times filled in by the store's upload), and the store's sample
+-- receipt K01S01000002 of that day, uploaded and posted already (the tool then only marks it sent).
+insert into TPersnWorkSchedule values ('S01', 'E01', date('now', 'localtime'), 1, null, null);
+insert into TPersnWorkSchedule values ('S01', 'E01', date('now', 'localtime'), 2, null, null);
+insert into TBusRetail (MasterId, BillDate, Store, PayWay, PayAmount, TPayAmount, Opr, OpDate, TransState, RefNo, MyHour,
+  MyMinute, MySecond, Charged, ChargeDate) values ('LSS01SAMPLE0001', date('now', 'localtime'), 'S01', '01', 99, 99, 'ADMIN',
+  date('now', 'localtime') || ' 10:05:12', 1, 'K01S01000002', 10, 5, 12, 1, date('now', 'localtime') || ' 10:30:00');
+insert into TBusRetailDt (MasterId, Sku, Qty, Price, FAmount, Sales, RetailPrice, SkuLine) values
+  ('LSS01SAMPLE0001', 'ST00101M', 1, 99, 99, 'E01', 99, 1);
 
 -- Master data the stores download that the tables above do not hold: VIP discounts by style, promotions, vouchers,
 -- the stores' style prices; the pay ways of member card and voucher.

@@ -198,8 +198,8 @@ namespace Program.Tests.Transfer
             Sale("000002", 11, "ST00201L");
             Sale("000003", 9, "ST00101M");
             ServerCopy("LSOLD1", "000003", 9, 1);
-            StoreData.Insert("UserScheduleInfo", "StoreID", "S01", "UserID", "E01", "InfoDate", "2026-12-13", "ClassID", 1,
-                "BeginTime", "2026-12-13 09:00:00", "EndTime", "2026-12-13 18:00:00");
+            StoreData.Insert("UserScheduleInfo", "StoreID", "S01", "UserID", "E01", "InfoDate", Today, "ClassID", 1,
+                "BeginTime", Today + " 09:00:00", "EndTime", Today + " 18:00:00");
             object stock = Stock("ST00201L");
             string label = null;
             RunTool(Step(f =>
@@ -221,8 +221,8 @@ namespace Program.Tests.Transfer
                     .Select(t => DirectDbHelper.ExecuteScalar("select count(*) from " + t + " where MasterId = @p0", CommandType.Text, id)));
             Assert.Equal("POS促销送券", Server("select SendResult from TBusVouchersUse where MasterId = @p0", id).Rows[0][0]);
             Assert.Equal(Convert.ToInt64(stock) - 1, Convert.ToInt64(Stock("ST00201L")));
-            Assert.Equal(new object[] { "2026-12-13 09:00:00", "2026-12-13 18:00:00" },
-                Server("select BeginTime, EndTime from TPersnWorkSchedule where UserID = 'E01' and date = '2026-12-13'").Rows[0].ItemArray);
+            Assert.Equal(new object[] { Today + " 09:00:00", Today + " 18:00:00" },
+                Server("select BeginTime, EndTime from TPersnWorkSchedule where UserID = 'E01' and date = @p0 and ClassID = 1", Today).Rows[0].ItemArray);
             Assert.Equal(1L, Convert.ToInt64(StoreData.Query("select TranStatus from UserScheduleInfo").Rows[0][0]));
             Assert.Equal(1L, DirectDbHelper.ExecuteScalar("select count(*) from TSysStoreUpDate where Store = 'S01'", CommandType.Text));
         }
@@ -233,8 +233,8 @@ namespace Program.Tests.Transfer
             Sale("000005", 12, "ST00101M");
             Sale("000006", 13, "ST00101M");
             ServerCopy("LSOLD2", "000005", 12, 0);
-            StoreData.Insert("UserScheduleInfo", "StoreID", "S01", "UserID", "E01", "InfoDate", "2026-12-14", "ClassID", 1,
-                "BeginTime", "2026-12-14 09:00:00");
+            StoreData.Insert("UserScheduleInfo", "StoreID", "S01", "UserID", "E01", "InfoDate", Today, "ClassID", 2,
+                "BeginTime", Today + " 13:00:00");
             object stock = Stock("ST00101M");
             DirectDbHelper.ExecuteNonQuery("update TSysParm set ParmValue = 'NO' where ParmId = 'P003'", CommandType.Text);
             FormDriver driver;
@@ -259,7 +259,7 @@ namespace Program.Tests.Transfer
             Assert.Equal(Convert.ToInt64(stock) - 2, Convert.ToInt64(Stock("ST00101M")));
             Assert.Equal(new long[] { 1, 1 }, StoreData.Query("select transstate from td_saled").Rows.Cast<DataRow>().Select(r => Convert.ToInt64(r[0])));
             // The attendance without its end time is sent but stays to be sent again.
-            Assert.Equal("2026-12-14 09:00:00", Server("select BeginTime from TPersnWorkSchedule where date = '2026-12-14'").Rows[0][0]);
+            Assert.Equal(Today + " 13:00:00", Server("select BeginTime from TPersnWorkSchedule where date = @p0 and ClassID = 2", Today).Rows[0][0]);
             Assert.Equal(0L, Convert.ToInt64(StoreData.Query("select TranStatus from UserScheduleInfo").Rows[0][0]));
             Assert.Equal(0L, DirectDbHelper.ExecuteScalar("select count(*) from TSysStoreUpDate", CommandType.Text));
         }
