@@ -830,6 +830,8 @@ namespace EldaLor.UIFramework
         private System.Windows.Forms.ToolStripMenuItem systemMenu;
         private System.Windows.Forms.ToolStripMenuItem menuSystemSet;
         private System.Windows.Forms.ToolStripMenuItem menuSystemPrintSet;
+        private System.Windows.Forms.ToolStripMenuItem systemMenuConnection;
+        private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem2;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator2;
         private System.Windows.Forms.ToolStripMenuItem toolStripStylePhoto;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator5;
@@ -839,6 +841,8 @@ namespace EldaLor.UIFramework
         private System.Windows.Forms.ToolStripMenuItem toolStripPrintMemo;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator9;
         private System.Windows.Forms.ToolStripMenuItem StylePictureSet;
+        private System.Windows.Forms.ToolStripMenuItem menuSystemPassword;
+        private System.Windows.Forms.ToolStripMenuItem menuSystemRefresh;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator7;
         private System.Windows.Forms.ToolStripMenuItem menuSystemExit;
         private System.Windows.Forms.ToolStripMenuItem viewMenu;
@@ -899,6 +903,8 @@ namespace EldaLor.UIFramework
             this.systemMenu = new System.Windows.Forms.ToolStripMenuItem();
             this.menuSystemSet = new System.Windows.Forms.ToolStripMenuItem();
             this.menuSystemPrintSet = new System.Windows.Forms.ToolStripMenuItem();
+            this.systemMenuConnection = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripMenuItem2 = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
             this.toolStripStylePhoto = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator5 = new System.Windows.Forms.ToolStripSeparator();
@@ -908,6 +914,8 @@ namespace EldaLor.UIFramework
             this.toolStripPrintMemo = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator9 = new System.Windows.Forms.ToolStripSeparator();
             this.StylePictureSet = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuSystemPassword = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuSystemRefresh = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator7 = new System.Windows.Forms.ToolStripSeparator();
             this.menuSystemExit = new System.Windows.Forms.ToolStripMenuItem();
             this.viewMenu = new System.Windows.Forms.ToolStripMenuItem();
@@ -1021,6 +1029,8 @@ namespace EldaLor.UIFramework
             this.systemMenu.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.menuSystemSet,
             this.menuSystemPrintSet,
+            this.systemMenuConnection,
+            this.toolStripMenuItem2,
             this.toolStripSeparator2,
             this.toolStripStylePhoto,
             this.toolStripSeparator5,
@@ -1030,6 +1040,8 @@ namespace EldaLor.UIFramework
             this.toolStripPrintMemo,
             this.toolStripSeparator9,
             this.StylePictureSet,
+            this.menuSystemPassword,
+            this.menuSystemRefresh,
             this.toolStripSeparator7,
             this.menuSystemExit});
             this.systemMenu.MergeIndex = 0;
@@ -1047,6 +1059,18 @@ namespace EldaLor.UIFramework
             this.menuSystemPrintSet.Name = "menuSystemPrintSet";
             resources.ApplyResources(this.menuSystemPrintSet, "menuSystemPrintSet");
             this.menuSystemPrintSet.Click += new System.EventHandler(this.menuSystemPrintSet_Click);
+            // 
+            // systemMenuConnection
+            // 
+            this.systemMenuConnection.Name = "systemMenuConnection";
+            resources.ApplyResources(this.systemMenuConnection, "systemMenuConnection");
+            this.systemMenuConnection.Click += new System.EventHandler(this.systemMenuConnection_Click);
+            // 
+            // toolStripMenuItem2
+            // 
+            this.toolStripMenuItem2.Name = "toolStripMenuItem2";
+            resources.ApplyResources(this.toolStripMenuItem2, "toolStripMenuItem2");
+            this.toolStripMenuItem2.Click += new System.EventHandler(this.toolStripMenuItem2_Click);
             // 
             // toolStripSeparator2
             // 
@@ -1099,6 +1123,18 @@ namespace EldaLor.UIFramework
             resources.ApplyResources(this.StylePictureSet, "StylePictureSet");
             this.StylePictureSet.Click += new System.EventHandler(this.StylePictureSet_Click);
             // 
+            // menuSystemPassword
+            // 
+            this.menuSystemPassword.Name = "menuSystemPassword";
+            resources.ApplyResources(this.menuSystemPassword, "menuSystemPassword");
+            this.menuSystemPassword.Click += new System.EventHandler(this.menuSystemPassword_Click);
+            // 
+            // menuSystemRefresh
+            // 
+            this.menuSystemRefresh.Name = "menuSystemRefresh";
+            resources.ApplyResources(this.menuSystemRefresh, "menuSystemRefresh");
+            this.menuSystemRefresh.Click += new System.EventHandler(this.menuSystemRefresh_Click);
+            // 
             // toolStripSeparator7
             // 
             this.toolStripSeparator7.Name = "toolStripSeparator7";
@@ -1124,6 +1160,7 @@ namespace EldaLor.UIFramework
             this.viewMenu.MergeIndex = 2;
             this.viewMenu.Name = "viewMenu";
             resources.ApplyResources(this.viewMenu, "viewMenu");
+            this.viewMenu.DropDownOpening += new System.EventHandler(this.viewMenu_DropDownOpening);
             // 
             // menuViewToolBar
             // 
@@ -1205,6 +1242,7 @@ namespace EldaLor.UIFramework
             this.menuToolLangEng});
             this.menuToolLanguage.Name = "menuToolLanguage";
             resources.ApplyResources(this.menuToolLanguage, "menuToolLanguage");
+            this.menuToolLanguage.DropDownOpening += new System.EventHandler(this.menuToolLanguage_DropDownOpening);
             // 
             // menuToolLangChs
             // 
@@ -1216,6 +1254,7 @@ namespace EldaLor.UIFramework
             // 
             this.menuToolLangEng.Name = "menuToolLangEng";
             resources.ApplyResources(this.menuToolLangEng, "menuToolLangEng");
+            this.menuToolLangEng.Click += new System.EventHandler(this.menuToolLangEng_Click);
             // 
             // windowsMenu
             // 
@@ -1229,6 +1268,7 @@ namespace EldaLor.UIFramework
             this.windowsMenu.MergeIndex = 4;
             this.windowsMenu.Name = "windowsMenu";
             resources.ApplyResources(this.windowsMenu, "windowsMenu");
+            this.windowsMenu.DropDownOpening += new System.EventHandler(this.windowsMenu_DropDownOpening);
             // 
             // menuWindowCascade
             // 
@@ -1240,26 +1280,31 @@ namespace EldaLor.UIFramework
             // 
             this.menuWindowTileVertical.Name = "menuWindowTileVertical";
             resources.ApplyResources(this.menuWindowTileVertical, "menuWindowTileVertical");
+            this.menuWindowTileVertical.Click += new System.EventHandler(this.tileVerticalToolStripMenuItem_Click);
             // 
             // menuWindowTileHorizontal
             // 
             this.menuWindowTileHorizontal.Name = "menuWindowTileHorizontal";
             resources.ApplyResources(this.menuWindowTileHorizontal, "menuWindowTileHorizontal");
+            this.menuWindowTileHorizontal.Click += new System.EventHandler(this.tileHorizontalToolStripMenuItem_Click);
             // 
             // menuWindowArrangeIcons
             // 
             this.menuWindowArrangeIcons.Name = "menuWindowArrangeIcons";
             resources.ApplyResources(this.menuWindowArrangeIcons, "menuWindowArrangeIcons");
+            this.menuWindowArrangeIcons.Click += new System.EventHandler(this.arrangeIconsToolStripMenuItem_Click);
             // 
             // menuWindowClose
             // 
             this.menuWindowClose.Name = "menuWindowClose";
             resources.ApplyResources(this.menuWindowClose, "menuWindowClose");
+            this.menuWindowClose.Click += new System.EventHandler(this.menuWindowClose_Click);
             // 
             // menuWindowCloseAll
             // 
             this.menuWindowCloseAll.Name = "menuWindowCloseAll";
             resources.ApplyResources(this.menuWindowCloseAll, "menuWindowCloseAll");
+            this.menuWindowCloseAll.Click += new System.EventHandler(this.closeAllToolStripMenuItem_Click);
             // 
             // helpMenu
             // 
@@ -1310,6 +1355,7 @@ namespace EldaLor.UIFramework
             // 
             this.menuChatStart.Name = "menuChatStart";
             resources.ApplyResources(this.menuChatStart, "menuChatStart");
+            this.menuChatStart.Click += new System.EventHandler(this.menuChatStart_Click);
             // 
             // menuNetStatus
             // 

@@ -73,7 +73,7 @@ namespace EldaLor.UIFramework
 
                 FrmObjMain.WindowState = FormWindowState.Maximized;
                 FrmObjMain.PrepareData();
-                FrmObjMain.FrmViewer = FrmViewer;
+                FrmObjMain.RegisterFormViewer(FrmViewer);
                 
                 FrmObjLogin.Close();
 

@@ -699,6 +699,11 @@ namespace pos.Win32UICommon
                 return;
             }
 
+            // Mono 的 CurrencyManager 删除当前行时不通知表格，删掉末行后表格的当前行停在已不存在的行上：先移到上一行
+            if ((myrow > 0) && (myrow == dtGrid.VisibleRowCount - 1))
+            {
+                dtGrid.CurrentRowIndex = myrow - 1;
+            }
             DataView myview = dtGrid.DataSource as DataView;
             if (myview != null)
             {
