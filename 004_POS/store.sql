@@ -1,5 +1,5 @@
 -- Store database: the schema of a store's local POS database in SQLite (it stands in for the store's Access file),
--- with the few rows a fresh store database needs. No sales sample.
+-- with the few rows a fresh store database needs and a few sample receipts (at the end).
 -- Create it with: sqlite3 out/store.db < 004_POS/store.sql
 -- Dates are text, as the code writes and compares them: post_date and InfoDate 'yyyy-MM-dd', op_date and the
 -- attendance times 'yyyy-MM-dd HH:mm:ss'. A datetime column would come back as DateTime and print by culture.
@@ -99,3 +99,37 @@ insert into sys_rowvers (TableName) values ('TDefStyle');
 insert into sys_rowvers (TableName) values ('TAccStylePrice');
 insert into sys_rowvers (TableName) values ('TDefVip');
 insert into sys_rowvers (TableName) values ('TDefVouchers');
+
+-- Sample receipts of store S01 (南京路店) at POS 01, on the head office's sample styles, SKUs, salespeople and VIP
+-- cards: four of the day the database is made (cash; bank card; the stored-value card V0002, 200 of it and the rest in
+-- cash; the member card V0001) and one cash receipt of the 20th of the month before, already uploaded. The head office's
+-- balances include these payments (V0002's useamount 200, V0001's baseamt 401 after its 500 charge).
+insert into td_saled (ref_no, post_date, MyHour, MyMinute, MySecond, vipno, payway, payamount, t_qty, t_amount, opr,
+  op_date, remark, transstate) values
+  ('K01S01000001', date('now', 'localtime', 'start of month', '-1 month', '+19 days'), 15, 42, 10, null, '01', 99, 1, 99,
+   'ADMIN', date('now', 'localtime', 'start of month', '-1 month', '+19 days') || ' 15:42:10', '', 1),
+  ('K01S01000002', date('now', 'localtime'), 10, 5, 12, null, '01', 99, 1, 99, 'ADMIN',
+   date('now', 'localtime') || ' 10:05:12', '', 0),
+  ('K01S01000003', date('now', 'localtime'), 11, 20, 45, null, '02', 498, 2, 498, 'ADMIN',
+   date('now', 'localtime') || ' 11:20:45', '', 0),
+  ('K01S01000004', date('now', 'localtime'), 14, 32, 8, 'V0002', '03', 399, 1, 399, 'ADMIN',
+   date('now', 'localtime') || ' 14:32:08', '', 0),
+  ('K01S01000005', date('now', 'localtime'), 16, 10, 30, 'V0001', '04', 99, 1, 99, 'ADMIN',
+   date('now', 'localtime') || ' 16:10:30', '', 0);
+insert into td_saled_dt (ref_no, line, sku, style, style_name, clr, size, qty, price, discount, fprice, amount, sales) values
+  ('K01S01000001', 1, 'ST00101L', 'ST001', '圆领T恤', '01', 'L', 1, 99, 1, 99, 99, 'E01'),
+  ('K01S01000002', 1, 'ST00101M', 'ST001', '圆领T恤', '01', 'M', 1, 99, 1, 99, 99, 'E01'),
+  ('K01S01000003', 1, 'ST00201L', 'ST002', '休闲夹克', '01', 'L', 1, 399, 1, 399, 399, 'E01'),
+  ('K01S01000003', 2, 'ST00102M', 'ST001', '圆领T恤', '02', 'M', 1, 99, 1, 99, 99, 'E01'),
+  ('K01S01000004', 1, 'ST00201L', 'ST002', '休闲夹克', '01', 'L', 1, 399, 1, 399, 399, 'E01'),
+  ('K01S01000005', 1, 'ST00101M', 'ST001', '圆领T恤', '01', 'M', 1, 99, 1, 99, 99, 'E01');
+insert into td_saled_dt1 (ref_no, line, payway, describ, paynum, PrePayId) values
+  ('K01S01000001', 1, '01', '现金', 99, ''),
+  ('K01S01000002', 1, '01', '现金', 99, ''),
+  ('K01S01000003', 1, '02', '银行卡', 498, ''),
+  ('K01S01000004', 1, '03', '储值卡', 200, 'V0002'),
+  ('K01S01000004', 2, '01', '现金', 199, ''),
+  ('K01S01000005', 1, '04', '会员卡', 99, 'V0001');
+insert into TBusRetailDtUser (MasterId, UserID, Ex1) values
+  ('K01S01000001', 'E01', '李营业员'), ('K01S01000002', 'E01', '李营业员'), ('K01S01000003', 'E01', '李营业员'),
+  ('K01S01000004', 'E01', '李营业员'), ('K01S01000005', 'E01', '李营业员');
