@@ -104,17 +104,17 @@ insert into sys_rowvers (TableName) values ('TDefVouchers');
 -- cards: four of the day the database is made (cash; bank card; the stored-value card V0002, 200 of it and the rest in
 -- cash; the member card V0001) and one cash receipt of the 20th of the month before, already uploaded. The head office's
 -- balances include these payments (V0002's useamount 200, V0001's baseamt 401 after its 500 charge).
-insert into td_saled (ref_no, post_date, MyHour, MyMinute, MySecond, vipno, payway, payamount, t_qty, t_amount, opr,
+insert into td_saled (ref_no, post_date, MyHour, MyMinute, MySecond, vipno, card_no, payway, payamount, t_qty, t_amount, opr,
   op_date, remark, transstate) values
-  ('K01S01000001', date('now', 'localtime', 'start of month', '-1 month', '+19 days'), 15, 42, 10, null, '01', 99, 1, 99,
+  ('K01S01000001', date('now', 'localtime', 'start of month', '-1 month', '+19 days'), 15, 42, 10, null, null, '01', 99, 1, 99,
    'ADMIN', date('now', 'localtime', 'start of month', '-1 month', '+19 days') || ' 15:42:10', '', 1),
-  ('K01S01000002', date('now', 'localtime'), 10, 5, 12, null, '01', 99, 1, 99, 'ADMIN',
+  ('K01S01000002', date('now', 'localtime'), 10, 5, 12, null, null, '01', 99, 1, 99, 'ADMIN',
    date('now', 'localtime') || ' 10:05:12', '', 0),
-  ('K01S01000003', date('now', 'localtime'), 11, 20, 45, null, '02', 498, 2, 498, 'ADMIN',
+  ('K01S01000003', date('now', 'localtime'), 11, 20, 45, null, null, '02', 498, 2, 498, 'ADMIN',
    date('now', 'localtime') || ' 11:20:45', '', 0),
-  ('K01S01000004', date('now', 'localtime'), 14, 32, 8, 'V0002', '03', 399, 1, 399, 'ADMIN',
+  ('K01S01000004', date('now', 'localtime'), 14, 32, 8, 'V0002', 'V0002', '03', 399, 1, 399, 'ADMIN',
    date('now', 'localtime') || ' 14:32:08', '', 0),
-  ('K01S01000005', date('now', 'localtime'), 16, 10, 30, 'V0001', '04', 99, 1, 99, 'ADMIN',
+  ('K01S01000005', date('now', 'localtime'), 16, 10, 30, 'V0001', 'V0001', '04', 99, 1, 99, 'ADMIN',
    date('now', 'localtime') || ' 16:10:30', '', 0);
 insert into td_saled_dt (ref_no, line, sku, style, style_name, clr, size, qty, price, discount, fprice, amount, sales) values
   ('K01S01000001', 1, 'ST00101L', 'ST001', '圆领T恤', '01', 'L', 1, 99, 1, 99, 99, 'E01'),

@@ -39,6 +39,7 @@ namespace Program.Tests.Store
         [Fact]
         public void AfterDeletingTheLastLineTheGridTakesClicksAndTheBillIsSaved()
         {
+            Exception clickError = null;
             string[] before = Rows("select MasterId from TBusSalRet").Rows.Cast<DataRow>().Select(r => r[0].ToString()).ToArray();
             FormDriver driver = PosStartTests.RunMainWindow("ADMIN", "123", StoreData.OpenMenu("销售退货"),
                 m => { TBusSalRetListForm l = FormDriver.Find<TBusSalRetListForm>(); if (l == null) return false; FormDriver.Fill(l, "btnNew"); return true; },
@@ -57,14 +58,30 @@ namespace Program.Tests.Store
                     // A click on the first line's cell, as the mouse gives it.
                     ExtraGrid lines = FormDriver.Get<ExtraGrid>(bill, "dtGrid");
                     Rectangle cell = lines.GetCellBounds(0, 1);
-                    typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic)
-                        .Invoke(lines, new object[] { new MouseEventArgs(MouseButtons.Left, 1, cell.X + 5, cell.Y + 5, 0) });
+                    try
+                    {
+                        typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic)
+                            .Invoke(lines, new object[] { new MouseEventArgs(MouseButtons.Left, 1, cell.X + 5, cell.Y + 5, 0) });
+                    }
+                    catch (TargetInvocationException ex)
+                    {
+                        clickError = ex.InnerException;
+                    }
                     FormDriver.Get<NumericUpDown>(bill, "nudQty").Value = 4;
                     FormDriver.Fill(bill, "btnUpdateQty");
                     FormDriver.Get<ComboBox>(bill, "cbDestStore").SelectedValue = "S02";
                     FormDriver.Fill(bill, "btnSave");
-                }));
-            Assert.Equal(new[] { "是否删除条码ST00201L这一行?" }, driver.Messages.Where(s => !s.StartsWith("是否关闭") && !s.StartsWith("确定退出")).Take(1));
+                }),
+                m =>
+                {
+                    // A bill its save left open would keep the program running.
+                    TBusSalRetDtForm open = FormDriver.Find<TBusSalRetDtForm>();
+                    if (open != null) open.Dispose();
+                    return true;
+                });
+            Assert.Null(clickError);
+            Assert.Contains("是否删除条码ST00201L这一行?", driver.Messages);
+            Assert.DoesNotContain(driver.Messages, s => s.Contains("Index was outside"));
             string saved = Rows("select MasterId from TBusSalRet").Rows.Cast<DataRow>().Select(r => r[0].ToString()).Single(id => !before.Contains(id));
             DataTable lines = Rows("select Sku, PreQty from TBusSalRetDt where MasterId = @p0", saved);
             Assert.Equal(new[] { "ST00101M 4" }, lines.Rows.Cast<DataRow>().Select(r => r["Sku"] + " " + r["PreQty"]));
