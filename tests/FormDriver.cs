@@ -41,7 +41,29 @@ namespace Program.Tests
             poster.CreateControl();
             timer.Tick += Tick;
             timer.Start();
+            // Should the program's loop outlive the timer (under Mono a timer whose tick threw into a caller that caught
+            // it does not tick again), a new timer is started once overdue, whose ticks end the run as failed.
+            watchdog = new System.Threading.Timer(delegate
+            {
+                if (Error == null) Error = new TimeoutException("the program did not end");
+                try
+                {
+                    poster.BeginInvoke((MethodInvoker)delegate
+                    {
+                        Timer ender = new Timer { Interval = 100 };
+                        ender.Tick += delegate { throw new ProgramEndedException(); };
+                        enders.Add(ender);
+                        ender.Start();
+                    });
+                }
+                catch (Exception)
+                {
+                }
+            }, null, 95000, 5000);
         }
+
+        private readonly System.Threading.Timer watchdog;
+        private readonly List<Timer> enders = new List<Timer>();
 
         /// <summary>Throws a step's exception; fails if a step did not run.</summary>
         public void Check()
@@ -55,6 +77,11 @@ namespace Program.Tests
             // Under Mono a message loop may outlive its closed main window after a modal bill form was shown from a
             // posted step (and ExitThread does not end it); with every window closed and every step run, the program
             // is done, and the tick's exception ends the loop.
+            // After a step's failure, which Application.Exit does
+            // not always end under Mono, or past the deadline, every tick throws until all the program's loops have ended
+            // (a dialog's caller may catch it).
+            if (DateTime.Now > deadline.AddSeconds(30) && Error == null) Error = new TimeoutException("the program did not end");
+            if (Error != null) throw new ProgramEndedException();
             if (steps.Count == 0 && Application.OpenForms.Count == 0)
             {
                 timer.Stop();
@@ -64,7 +91,10 @@ namespace Program.Tests
             {
                 if (form.GetType().Name == "MessageBoxForm")
                 {
-                    Messages.Add(Get<string>(form, "msgbox_text"));
+                    // Under Mono a menu drop-down of an earlier run's main window, closed and disposed, may still be
+                    // given a handle in this run's message loop, which fails; that is no message of this run.
+                    string text = Get<string>(form, "msgbox_text");
+                    if (!text.Contains("Object name: '" + typeof(EldaLor.UIFramework.MainForm).FullName + "'")) Messages.Add(text);
                     form.DialogResult = Answer;
                     return;
                 }
@@ -125,6 +155,8 @@ namespace Program.Tests
 
         public void Dispose()
         {
+            watchdog.Dispose();
+            enders.ForEach(t => t.Dispose());
             timer.Dispose();
             poster.Dispose();
         }

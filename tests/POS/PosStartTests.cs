@@ -34,14 +34,30 @@ namespace Program.Tests.POS
 
         public static string Setting(string file, string name)
         {
-            return XDocument.Load(TestDb.BaseDir + file).Root.Element(name).Value;
+            return LoadSettings(file).Root.Element(name).Value;
         }
 
         public static void SetSetting(string file, string name, string value)
         {
-            XDocument doc = XDocument.Load(TestDb.BaseDir + file);
+            XDocument doc = LoadSettings(file);
             doc.Root.Element(name).Value = value;
             doc.Save(TestDb.BaseDir + file);
+        }
+
+        private static XDocument LoadSettings(string file)
+        {
+            // The online probe of an earlier run's timer may be rewriting AppConfig.xml at this moment.
+            for (int i = 0; ; i++)
+            {
+                try
+                {
+                    return XDocument.Load(TestDb.BaseDir + file);
+                }
+                catch (System.Xml.XmlException) when (i < 20)
+                {
+                    System.Threading.Thread.Sleep(50);
+                }
+            }
         }
 
         public static Func<bool> Login(string user, string password)

@@ -25,7 +25,21 @@ namespace Program.Tests.Store
 
         private static Func<MainForm, bool> OnList(Action<TDefVipListForm> act)
         {
-            return m => { TDefVipListForm f = FormDriver.Find<TDefVipListForm>(); if (f == null) return false; act(f); return true; };
+            // A step that finds the list before it has reloaded after a dialog is tried again.
+            return m =>
+            {
+                TDefVipListForm f = FormDriver.Find<TDefVipListForm>();
+                if (f == null) return false;
+                try
+                {
+                    act(f);
+                }
+                catch (NotYetException)
+                {
+                    return false;
+                }
+                return true;
+            };
         }
 
         private static Func<MainForm, bool> OnDialog<T>(Action<T> act) where T : Form
@@ -39,11 +53,17 @@ namespace Program.Tests.Store
             return Enumerable.Range(0, grid.VisibleRowCount).Select(i => grid[i, 4].ToString()).OrderBy(s => s).ToArray();
         }
 
+        private class NotYetException : Exception
+        {
+        }
+
         /// <summary>Makes the card's row the current one.</summary>
         private static void Select(TDefVipListForm list, string card)
         {
             ExtraGrid grid = FormDriver.Get<ExtraGrid>(list, "extraGrid1");
-            grid.CurrentRowIndex = Enumerable.Range(0, grid.VisibleRowCount).First(i => grid[i, 4].ToString() == card);
+            int row = Enumerable.Range(0, grid.VisibleRowCount).Where(i => grid[i, 4].ToString() == card).DefaultIfEmpty(-1).First();
+            if (row < 0) throw new NotYetException();
+            grid.CurrentRowIndex = row;
         }
 
         private static object Vip(string column, string card)
