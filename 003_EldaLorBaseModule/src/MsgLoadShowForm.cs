@@ -55,6 +55,7 @@ namespace EldaLor.BaseModule
             // 
             // timer1
             // 
+            this.timer1.Enabled = true;
             this.timer1.Tick += new System.EventHandler(this.timer1_Tick);
             // 
             // MsgLoadShowForm

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 
-using EldaLor.ConstString;
 
 namespace Blink.BaseModule
 {
