@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Reflection;
 using EldaLor.DatabaseLibrary;
@@ -14,6 +15,7 @@ namespace EldaLor.DataInvokeTool
     {
         private const string GETALL = "GetDataAll_";
         private const string GETBYSQL = "GetDataBySql_";
+        private const string SAVEDATA = "SaveData_";
 
         public static object Invoke(MethodInfo method, object[] args)
         {
@@ -27,6 +29,11 @@ namespace EldaLor.DataInvokeTool
             {
                 return Fill(method.ReturnType, name.Substring(GETBYSQL.Length), (string)args[0]);
             }
+            if (name.StartsWith(SAVEDATA))
+            {
+                Save((DataSet)args[0]);
+                return true;
+            }
             if (name == "ExecuteDataSet")
             {
                 return Fill(method.ReturnType, (string)args[1], (string)args[0]);
@@ -38,6 +45,52 @@ namespace EldaLor.DataInvokeTool
                 return count;
             }
             throw new NotSupportedException(method.DeclaringType.Name + "." + name);
+        }
+
+        /// <summary>
+        /// 按行状态保存数据集的每张表：新增的行插入，删除的行按原值删除，修改的行按原值更新
+        /// </summary>
+        private static void Save(DataSet ds)
+        {
+            foreach (DataTable table in ds.Tables)
+            {
+                foreach (DataRow row in table.Rows)
+                {
+                    List<object> parms = new List<object>();
+                    List<string> cols = new List<string>();
+                    List<string> where = new List<string>();
+                    if (row.RowState == DataRowState.Added || row.RowState == DataRowState.Modified)
+                    {
+                        foreach (DataColumn c in table.Columns)
+                        {
+                            cols.Add(c.ColumnName);
+                            parms.Add(row[c]);
+                        }
+                    }
+                    if (row.RowState == DataRowState.Deleted || row.RowState == DataRowState.Modified)
+                    {
+                        foreach (DataColumn c in table.Columns)
+                        {
+                            object v = row[c, DataRowVersion.Original];
+                            if (v == DBNull.Value) continue;
+                            where.Add(c.ColumnName + " = @p" + parms.Count);
+                            parms.Add(v);
+                        }
+                    }
+                    string sql;
+                    if (row.RowState == DataRowState.Added)
+                        sql = "insert into " + table.TableName + " (" + string.Join(", ", cols.ToArray()) + ") values ("
+                            + string.Join(", ", cols.ConvertAll(c => "@p" + cols.IndexOf(c)).ToArray()) + ")";
+                    else if (row.RowState == DataRowState.Deleted)
+                        sql = "delete from " + table.TableName + " where " + string.Join(" and ", where.ToArray());
+                    else if (row.RowState == DataRowState.Modified)
+                        sql = "update " + table.TableName + " set " + string.Join(", ", cols.ConvertAll(c => c + " = @p" + cols.IndexOf(c)).ToArray())
+                            + " where " + string.Join(" and ", where.ToArray());
+                    else
+                        continue;
+                    DirectDbHelper.ExecuteNonQuery(sql, CommandType.Text, parms.ToArray());
+                }
+            }
         }
 
         private static DataSet Fill(Type setType, string table, string sql)

@@ -25,6 +25,18 @@ namespace EldaLor.UtilityLibrary
             get { return Visible && !IsDisposed && !Disposing; }
         }
 
+        /// <summary>
+        /// 以模式窗口打开：记下打开它的窗口与单据的操作状态
+        /// </summary>
+        public DialogResult ShowModal(Form parentForm, BillOperationState state)
+        {
+            ModalParentForm = parentForm;
+            CurrentState = state;
+            StartPosition = FormStartPosition.CenterScreen;
+            Form owner = null == parentForm ? null : (parentForm.TopLevelControl as Form ?? parentForm);
+            return null == owner ? ShowDialog() : ShowDialog(owner);
+        }
+
         protected override void OnFormClosing(FormClosingEventArgs e)
         {
             FormClosingPre();

@@ -69,9 +69,11 @@ insert into TSysDir values ('A08', '前台业务', 'A00', 1, 1, '', 8, 0, null);
 insert into TSysDir values ('A0801', '小票查询', 'A08', 2, 1, '', 8, 1, 'pos.WinFacade.QueryRefNo, pos.WinFacade');
 insert into TSysDir values ('A0802', 'VIP卡管理', 'A08', 2, 2, '', 8, 1, 'pos.Win32UIOnOperate.TDefVipListForm, pos.Win32UIOnOperate');
 insert into TSysDir values ('A0803', '销售退货', 'A08', 2, 3, '', 8, 1, 'pos.Win32UIOnOperate.TBusSalRetListForm, pos.Win32UIOnOperate');
+insert into TSysDir values ('A0804', '退货单(示例)', 'A08', 2, 4, '', 8, 1, 'SalRetExample.SalRetListForm, SalRetExample');
 insert into TSysRolePri values ('R01', 'A0801', 1);
 insert into TSysRolePri values ('R01', 'A0802', 1);
 insert into TSysRolePri values ('R01', 'A0803', 1);
+insert into TSysRolePri values ('R01', 'A0804', 1);
 insert into TSysRolePri values ('R02', 'A0801', 1);
 
 -- System and admin parameters.
@@ -175,6 +177,43 @@ insert into TBusSalRet values ('THS0120261205001', '2026-12-05', 'S01', 'S02', '
 insert into TBusSalRetDt values ('THS0120261201001', 'ST00101M', 3, 0, 0, 0, 0, 99, 99);
 insert into TBusSalRetDt values ('THS0120261201001', 'ST00201L', 1, 0, 0, 0, 0, 399, 399);
 insert into TBusSalRetDt values ('THS0120261205001', 'ST00102M', 2, 0, 0, 0, 0, 99, 99);
+
+-- Unique codes (唯一码) scanned into bills, one table per bill kind.
+create table TBusPurchaseOly (MasterId varchar(30), Sku varchar(30), SkuOly varchar(40), BillStatus int default 0,
+  primary key (MasterId, SkuOly));
+create table TBusPurRetOly (MasterId varchar(30), Sku varchar(30), SkuOly varchar(40), BillStatus int default 0,
+  primary key (MasterId, SkuOly));
+create table TBusSaleOly (MasterId varchar(30), Sku varchar(30), SkuOly varchar(40), BillStatus int default 0,
+  primary key (MasterId, SkuOly));
+create table TBusSalRetOly (MasterId varchar(30), Sku varchar(30), SkuOly varchar(40), BillStatus int default 0,
+  primary key (MasterId, SkuOly));
+create table TBusRetailOly (MasterId varchar(30), Sku varchar(30), SkuOly varchar(40), BillStatus int default 0,
+  primary key (MasterId, SkuOly));
+create table TBusTranOly (MasterId varchar(30), Sku varchar(30), SkuOly varchar(40), BillStatus int default 0,
+  primary key (MasterId, SkuOly));
+
+-- Stored procedures: SQLite has none, so each body is kept here and SqlBridge carries out "Exec <ProcName> 'a',..."
+-- by running the body with the arguments as @p1, @p2, ... P_BillCopy_SalRet copies a sales return (@p1 the source
+-- bill, @p2 its type, @p3 the new bill date yyyy-MM-dd, @p4/@p5 the new origin/destination store, @p6 the quantity
+-- rate, @p7 the direction 1 or -1, @p8 the operator) into a new bill numbered like the others: prefix + origin +
+-- date + the store's sequence of that day.
+create table TSysProcedure (ProcName varchar(50) primary key, Body text);
+insert into TSysProcedure values ('P_BillCopy_SalRet', '
+create temp table if not exists ProcNewId (Id varchar(30));
+delete from ProcNewId;
+insert or ignore into TSysBillIdStore (BillType, Store, BillDate, CurrentNo) values (''TBusSalRet'', @p4, replace(@p3, ''-'', ''''), 0);
+update TSysBillIdStore set CurrentNo = max(CurrentNo, (select count(*) from TBusSalRet where MasterId like
+  (select Prefix from TSysBillIdGen where BillType = ''TBusSalRet'') || @p4 || replace(@p3, ''-'', '''') || ''%'')) + 1
+  where BillType = ''TBusSalRet'' and Store = @p4 and BillDate = replace(@p3, ''-'', '''');
+insert into ProcNewId select (select Prefix from TSysBillIdGen where BillType = ''TBusSalRet'') || @p4 || replace(@p3, ''-'', '''')
+  || substr(''000'' || CurrentNo, -3) from TSysBillIdStore where BillType = ''TBusSalRet'' and Store = @p4 and BillDate = replace(@p3, ''-'', '''');
+insert into TBusSalRet (MasterId, BillDate, Orig, Dest, ReturnType, Remark, Opr, OpDate, ModifyDate)
+  select (select Id from ProcNewId), @p3, @p4, @p5, ReturnType, ''复制自'' || MasterId, @p8, datetime(''now'', ''localtime''),
+  datetime(''now'', ''localtime'') from TBusSalRet where MasterId = @p1;
+insert into TBusSalRetDt (MasterId, Sku, PreQty, DPrice, FPrice)
+  select (select Id from ProcNewId), Sku, PreQty * cast(@p6 as integer) * cast(@p7 as integer), DPrice, FPrice
+  from TBusSalRetDt where MasterId = @p1;
+');
 
 -- Store stock by SKU: posting a sales return takes QtyOut from the origin and adds QtyIn to the destination.
 -- The stores' last upload through the transfer tool.

@@ -79,6 +79,9 @@ namespace SqlBridge
 
         public override int ExecuteNonQuery()
         {
+            string name;
+            System.Collections.Generic.List<string> args;
+            if (ProcedureRunner.TryParse(text, out name, out args)) return ProcedureRunner.Run(inner, name, args);
             return inner.ExecuteNonQuery();
         }
 

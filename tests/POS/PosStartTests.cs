@@ -131,7 +131,7 @@ namespace Program.Tests.POS
         public void NavigationTreeShowsTheEntriesOfTheUsersRoles()
         {
             CommonGlobal.CurrentSubSystem = ENumSubSystemCode.EK_ZAZN_POS;
-            foreach (var user in new[] { new { Id = "ADMIN", Entries = new[] { "VIP卡管理", "小票查询", "销售退货" } }, new { Id = "U01", Entries = new[] { "小票查询" } } })
+            foreach (var user in new[] { new { Id = "ADMIN", Entries = new[] { "VIP卡管理", "小票查询", "退货单(示例)", "销售退货" } }, new { Id = "U01", Entries = new[] { "小票查询" } } })
             {
                 CommonGlobal.UserId = user.Id;
                 NavMenuForm nav = new NavMenuForm();

@@ -1,0 +1,156 @@
+using System;
+using System.Data;
+using EldaLor.BaseModule;
+using EldaLor.DatabaseLibrary;
+using EldaLor.UtilityLibrary;
+
+namespace SalRetExample
+{
+    /// <summary>
+    /// 销售退货单明细(示例)：查看或修改一张退货单的明细，扫描、批量输入、文件导入加行，保存
+    /// </summary>
+    public class SalRetDetForm : BillFormDetExBase
+    {
+        public const string DetTableName = "TBusSalRetDt";
+
+        private readonly string billId;
+        private DataSet data;
+
+        public SalRetDetForm(string billId)
+        {
+            this.billId = billId;
+            this.Text = "销售退货单 " + billId;
+            this.TabText = this.Text;
+        }
+
+        public DataTable DetTable
+        {
+            get { return data.Tables[DetTableName]; }
+        }
+
+        /// <summary>
+        /// 单据表头与明细：表头TBusSalRet，明细TBusSalRetDt(条码、退货数量、零售价、单价、金额)
+        /// </summary>
+        public static DataSet GetBillData(string billId)
+        {
+            DataSet ds = new DataSet();
+            DataTable head = new DataTable("TBusSalRet");
+            DirectDbHelper.FillData("select MasterId, BillDate, Orig, Dest, ReturnType, Remark, Opr, OpDate, ModifyDate,"
+                + " Checker, CheckDate, Charger, ChargeDate from TBusSalRet where MasterId = @p0", CommandType.Text, head, billId);
+            DataTable det = new DataTable(DetTableName);
+            det.Columns.Add("Sku", typeof(string)).Caption = "条码";
+            det.Columns.Add("PreQty", typeof(int)).Caption = "退货数量";
+            det.Columns.Add("DPrice", typeof(decimal)).Caption = "零售价";
+            det.Columns.Add("FPrice", typeof(decimal)).Caption = "单价";
+            det.Columns.Add("Amount", typeof(decimal)).Caption = "金额";
+            DirectDbHelper.FillData("select Sku, PreQty, DPrice, FPrice, PreQty * FPrice as Amount from TBusSalRetDt"
+                + " where MasterId = @p0 order by Sku", CommandType.Text, det, billId);
+            ds.Tables.Add(head);
+            ds.Tables.Add(det);
+            return ds;
+        }
+
+        protected override void SetFormDataSource()
+        {
+            data = GetBillData(billId);
+            ListGrid.DataSource = data;
+            ListGrid.DataMember = DetTableName;
+        }
+
+        protected override void Form_LoadEvent(object sender, EventArgs e)
+        {
+            base.Form_LoadEvent(sender, e);
+            panelInput.Visible = CurrentState == BillOperationState.Edit;
+            buttonSave.Enabled = CurrentState == BillOperationState.Edit;
+            buttonDelete.Enabled = CurrentState == BillOperationState.Edit;
+            InitUnionBand();
+        }
+
+        protected override string GetGridInclude()
+        {
+            return CurrentState == BillOperationState.Edit ? "PreQty,Discount,FPrice,Amount" : "";
+        }
+
+        protected override void MethodBillStatusView(BillStatusViewEventArgs e)
+        {
+            if (data.Tables["TBusSalRet"].Rows.Count == 0) return;
+            e.Row = data.Tables["TBusSalRet"].Rows[0];
+            e.Panel1.txtMan = "Opr";
+            e.Panel1.dtcDate = "OpDate";
+            e.Panel2.txtMan = "Opr";
+            e.Panel2.dtcDate = "ModifyDate";
+            e.Panel3.Check = "已审核";
+            e.Panel3.lblMan = "审核人：";
+            e.Panel3.lblDate = "审核日期：";
+            e.Panel3.txtMan = "Checker";
+            e.Panel3.dtcDate = "CheckDate";
+            e.Panel4.Check = "已记账";
+            e.Panel4.lblMan = "记账人：";
+            e.Panel4.lblDate = "记账日期：";
+            e.Panel4.txtMan = "Charger";
+            e.Panel4.dtcDate = "ChargeDate";
+        }
+
+        /// <summary>
+        /// 扫描(或批量输入、文件导入)的条码：已有的行加数量，没有的加一行，单价取零售价
+        /// </summary>
+        protected override void MethodSkuReturned(SkuTableEventArgs e)
+        {
+            if (null == e.SkuTable) return;
+            foreach (DataRow sku in e.SkuTable.Rows)
+            {
+                string code = sku[ReturnSkuInputTable.Sku].ToString();
+                int qty = Convert.ToInt32(sku[ReturnSkuInputTable.Qty]);
+                DataRow[] rows = DetTable.Select("Sku = '" + code.Replace("'", "''") + "'");
+                if (rows.Length > 0)
+                {
+                    rows[0]["PreQty"] = Convert.ToInt32(rows[0]["PreQty"]) + qty;
+                    rows[0]["Amount"] = Convert.ToInt32(rows[0]["PreQty"]) * Convert.ToDecimal(rows[0]["FPrice"]);
+                    continue;
+                }
+                DataRow row = DetTable.NewRow();
+                decimal price = Convert.ToDecimal(sku[ReturnSkuInputTable.DPrice]);
+                row["Sku"] = code;
+                row["PreQty"] = qty;
+                row["DPrice"] = price;
+                row["FPrice"] = price;
+                row["Amount"] = price * qty;
+                DetTable.Rows.Add(row);
+                AddColumnStyleClrSize(row);
+            }
+        }
+
+        protected override void ButtonDeleteClicked(object sender, EventArgs e)
+        {
+            DataRow row = gridView1.GetDataRow(gridView1.FocusedRowHandle);
+            if (null != row) row.Delete();
+        }
+
+        protected override void ButtonRefreshClicked(object sender, EventArgs e)
+        {
+            SetFormDataSource();
+            DoPresenter();
+            InitControl();
+            DetTable.AcceptChanges();
+        }
+
+        /// <summary>
+        /// 保存：明细整张替换，记下修改时间
+        /// </summary>
+        protected override void ButtonSaveClicked(object sender, EventArgs e)
+        {
+            base.ButtonSaveClicked(sender, e);
+            DirectDbHelper.ExecuteNonQuery("delete from TBusSalRetDt where MasterId = @p0", CommandType.Text, billId);
+            foreach (DataRow row in DetTable.Rows)
+            {
+                if (row.RowState == DataRowState.Deleted) continue;
+                DirectDbHelper.ExecuteNonQuery("insert into TBusSalRetDt (MasterId, Sku, PreQty, DPrice, FPrice) values (@p0, @p1, @p2, @p3, @p4)",
+                    CommandType.Text, billId, row["Sku"], row["PreQty"], row["DPrice"], row["FPrice"]);
+            }
+            DirectDbHelper.ExecuteNonQuery("update TBusSalRet set ModifyDate = @p1 where MasterId = @p0", CommandType.Text,
+                billId, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
+            DetTable.AcceptChanges();
+            MsgBoxHelper.ShowInformation("保存完成.");
+        }
+    }
+}
