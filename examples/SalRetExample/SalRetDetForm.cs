@@ -15,10 +15,13 @@ namespace SalRetExample
 
         private readonly string billId;
         private DataSet data;
+        private SalRetHeadControl head = new SalRetHeadControl();
 
         public SalRetDetForm(string billId)
         {
             this.billId = billId;
+            head.Dock = System.Windows.Forms.DockStyle.Fill;
+            panelHead.Controls.Add(head);
             this.Text = "销售退货单 " + billId;
             this.TabText = this.Text;
         }
@@ -35,7 +38,7 @@ namespace SalRetExample
         {
             DataSet ds = new DataSet();
             DataTable head = new DataTable("TBusSalRet");
-            DirectDbHelper.FillData("select MasterId, BillDate, Orig, Dest, ReturnType, Remark, Opr, OpDate, ModifyDate,"
+            DirectDbHelper.FillData("select MasterId, MasterId as BillNo, BillDate, Orig, Dest, ReturnType, Remark, Opr, OpDate, ModifyDate,"
                 + " Checker, CheckDate, Charger, ChargeDate from TBusSalRet where MasterId = @p0", CommandType.Text, head, billId);
             DataTable det = new DataTable(DetTableName);
             det.Columns.Add("Sku", typeof(string)).Caption = "条码";
@@ -55,6 +58,7 @@ namespace SalRetExample
             data = GetBillData(billId);
             ListGrid.DataSource = data;
             ListGrid.DataMember = DetTableName;
+            if (data.Tables["TBusSalRet"].Rows.Count > 0) head.SetControlData(data.Tables["TBusSalRet"].Rows[0]);
         }
 
         protected override void Form_LoadEvent(object sender, EventArgs e)
@@ -64,6 +68,16 @@ namespace SalRetExample
             buttonSave.Enabled = CurrentState == BillOperationState.Edit;
             buttonDelete.Enabled = CurrentState == BillOperationState.Edit;
             InitUnionBand();
+            gridView1.Columns["Style"].Caption = "款号";
+            gridView1.Columns["StyleName"].Caption = "品名";
+            gridView1.Columns["Clr"].Caption = "颜色";
+            gridView1.Columns["Size"].Caption = "尺码";
+            gridView1.Columns["discount"].Caption = "折扣";
+        }
+
+        protected override string GetConrolExclude()
+        {
+            return CurrentState == BillOperationState.Edit ? "BillNo,Orig,Dest" : "$ALL";
         }
 
         protected override string GetGridInclude()
@@ -140,6 +154,9 @@ namespace SalRetExample
         protected override void ButtonSaveClicked(object sender, EventArgs e)
         {
             base.ButtonSaveClicked(sender, e);
+            if (!head.CheckInputValid(true)) return;
+            head.MakeResults();
+            head.GetControlData(data.Tables["TBusSalRet"].Rows[0]);
             DirectDbHelper.ExecuteNonQuery("delete from TBusSalRetDt where MasterId = @p0", CommandType.Text, billId);
             foreach (DataRow row in DetTable.Rows)
             {
@@ -147,8 +164,9 @@ namespace SalRetExample
                 DirectDbHelper.ExecuteNonQuery("insert into TBusSalRetDt (MasterId, Sku, PreQty, DPrice, FPrice) values (@p0, @p1, @p2, @p3, @p4)",
                     CommandType.Text, billId, row["Sku"], row["PreQty"], row["DPrice"], row["FPrice"]);
             }
-            DirectDbHelper.ExecuteNonQuery("update TBusSalRet set ModifyDate = @p1 where MasterId = @p0", CommandType.Text,
-                billId, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
+            DataRow headRow = data.Tables["TBusSalRet"].Rows[0];
+            DirectDbHelper.ExecuteNonQuery("update TBusSalRet set BillDate = @p1, Remark = @p2, ModifyDate = @p3 where MasterId = @p0",
+                CommandType.Text, billId, headRow["BillDate"], headRow["Remark"], DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
             DetTable.AcceptChanges();
             MsgBoxHelper.ShowInformation("保存完成.");
         }

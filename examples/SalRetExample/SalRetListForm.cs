@@ -72,6 +72,7 @@ namespace SalRetExample
         {
             base.MethodFormLoad();
             button1Find.Visible = true;
+            button1New.Visible = false;
             button1Pick.Visible = false;
             button1Accept.Visible = false;
             button1BillEnd.Visible = false;
@@ -91,6 +92,10 @@ namespace SalRetExample
             table.Columns["CheckEmp"].Caption = "审核人";
             table.Columns["ChargeEmp"].Caption = "记账人";
             table.Columns["Remark"].Caption = "备注";
+            table.Columns["ReturnType"].Caption = "退货类型";
+            table.Columns["OpDate"].Caption = "制单日期";
+            table.Columns["CheckDate"].Caption = "审核日期";
+            table.Columns["ChargeDate"].Caption = "记账日期";
             DataSet ds = new DataSet();
             ds.Tables.Add(table);
             data = ds;
@@ -100,8 +105,13 @@ namespace SalRetExample
         {
             ListGrid.DataSource = data;
             ListGrid.DataMember = TableName;
-            if (gridView1.Columns["Status"] != null) gridView1.Columns["Status"].Visible = false;
-            if (gridView1.Columns["StatusName"] != null) gridView1.Columns["StatusName"].Caption = "状态";
+            foreach (DevExpress.XtraGrid.Columns.GridColumn col in gridView1.Columns)
+            {
+                col.Caption = BillTable.Columns[col.FieldName].Caption;
+            }
+            gridView1.Columns["Status"].Visible = false;
+            gridView1.Columns["StatusName"].Caption = "状态";
+            gridView1.BestFitColumns();
             GridFocusedRowChanged(this, gridView1.FocusedRowHandle, gridView1.FocusedRowHandle);
         }
 
