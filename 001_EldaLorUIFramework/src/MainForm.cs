@@ -233,6 +233,7 @@ namespace EldaLor.UIFramework
         }
         public void ShowMsgText(string text)
         {
+            statusLabelMsg.Text = text;
         }
         public void ShowMsgText(string text, double secs)
         {

@@ -32,7 +32,7 @@ namespace SalRetExample
         }
 
         /// <summary>
-        /// 单据表头与明细：表头TBusSalRet，明细TBusSalRetDt(条码、退货数量、零售价、单价、金额)
+        /// 单据表头与明细：表头TBusSalRet，明细TBusSalRetDt(条码、退货数量、零售价、单价，金额为数量×单价)
         /// </summary>
         public static DataSet GetBillData(string billId)
         {
@@ -45,10 +45,10 @@ namespace SalRetExample
             det.Columns.Add("PreQty", typeof(int)).Caption = "退货数量";
             det.Columns.Add("DPrice", typeof(decimal)).Caption = "零售价";
             det.Columns.Add("FPrice", typeof(decimal)).Caption = "单价";
-            det.Columns.Add("Amount", typeof(decimal)).Caption = "金额";
-            DirectDbHelper.FillData("select Sku, PreQty, DPrice, FPrice, PreQty * FPrice as Amount from TBusSalRetDt"
+            DirectDbHelper.FillData("select Sku, PreQty, DPrice, FPrice from TBusSalRetDt"
                 + " where MasterId = @p0 order by Sku", CommandType.Text, det, billId);
             ds.Tables.Add(head);
+            det.Columns.Add("Amount", typeof(decimal), "PreQty * FPrice").Caption = "金额";
             ds.Tables.Add(det);
             return ds;
         }
@@ -82,7 +82,7 @@ namespace SalRetExample
 
         protected override string GetGridInclude()
         {
-            return CurrentState == BillOperationState.Edit ? "PreQty,Discount,FPrice,Amount" : "";
+            return CurrentState == BillOperationState.Edit ? "PreQty,Discount,FPrice" : "";
         }
 
         protected override void MethodBillStatusView(BillStatusViewEventArgs e)
@@ -119,7 +119,6 @@ namespace SalRetExample
                 if (rows.Length > 0)
                 {
                     rows[0]["PreQty"] = Convert.ToInt32(rows[0]["PreQty"]) + qty;
-                    rows[0]["Amount"] = Convert.ToInt32(rows[0]["PreQty"]) * Convert.ToDecimal(rows[0]["FPrice"]);
                     continue;
                 }
                 DataRow row = DetTable.NewRow();
@@ -128,7 +127,6 @@ namespace SalRetExample
                 row["PreQty"] = qty;
                 row["DPrice"] = price;
                 row["FPrice"] = price;
-                row["Amount"] = price * qty;
                 DetTable.Rows.Add(row);
                 AddColumnStyleClrSize(row);
             }

@@ -254,9 +254,9 @@ namespace SalRetExample
 
         protected override void Copy_AddStore(PropertyExEventArgs pea)
         {
-            BillCopyShowForm.AddPropertyStore(pea.GridEx, BillCopyShowForm.OrigStore, "退货店仓", pea.CopyValue.FormOrigStore,
+            BillCopyShowForm.AddPropertyStore(pea.GridEx, BillCopyShowForm.OrigStore, "退货店仓", BillCopyShowForm.GetStoreName(pea.CopyValue.FormOrigStore),
                 "新单据的退货店仓", UserStoreRelation.Self | UserStoreRelation.DownAll, UserStoreDataPri.EditBill);
-            BillCopyShowForm.AddPropertyStore(pea.GridEx, BillCopyShowForm.DestStore, "收货店仓", pea.CopyValue.FormDestStore,
+            BillCopyShowForm.AddPropertyStore(pea.GridEx, BillCopyShowForm.DestStore, "收货店仓", BillCopyShowForm.GetStoreName(pea.CopyValue.FormDestStore),
                 "新单据的收货店仓", UserStoreRelation.Self | UserStoreRelation.DownAll, UserStoreDataPri.None);
         }
         #endregion

@@ -262,10 +262,13 @@ namespace DevExpress.XtraGrid.Views.Grid
             int row = e.RowIndex;
             object value = Grid.Rows[row].Cells[e.ColumnIndex].Value;
             CellValueChangedEventArgs args = new CellValueChangedEventArgs(row, col, value);
-            if (Grid.IsHandleCreated)
-                Grid.BeginInvoke((MethodInvoker)delegate { CellValueChanged(this, args); });
-            else
+            MethodInvoker raise = delegate
+            {
                 CellValueChanged(this, args);
+                // Values the handlers set, and computed columns, show at once.
+                Grid.Invalidate();
+            };
+            if (Grid.IsHandleCreated) Grid.BeginInvoke(raise); else raise();
         }
     }
 }
