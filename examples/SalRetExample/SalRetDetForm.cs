@@ -91,6 +91,7 @@ namespace SalRetExample
             e.Row = data.Tables["TBusSalRet"].Rows[0];
             e.Panel1.txtMan = "Opr";
             e.Panel1.dtcDate = "OpDate";
+            e.Panel2.Check = "已修改";
             e.Panel2.txtMan = "Opr";
             e.Panel2.dtcDate = "ModifyDate";
             e.Panel3.Check = "已审核";

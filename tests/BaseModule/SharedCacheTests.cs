@@ -53,7 +53,7 @@ namespace Program.Tests.BaseModule
             Assert.Equal(new[] { "ST900" }, Column(SharedData.DataCacheTDefStyleOutDate.TDefStyle, "Style"));
             Assert.Equal(new[] { "ST00101L", "ST00101M", "ST00102M", "ST00201L" }, Column(SharedData.DataCacheTDefSku.TDefSku, "Sku"));
             Assert.Equal(new[] { "ST90002M" }, Column(SharedData.DataCacheTDefSkuOutDate.TDefSku, "Sku"));
-            Assert.Equal(new[] { "R01", "R01", "R01" }, Column(SharedData.DataTSysRolePri.TSysRolePri, "RoleId"));
+            Assert.Equal(new[] { "R01", "R01", "R01", "R01" }, Column(SharedData.DataTSysRolePri.TSysRolePri, "RoleId"));
             Assert.Equal(5, SharedCacheData.GetValue<DataTable>("MyVDefSkuCache").Rows.Count);
             Assert.Equal(3, SharedCacheData.GetValue<MyBillRetailData>("MyTDefPayWayCache").TDefPayWay.Rows.Count);
         }
