@@ -354,6 +354,29 @@ namespace Program.Tests.BillModule
         }
 
         [Fact]
+        public void FileImportAddsTheLinesOfATextFileAndListsUnknownCodesAndBadQuantities()
+        {
+            string a = NewBill(2, "ST00101M 1 99");
+            string file = Path.GetTempFileName();
+            File.WriteAllText(file, "ST00102M 2\nNOSUCH 1\nST00201L x\nST00101M 3\n");
+            string[] lines = null;
+            FormDriver driver = Run(OnBill(a, "button1Edit"), OnDetail(d => Click(d, "buttonFileImport")), On<SkuFileImportForm>(f =>
+            {
+                FormDriver.Get<TextBox>(f, "textFileName").Text = file;
+                FormDriver.Get<Button>(f, "buttonImport").PerformClick();
+                f.Close();
+            }), OnDetail(d =>
+            {
+                lines = d.DetTable.Rows.Cast<DataRow>().OrderBy(r => r["Sku"]).Select(r => r["Sku"] + " " + r["PreQty"]).ToArray();
+                d.DetTable.RejectChanges();
+                d.Close();
+            }));
+            File.Delete(file);
+            Assert.Equal(new[] { "ST00101M 4", "ST00102M 2" }, lines);
+            Assert.Contains("成功导入条码数：2\n不存在条码：NOSUCH\n读取出错条码:ST00201L", driver.Messages);
+        }
+
+        [Fact]
         public void FindMovesToTheExactOrContainingMatchesInTurn()
         {
             string a = NewBill(2, "ST00101M 1 99"), b = NewBill(2, "ST00101M 1 99");
