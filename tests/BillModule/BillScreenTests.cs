@@ -263,6 +263,39 @@ namespace Program.Tests.BillModule
         }
 
         [Fact]
+        public void SelectedBillsArePrintedAndPreviewed()
+        {
+            string a = NewBill(2, "ST00101M 1 99"), b = NewBill(2, "ST00102M 3 99");
+            string spool = "/var/spool/cups-pdf/receipts/";
+            string[] before = Directory.GetFiles(spool);
+            string previewTitle = null;
+            RunWithSelection("2", On<SalRetListForm>(list =>
+            {
+                Focus(list, a);
+                View(list).SelectRow(Handle(list, b));
+                FormDriver.Get<ToolStripItem>(list, "button1Print").PerformClick();
+                Focus(list, b);
+                FormDriver.Get<ToolStripItem>(list, "button1Preview").PerformClick();
+            }), On<PrintPreviewDialog>(p => { previewTitle = p.Document.DocumentName; p.Close(); }));
+            Assert.Equal(Menu, previewTitle);
+            string[] pdfs = new string[0];
+            for (int i = 0; i < 60 && pdfs.Length < 2; i++)
+            {
+                Thread.Sleep(500);
+                pdfs = Directory.GetFiles(spool).Except(before).ToArray();
+            }
+            Thread.Sleep(1000);
+            string printed = string.Join("\n", pdfs.Select(pdf =>
+            {
+                Process text = Process.Start(new ProcessStartInfo("pdftotext", "\"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true });
+                return text.StandardOutput.ReadToEnd();
+            }));
+            Assert.Contains(a, printed);
+            Assert.Contains(b, printed);
+            Assert.Contains("ST00102M", printed);
+        }
+
+        [Fact]
         public void BillIsCopiedToAnotherStoreWithAQuantityRateButNotToItsOwnStore()
         {
             string a = NewBill(2, "ST00101M 2 99", "ST00201L 1 399");
@@ -374,6 +407,49 @@ namespace Program.Tests.BillModule
             File.Delete(file);
             Assert.Equal(new[] { "ST00101M 4", "ST00102M 2" }, lines);
             Assert.Contains("成功导入条码数：2\n不存在条码：NOSUCH\n读取出错条码:ST00201L", driver.Messages);
+        }
+
+        [Fact]
+        public void BatchInputAddsTheLinesGivenAQuantity()
+        {
+            string a = NewBill(2, "ST00101M 1 99");
+            string[] lines = null;
+            Run(OnBill(a, "button1Edit"), OnDetail(d => Click(d, "buttonBatchInput")), On<BatchInputForm>(f =>
+            {
+                DataTable skus = FormDriver.Get<DataSet>(f, "skuviewData").Tables[0];
+                if (skus.Rows.Count == 0) throw new InvalidOperationException("no SKUs");
+                skus.Select("Sku = 'ST00201L'")[0]["Qty"] = 2;
+                skus.Select("Sku = 'ST00101M'")[0]["Qty"] = 1;
+                FormDriver.Fill(f, "buttonOK");
+            }), OnDetail(d =>
+            {
+                lines = d.DetTable.Rows.Cast<DataRow>().OrderBy(r => r["Sku"]).Select(r => r["Sku"] + " " + r["PreQty"]).ToArray();
+                d.DetTable.RejectChanges();
+                d.Close();
+            }));
+            Assert.Equal(new[] { "ST00101M 2", "ST00201L 2" }, lines);
+        }
+
+        [Fact]
+        public void SaveDropsZeroLinesRefusesAnEmptyBillAndClosingWithEditsAsks()
+        {
+            string a = NewBill(2, "ST00101M 2 99", "ST00201L 1 399");
+            FormDriver driver = Run(OnBill(a, "button1Edit"), OnDetail(d =>
+            {
+                d.DetTable.Rows[1]["PreQty"] = 0;
+                d.DetTable.Rows[0]["PreQty"] = 5;
+                Click(d, "buttonSave");
+                foreach (DataRow r in d.DetTable.Rows) r["PreQty"] = 0;
+                Click(d, "buttonSave");
+                d.DetTable.RejectChanges();
+                d.DetTable.Rows[0]["PreQty"] = 6;
+                // What closing runs first (a message box inside Mono's closing of a modal form upsets later modal loops).
+                StoreData.Call(d, "FormClosingPre");
+                d.DialogResult = DialogResult.OK;
+            }));
+            Assert.Equal(new[] { "保存完成.", "单据有效明细不能为0!", "数据发生改变，是否保存?", "保存完成." }, Messages(driver));
+            Assert.Equal(new[] { "ST00101M 6" }, Rows("select Sku, PreQty from TBusSalRetDt where MasterId = @p0", a)
+                .Rows.Cast<DataRow>().Select(r => r[0] + " " + r[1]));
         }
 
         [Fact]

@@ -63,6 +63,7 @@ namespace Program.Tests.POS
                 Click("toolStripMenuItem2"),
                 OnDialog<UrlConfigForm>(f => FormDriver.Fill(f, "btnOk", "txtUrl", "http://127.0.0.1:8190")));
             DirectDbHelper.ExecuteNonQuery("delete from TDefStyle where Style = 'ST003'", CommandType.Text);
+            EldaLor.BaseModule.SharedCacheData.RefreshAll();
             Assert.Equal("456", DirectDbHelper.ExecuteScalar("select Password from TAdmUser where UserId = 'ADMIN'", CommandType.Text));
             DirectDbHelper.ExecuteNonQuery("update TAdmUser set Password = '123' where UserId = 'ADMIN'", CommandType.Text);
             Assert.Equal(MyConfigSetting.GetDbConfig().Host, server);
