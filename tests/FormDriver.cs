@@ -50,6 +50,7 @@ namespace Program.Tests
                 {
                     poster.BeginInvoke((MethodInvoker)delegate
                     {
+                        if (disposed) return;
                         Timer ender = new Timer { Interval = 100 };
                         ender.Tick += delegate { throw new ProgramEndedException(); };
                         enders.Add(ender);
@@ -64,6 +65,7 @@ namespace Program.Tests
 
         private readonly System.Threading.Timer watchdog;
         private readonly List<Timer> enders = new List<Timer>();
+        private bool disposed;
 
         /// <summary>Throws a step's exception; fails if a step did not run.</summary>
         public void Check()
@@ -155,6 +157,7 @@ namespace Program.Tests
 
         public void Dispose()
         {
+            disposed = true;
             watchdog.Dispose();
             enders.ForEach(t => t.Dispose());
             timer.Dispose();

@@ -46,7 +46,7 @@ namespace Program.Tests
         }
 
         /// <summary>
-        /// A head-office and a store database in a new data folder, and fresh copies of the shipped settings files.
+        /// A head-office and a store database in a new data folder, fresh copies of the shipped settings files and no run log.
         /// </summary>
         public static string CreateAll()
         {
@@ -59,6 +59,8 @@ namespace Program.Tests
             }
             File.Delete(BaseDir + "CustomConfig.xml");
             File.Delete(BaseDir + "FormColor.xml");
+            // The output window shows the whole run log.
+            File.Delete(EldaLor.LogLibrary.LogManager.LogFile);
             return dir;
         }
 

@@ -83,6 +83,33 @@ namespace HeadOfficeServer
             }
         }
 
+        /// <summary>
+        /// A new bill number: prefix (TSysBillIdGen) + store + yyyyMMdd + the store's sequence of the day (TSysBillIdStore)
+        /// in the given digits, skipping a number the bill table (named as the bill type) already holds.
+        /// </summary>
+        protected static string NewBillId(string billType, string storeId, string digits)
+        {
+            if (string.IsNullOrEmpty(storeId)) throw new ArgumentException("storeId");
+            string date = DateTime.Now.ToString("yyyyMMdd");
+            return InTransaction(tx =>
+            {
+                string prefix = Convert.ToString(tx.Scalar("select Prefix from TSysBillIdGen where BillType = @p0", billType));
+                while (true)
+                {
+                    if (tx.Execute("update TSysBillIdStore set CurrentNo = CurrentNo + 1 where BillType = @p0 and Store = @p1"
+                        + " and BillDate = @p2", billType, storeId, date) == 0)
+                    {
+                        tx.Execute("insert into TSysBillIdStore (BillType, Store, BillDate, CurrentNo) values (@p0, @p1, @p2, 1)",
+                            billType, storeId, date);
+                    }
+                    int no = ToInt(tx.Scalar("select CurrentNo from TSysBillIdStore where BillType = @p0 and Store = @p1"
+                        + " and BillDate = @p2", billType, storeId, date));
+                    string id = prefix + storeId + date + no.ToString(digits);
+                    if (ToInt(tx.Scalar("select count(*) from " + billType + " where MasterId = @p0", id)) == 0) return id;
+                }
+            });
+        }
+
         protected static int ToInt(object value)
         {
             return value == null || value == DBNull.Value || Convert.ToString(value).Length == 0 ? 0 : Convert.ToInt32(value);

@@ -19,25 +19,7 @@ namespace HeadOfficeServer
         [WebMethod]
         public string GetRetialNewId(string storeId)
         {
-            if (string.IsNullOrEmpty(storeId)) throw new ArgumentException("storeId");
-            string date = DateTime.Now.ToString("yyyyMMdd");
-            return InTransaction(tx =>
-            {
-                string prefix = Convert.ToString(tx.Scalar("select Prefix from TSysBillIdGen where BillType = @p0", BillType));
-                while (true)
-                {
-                    if (tx.Execute("update TSysBillIdStore set CurrentNo = CurrentNo + 1 where BillType = @p0 and Store = @p1"
-                        + " and BillDate = @p2", BillType, storeId, date) == 0)
-                    {
-                        tx.Execute("insert into TSysBillIdStore (BillType, Store, BillDate, CurrentNo) values (@p0, @p1, @p2, 1)",
-                            BillType, storeId, date);
-                    }
-                    int no = ToInt(tx.Scalar("select CurrentNo from TSysBillIdStore where BillType = @p0 and Store = @p1"
-                        + " and BillDate = @p2", BillType, storeId, date));
-                    string id = prefix + storeId + date + no.ToString("0000");
-                    if (ToInt(tx.Scalar("select count(*) from TBusRetail where MasterId = @p0", id)) == 0) return id;
-                }
-            });
+            return NewBillId(BillType, storeId, "0000");
         }
 
         /// <summary>

@@ -62,20 +62,26 @@ namespace Program.Tests.Pickers
             Assert.Equal("Attrib = (Attrib1='S' ) and (1=1)", q.MakeSelectedStyles());
 
             // The barcode file is chosen in the file dialog; the unknown barcode is left out.
-            string file = Path.GetTempFileName() + ".txt";
+            // The dialog may start in a virtual folder (Desktop, when the last folder is gone), where a full path is not
+            // opened; it is first sent to the file's own folder.
+            string dir = Path.Combine(Path.GetTempPath(), "pos-tests-" + Guid.NewGuid().ToString("N"));
+            string file = Path.Combine(dir, "barcodes.txt");
+            Directory.CreateDirectory(dir);
             File.WriteAllText(file, "条码\t数量\nST00101M\t1\nST00201L\t2\nNOSUCH\t1\n");
-            using (FormDriver driver = new FormDriver(() =>
+            Func<string, Func<bool>> open = text => () =>
             {
                 Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != host && f.Visible);
                 if (dialog == null) return false;
-                All(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+                All(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = text;
                 All(dialog).OfType<Button>().First(b => b.Text.Contains("Open")).PerformClick();
                 return true;
-            }))
+            };
+            using (FormDriver driver = new FormDriver(open(dir), open(file)))
             {
                 FormDriver.Get<RadioButton>(q, "rbSku").Checked = true;
                 driver.Check();
             }
+            Directory.Delete(dir, true);
             Assert.Equal("SKU = ST00101M,ST00201L", q.MakeSelectedStyles());
         }
     }
