@@ -410,6 +410,27 @@ namespace Program.Tests.BillModule
         }
 
         [Fact]
+        public void BatchInputMatrixSetsOneQuantityForEveryColourAndSizeOfTheStyle()
+        {
+            string a = NewBill(2, "ST00101M 1 99");
+            string[] lines = null;
+            Run(OnBill(a, "button1Edit"), OnDetail(d => Click(d, "buttonBatchInput")), On<BatchInputForm>(f =>
+            {
+                FormDriver.Get<TabControl>(f, "myTabControl1").SelectedIndex = 1;
+                FormDriver.Fill(f, "buttonMatrixButton", "textMatrixStyle", "ST001");
+                FormDriver.Get<NumericUpDown>(f, "myNumericUpDown1").Value = 3;
+                FormDriver.Fill(f, "myButton1");
+                FormDriver.Fill(f, "buttonOK");
+            }), OnDetail(d =>
+            {
+                lines = d.DetTable.Rows.Cast<DataRow>().OrderBy(r => r["Sku"]).Select(r => r["Sku"] + " " + r["PreQty"]).ToArray();
+                d.DetTable.RejectChanges();
+                d.Close();
+            }));
+            Assert.Equal(new[] { "ST00101L 3", "ST00101M 4", "ST00102M 3" }, lines);
+        }
+
+        [Fact]
         public void BatchInputAddsTheLinesGivenAQuantity()
         {
             string a = NewBill(2, "ST00101M 1 99");
