@@ -119,7 +119,8 @@ namespace Program.Tests
                 }
                 catch (Exception ex)
                 {
-                    Error = ex;
+                    // The first failure is the one reported, not the ends that follow it.
+                    if (Error == null) Error = ex;
                     Application.Exit();
                 }
             });

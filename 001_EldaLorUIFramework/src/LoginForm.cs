@@ -34,6 +34,14 @@ namespace EldaLor.UIFramework
                     return;
                 }
             }
+            this.ShowDbNames();
+        }
+
+        /// <summary>
+        /// 列出启动画面取得的账套，预选配置中的账套
+        /// </summary>
+        private void ShowDbNames()
+        {
             this.cmbDbName.Items.AddRange(CommonGlobal.DbNames.ToArray());
             int index = CommonGlobal.DbNames.IndexOf(MyConfigSetting.GetDbConfig().DbName);
             this.cmbDbName.SelectedIndex = index >= 0 || this.cmbDbName.Items.Count == 0 ? index : 0;

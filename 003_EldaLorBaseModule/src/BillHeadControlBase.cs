@@ -161,8 +161,8 @@ namespace EldaLor.BaseModule
             if (sName.ToLower() == "billdate")
             {
                 DateTime tmpDate;
-                if (DateTime.TryParse(SharedCacheData.GetValue<MySysParameterData>("MySysParameterCache").TSysParm.FindByParmId("1506").ParmValue + "-01", out tmpDate))
-                    ((DateTimePicker)inputCtl).MinDate = tmpDate;
+                DateTime.TryParse(SharedCacheData.GetValue<MySysParameterData>("MySysParameterCache").TSysParm.FindByParmId("1506").ParmValue + "-01", out tmpDate);
+                ((DateTimePicker)inputCtl).MinDate = tmpDate;
             }
             inputCtl.Tag = sName;
             // With inputAutoAdd false, the control is tagged but no parameter is registered, so

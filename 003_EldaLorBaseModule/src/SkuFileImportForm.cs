@@ -3,11 +3,12 @@ using System.Data;
 using System.IO;
 using System.Windows.Forms;
 using EldaLor.UtilityLibrary;
+using EncodingTools;
 
 namespace EldaLor.BaseModule
 {
     /// <summary>
-    /// 条码文件导入：读取文本文件(条码 数量)，检查条码与数量后交给单据；Excel文件按“条码”“数量”列读取
+    /// 条码文件导入：读取文本文件(条码 数量)，检查条码与数量后交给单据；Excel文件(.xls/.xlsx)按第一个工作表的“条码”“数量”列读取
     /// </summary>
     public class SkuFileImportForm : Form
     {
@@ -86,9 +87,8 @@ namespace EldaLor.BaseModule
 
         private void ImportExcel()
         {
-            XlsProcessControl xls = new XlsProcessControl();
-            string[] sheets = xls.LoadSchemaFromFile(FileName);
-            DataTable data = null == sheets || sheets.Length == 0 ? null : xls.LoadSpecifiedSheet(FileName, sheets[0]);
+            // The first sheet, read with ExcelDataReader (XlsProcessControl needs the Jet OLE DB provider).
+            DataTable data = TTHelper.GetDataTableByFileFormat(FileName, Path.GetExtension(FileName));
             if (null == data || !data.Columns.Contains(XlsProcessControl.COLSKU) || !data.Columns.Contains(XlsProcessControl.COLQTY))
             {
                 MsgBoxHelper.ShowWarning("读取Excel文件失败，需要“" + XlsProcessControl.COLSKU + "”“" + XlsProcessControl.COLQTY + "”两列。");
@@ -242,7 +242,7 @@ namespace EldaLor.BaseModule
             // 
             // openFileDialog1
             // 
-            this.openFileDialog1.Filter = "文本文件(*.txt)|*.txt|Excel文件(*.xls)|*.xls|所有文件(*.*)|*.*";
+            this.openFileDialog1.Filter = "文本文件(*.txt)|*.txt|Excel文件(*.xls;*.xlsx)|*.xls;*.xlsx|所有文件(*.*)|*.*";
             // 
             // SkuFileImportForm
             // 

@@ -12,7 +12,7 @@ namespace Blink.SocketLibrary
     /// License服务器的客户端连接。
     /// 报文为一行UTF-8文本：各令牌以制表符分隔，以换行结束；令牌中的“\”、制表符、换行、回车写作“\\”、“\t”、“\n”、“\r”。
     /// 服务器应答的第一个令牌为命令：LICENSEOK（其后为附加信息）、LICENSEREJECT（其后为原因），
-    /// 其他命令交给按命令注册的处理类，其后的令牌放在tokenList中。事件在创建连接的线程上触发。
+    /// 其他命令交给按命令注册的处理类，其后的令牌放在tokenList中；账套应答只在该连接取得License之后才转交。事件在创建连接的线程上触发。
     /// </summary>
     public class ClientConnection : Control
     {
@@ -22,6 +22,7 @@ namespace Blink.SocketLibrary
         private TcpClient client;
         private StreamWriter writer;
         private SynchronizationContext context;
+        private bool licenseGranted;
 
         public string Host { get; set; }
 
@@ -53,6 +54,7 @@ namespace Blink.SocketLibrary
                 if (value)
                 {
                     context = SynchronizationContext.Current ?? new SynchronizationContext();
+                    licenseGranted = false;
                     TcpClient tcp = new TcpClient(Host, Port);
                     writer = new StreamWriter(tcp.GetStream(), new UTF8Encoding(false));
                     client = tcp;
@@ -80,7 +82,7 @@ namespace Blink.SocketLibrary
 
         public void RaiseRspDbListEvent(InterDbList dbList)
         {
-            if (null != RspDbListReceived) RspDbListReceived(this, new CommonObjectEventArgs(dbList));
+            if (licenseGranted && null != RspDbListReceived) RspDbListReceived(this, new CommonObjectEventArgs(dbList));
         }
 
         private void ReadLoop(object state)
@@ -142,6 +144,7 @@ namespace Blink.SocketLibrary
             tokenList = tokens.GetRange(1, tokens.Count - 1);
             if (cmd == LICENSEOK || cmd == LICENSEREJECT)
             {
+                licenseGranted = cmd == LICENSEOK;
                 LicenseRspEventArgs e = new LicenseRspEventArgs(new List<string>(tokenList), tokenList.Count > 0 ? tokenList[0] : null);
                 EventHandler<LicenseRspEventArgs> handler = cmd == LICENSEOK ? LicenseOK : LicenseReject;
                 if (null != handler) handler(this, e);

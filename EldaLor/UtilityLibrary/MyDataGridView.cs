@@ -12,7 +12,7 @@ namespace EldaLor.UtilityLibrary
         /// <summary>
         /// 表格的数据源，DataSource、DataMember、Filter、Sort都在它上面设置
         /// </summary>
-        public BindingSource MyDataSource = new BindingSource();
+        public BindingSource MyDataSource;
 
         /// <summary>
         /// 所属窗口：回车、Esc执行它的AcceptButton、CancelButton
@@ -31,6 +31,7 @@ namespace EldaLor.UtilityLibrary
         /// </summary>
         public MyDataGridView()
         {
+            MyDataSource = new GridBindingSource(this);
             AutoGenerateColumns = false;
             AllowUserToAddRows = false;
             DataSource = MyDataSource;
@@ -46,6 +47,30 @@ namespace EldaLor.UtilityLibrary
             if (DataSource != MyDataSource) return;
             DataSource = null;
             DataSource = MyDataSource;
+        }
+
+        /// <summary>
+        /// Mono的DataGridView在数据源换了列之后仍离开、绘制原来的当前单元格(可能已不存在)：
+        /// 表格得知列变化之前先放弃正在输入的值和当前单元格
+        /// </summary>
+        private class GridBindingSource : BindingSource
+        {
+            private readonly MyDataGridView grid;
+
+            public GridBindingSource(MyDataGridView grid)
+            {
+                this.grid = grid;
+            }
+
+            protected override void OnListChanged(System.ComponentModel.ListChangedEventArgs e)
+            {
+                if (null != grid && e.ListChangedType == System.ComponentModel.ListChangedType.PropertyDescriptorChanged && null != grid.CurrentCell)
+                {
+                    grid.CancelEdit();
+                    grid.CurrentCell = null;
+                }
+                base.OnListChanged(e);
+            }
         }
 
         public bool ibVirtual

@@ -72,6 +72,34 @@ namespace EldaLor.UtilityLibrary
             base.Refresh();
         }
 
+        /// <summary>
+        /// 表格自己的子控件随表格的大小排列：Mono按字体缩放窗口时再缩放它们，值列会超出表格，下拉按钮就看不到了
+        /// </summary>
+        protected override bool ScaleChildren
+        {
+            get { return false; }
+        }
+
+        /// <summary>
+        /// Mono模态显示对话框时禁用其他所有窗口，也禁用了对话框拥有的、表格上次用过的下拉窗口：对话框显示后重新启用它们
+        /// </summary>
+        protected override void OnVisibleChanged(EventArgs e)
+        {
+            base.OnVisibleChanged(e);
+            if (Visible && IsHandleCreated) BeginInvoke((MethodInvoker)EnableDropDowns);
+        }
+
+        private void EnableDropDowns()
+        {
+            Form form = FindForm();
+            if (null == form) return;
+            foreach (Form owned in form.OwnedForms)
+            {
+                owned.Enabled = false;
+                owned.Enabled = true;
+            }
+        }
+
         private static T FindChild<T>(Control parent) where T : Control
         {
             foreach (Control c in parent.Controls)

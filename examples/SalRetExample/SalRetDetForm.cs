@@ -24,6 +24,7 @@ namespace SalRetExample
             panelHead.Controls.Add(head);
             this.Text = "销售退货单 " + billId;
             this.TabText = this.Text;
+            fileImptMode = DetFileImportMode.Text | DetFileImportMode.Excel;
         }
 
         public DataTable DetTable
@@ -68,6 +69,14 @@ namespace SalRetExample
             buttonSave.Enabled = CurrentState == BillOperationState.Edit;
             buttonDelete.Enabled = CurrentState == BillOperationState.Edit;
             InitUnionBand();
+            SetCaptions();
+        }
+
+        /// <summary>
+        /// 基类加入的款号、品名、颜色、尺码、折扣列的标题
+        /// </summary>
+        private void SetCaptions()
+        {
             gridView1.Columns["Style"].Caption = "款号";
             gridView1.Columns["StyleName"].Caption = "品名";
             gridView1.Columns["Clr"].Caption = "颜色";
@@ -133,6 +142,25 @@ namespace SalRetExample
             }
         }
 
+        /// <summary>
+        /// Excel文件导入：各条码按扫描加入明细，再列出不存在和数量出错的条码
+        /// </summary>
+        protected override void Event_ExcelImportedEvent(object sender, ExcelImportedEventArgs e)
+        {
+            skuInputControl1.InputMode = SkuInputMode.SkuScan;
+            skuInputControl1.checkQtyCfrm.Checked = false;
+            foreach (DataRow row in e.xlstable.Rows)
+            {
+                skuInputControl1.textSku.Text = row[ExcelImportedDataTable.SKU].ToString();
+                skuInputControl1.textQty.Value = Convert.ToInt32(row[ExcelImportedDataTable.QTY]);
+                skuInputControl1.textSku_KeyDown(this, new System.Windows.Forms.KeyEventArgs(System.Windows.Forms.Keys.Enter));
+            }
+            skuInputControl1.textQty.Value = 1;
+            MsgBoxHelper.ShowInformation("成功导入条码数：" + e.xlstable.Rows.Count
+                + (e.notExistList.Count > 0 ? "\n不存在条码：" + e.GetStringFormList(e.notExistList) : "")
+                + (e.wrongQtyList.Count > 0 ? "\n读取出错条码:" + e.GetStringFormList(e.wrongQtyList) : ""));
+        }
+
         protected override void ButtonDeleteClicked(object sender, EventArgs e)
         {
             DataRow row = gridView1.GetDataRow(gridView1.FocusedRowHandle);
@@ -145,6 +173,7 @@ namespace SalRetExample
             DoPresenter();
             InitControl();
             DetTable.AcceptChanges();
+            SetCaptions();
         }
 
         /// <summary>

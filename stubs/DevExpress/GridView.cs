@@ -168,6 +168,10 @@ namespace DevExpress.XtraGrid.Views.Grid
         /// <summary>Binds the table (null unbinds); a view without own columns shows every table column.</summary>
         internal void Bind(DataTable table)
         {
+            // Mono's grid keeps the current cell and its scrolling to the right over a change of columns: the first
+            // column is made current (scrolling back), then none.
+            if (Grid.CurrentCell != null) Grid.CurrentCell = FirstVisibleCell(Grid.CurrentCell.RowIndex);
+            Grid.CurrentCell = null;
             if (Columns.Count == 0 || autoColumns)
             {
                 Columns.Clear();

@@ -83,8 +83,8 @@ create table TAdmParm (CateId varchar(10), ParmId varchar(10), ParmValue varchar
 insert into TSysParm values ('D0130', '启用短信及其他管理模块', 'True');
 insert into TSysParm values ('C0110', '颜色显示方式', '3');
 insert into TSysParm values ('C0111', '尺码显示方式', '2');
-insert into TSysParm values ('D0109', '单据默认天数', '30');
-insert into TSysParm values ('1506', '单据唯一码', '0');
+insert into TSysParm values ('D0109', '单据列表选择方式', '30');
+insert into TSysParm values ('1506', '单据起始月份', '2026-01');
 insert into TAdmParm values ('POS', 'RETDAYS', '30');
 
 -- Goods: colour and size groups, attributes, styles (IsValid = 1 valid, 0 expired) and their SKUs.

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Diagnostics;
 using System.Drawing;
@@ -206,6 +207,77 @@ namespace Program.Tests.BillModule
         }
 
         [Fact]
+        public void RefreshReloadsTheRowsWithTheFocusInTheStatusColumn()
+        {
+            string a = NewBill(2, "ST00101M 1 99");
+            string b = null;
+            int rows = 0;
+            FormDriver driver = Run(On<SalRetListForm>(list =>
+            {
+                DataGridView grid = (DataGridView)list.ListGrid.Controls[0];
+                grid.CurrentCell = grid.Rows[Handle(list, a)].Cells["StatusName"];
+                b = NewBill(2, "ST00102M 1 99");
+                FormDriver.Get<ToolStripItem>(list, "button1Refresh").PerformClick();
+            }), On<SalRetListForm>(list =>
+            {
+                list.ListGrid.Controls[0].Refresh();
+                rows = Enumerable.Range(0, View(list).RowCount).Count(i => new[] { a, b }.Contains(View(list).GetDataRow(i)["BillId"].ToString()));
+            }));
+            Assert.Equal(2, rows);
+            Assert.Empty(Messages(driver));
+        }
+
+        /// <summary>Selects the query dialog's store row and clicks its drop-down button, which opens the store list.</summary>
+        private static Func<MainForm, bool> OpenStoreDropDown(List<bool> buttonShown)
+        {
+            return On<BillQueryDefaultForm>(q =>
+            {
+                GridItem root = q.QryPropertyGridEx.SelectedGridItem;
+                while (root.Parent != null) root = root.Parent;
+                q.QryPropertyGridEx.SelectedGridItem = root.GridItems.Cast<GridItem>().SelectMany(c => c.GridItems.Cast<GridItem>()).First(i => i.Label == "发货店仓");
+                Control view = FormDriver.Get<Control>(q.QryPropertyGridEx, "property_grid_view");
+                Control box = FormDriver.Get<Control>(view, "grid_textbox");
+                buttonShown.Add(box.Right <= view.ClientSize.Width);
+                FormDriver.Get<Button>(box, "dropdown_button").PerformClick();
+            });
+        }
+
+        /// <summary>Picks a store in the open store list (noting whether its window takes input) and confirms it.</summary>
+        private static Func<MainForm, bool> PickStore(int row, List<bool> enabled)
+        {
+            return m =>
+            {
+                StorePropertyChooseControl c = Application.OpenForms.Cast<Form>().Where(f => f.Visible)
+                    .SelectMany(f => f.Controls.OfType<StorePropertyChooseControl>()).FirstOrDefault();
+                if (c == null) return false;
+                Form host = c.FindForm();
+                enabled.Add((bool)typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUI").GetMethod("IsEnabled",
+                    System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).Invoke(null, new object[] { host.Handle }));
+                DataGridView grid = FormDriver.Get<DataGridView>(c, "myDataGridView1");
+                grid.CurrentCell = grid.Rows[row].Cells[0];
+                FormDriver.Get<Button>(c, "buttonOK").PerformClick();
+                return true;
+            };
+        }
+
+        [Fact]
+        public void StoreDropDownOpensWithItsButtonEachTimeTheQueryDialogIsShown()
+        {
+            List<bool> buttonShown = new List<bool>(), enabled = new List<bool>();
+            List<object> picked = new List<object>();
+            Func<MainForm, bool> query = On<SalRetListForm>(list => FormDriver.Get<ToolStripItem>(list, "button1Query").PerformClick());
+            Func<MainForm, bool> confirm = On<BillQueryDefaultForm>(q =>
+            {
+                picked.Add(q.QryPropertyGridEx.Item[BillQueryDefaultForm.C_OrigStore].Value);
+                FormDriver.Fill(q, "buttonOK");
+            });
+            Run(query, OpenStoreDropDown(buttonShown), PickStore(0, enabled), confirm, query, OpenStoreDropDown(buttonShown), PickStore(1, enabled), confirm);
+            Assert.Equal(new[] { true, true }, buttonShown);
+            Assert.Equal(new[] { true, true }, enabled);
+            Assert.Equal(new object[] { "[S01]南京路店", "[S02]淮海路店" }, picked);
+        }
+
+        [Fact]
         public void QueryDialogBuildsTheWhereOfDatesStatusAndStore()
         {
             BillQueryDefaultForm q = new BillQueryDefaultForm();
@@ -410,6 +482,25 @@ namespace Program.Tests.BillModule
         }
 
         [Fact]
+        public void ExcelImportAddsTheKnownBarcodesAndListsTheUnknownOnes()
+        {
+            string a = NewBill(2, "ST00101M 1 99");
+            string[] lines = null;
+            FormDriver driver = Run(OnBill(a, "button1Edit"), OnDetail(d => Click(d, "buttonFileImport")), On<SkuFileImportForm>(f =>
+            {
+                FormDriver.Fill(f, "buttonImport", "textFileName", Servers.RepoDir + "tests/BillModule/skus.xlsx");
+                f.Close();
+            }), OnDetail(d =>
+            {
+                lines = d.DetTable.Rows.Cast<DataRow>().OrderBy(r => r["Sku"]).Select(r => r["Sku"] + " " + r["PreQty"]).ToArray();
+                d.DetTable.RejectChanges();
+                d.Close();
+            }));
+            Assert.Equal(new[] { "ST00101M 3", "ST00201L 1" }, lines);
+            Assert.Contains("成功导入条码数：2\n不存在条码：NOSUCH", driver.Messages);
+        }
+
+        [Fact]
         public void BatchInputMatrixSetsOneQuantityForEveryColourAndSizeOfTheStyle()
         {
             string a = NewBill(2, "ST00101M 1 99");
@@ -428,6 +519,34 @@ namespace Program.Tests.BillModule
                 d.Close();
             }));
             Assert.Equal(new[] { "ST00101L 3", "ST00101M 4", "ST00102M 3" }, lines);
+        }
+
+        [Fact]
+        public void BatchInputMatrixIsRebuiltForTheNextStyleWhileAQuantityIsBeingTyped()
+        {
+            string a = NewBill(2, "ST00101M 1 99");
+            string[] columns = null;
+            int rows = 0;
+            FormDriver driver = Run(OnBill(a, "button1Edit"), OnDetail(d => Click(d, "buttonBatchInput")), On<BatchInputForm>(f =>
+            {
+                FormDriver.Get<TabControl>(f, "myTabControl1").SelectedIndex = 1;
+                FormDriver.Fill(f, "buttonMatrixButton", "textMatrixStyle", "ST001");
+                DataGridView grid = FormDriver.Get<DataGridView>(f, "myDataGridView2");
+                grid.CurrentCell = grid.Rows[0].Cells[2];
+                grid.BeginEdit(true);
+                grid.EditingControl.Text = "2";
+                FormDriver.Fill(f, "buttonMatrixButton", "textMatrixStyle", "ST002");
+            }), On<BatchInputForm>(f =>
+            {
+                DataGridView grid = FormDriver.Get<DataGridView>(f, "myDataGridView2");
+                grid.Refresh();
+                columns = grid.Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText).ToArray();
+                rows = grid.Rows.Count;
+                f.Close();
+            }), OnDetail(d => d.Close()));
+            Assert.Equal(new[] { "颜色", "L" }, columns);
+            Assert.Equal(1, rows);
+            Assert.Empty(Messages(driver));
         }
 
         [Fact]

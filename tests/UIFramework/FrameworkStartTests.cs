@@ -110,97 +110,74 @@ namespace Program.Tests.UIFramework
             Assert.EndsWith("EXIT -> connection closed", requests[1]);
         }
 
-        /// <summary>
-        /// Behind the licence: a reply the connection receives from its peer, as the licence server sends it once the
-        /// licence is granted (an indented XML with CR LF line ends).
-        /// </summary>
-        private static Thread ReplyAccountSets(TcpListener listener, InterDbList list, List<string> requests)
+        private static object Call(object target, string method, params object[] args)
         {
+            return target.GetType().GetMethod(method, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(target, args);
+        }
+
+        [Fact]
+        public void AccountSetReplyIsHandedOnOnlyOnceTheLicenceIsGranted()
+        {
+            InterDbList list = new InterDbList();
+            list.Names.AddRange(new[] { "总部账套", "测试账套" });
+            list.Dbs.AddRange(new[] { "Data Source=a.db", "Data Source=b.db" });
+            list.Timeouts.AddRange(new[] { 30, 60 });
+            // The reply's XML as the licence server sends it: indented, with CR LF line ends.
             MemoryStream xml = new MemoryStream();
             using (XmlWriter writer = XmlWriter.Create(xml, new XmlWriterSettings { Indent = true, NewLineChars = "\r\n", Encoding = new UTF8Encoding(false) }))
             {
                 new XmlSerializer(typeof(InterDbList)).Serialize(writer, list);
             }
-            string token = Encoding.UTF8.GetString(xml.ToArray()).Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\n", "\\n").Replace("\r", "\\r");
-            Thread peer = new Thread(() =>
+            List<InterDbList> received = new List<InterDbList>();
+            using (ClientConnection con = new ClientConnection())
             {
-                using (TcpClient client = listener.AcceptTcpClient())
-                {
-                    StreamReader reader = new StreamReader(client.GetStream());
-                    requests.Add(reader.ReadLine());
-                    byte[] reply = Encoding.UTF8.GetBytes(ClientCmdDbListProcess.RSPDBLIST + "\t" + token + "\n");
-                    client.GetStream().Write(reply, 0, reply.Length);
-                    reader.ReadLine();
-                }
-            });
-            peer.Start();
-            return peer;
+                con.RspDbListReceived += (s, e) => received.Add((InterDbList)e.ObjectValue);
+                ClientCmdDbListProcess.RegCmd();
+                ClientCmdProcessorBase process = ClientCmdHelper.CreateProcessor(ClientCmdDbListProcess.RSPDBLIST);
+                process.CurrentCon = con;
+                con.tokenList = new List<string> { Encoding.UTF8.GetString(xml.ToArray()) };
+                process.DoProcess();
+                Assert.Empty(received);
+                // Behind the licence: the state a LICENSEOK reply leaves on the connection.
+                typeof(ClientConnection).GetField("licenseGranted", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(con, true);
+                process.DoProcess();
+            }
+            Assert.Single(received);
+            Assert.Equal(list.Names, received[0].Names);
+            Assert.Equal(list.Dbs, received[0].Dbs);
+            Assert.Equal(list.Timeouts, received[0].Timeouts);
         }
 
         [Fact]
-        public void AccountSetReplyFillsTheSessionAndTheLoginChecksTheUserInTheChosenSet()
+        public void LoginChecksTheUserInTheChosenAccountSet()
         {
             string dir = TestDb.CreateHeadOffice();
-            InterDbList list = new InterDbList();
-            list.Names.AddRange(new[] { "总部账套", "测试账套" });
-            list.Dbs.AddRange(new[] { "Data Source=" + dir + "none.db;FailIfMissing=True", "Data Source=" + dir + "headoffice.db;FailIfMissing=True" });
-            list.Timeouts.AddRange(new[] { 30, 60 });
-            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            List<string> requests = new List<string>();
-            Thread peer = ReplyAccountSets(listener, list, requests);
-            string configFile = System.Configuration.ConfigurationManager.OpenExeConfiguration(System.Configuration.ConfigurationUserLevel.None).FilePath;
-            string shipped = File.ReadAllText(configFile);
-            string[] offered = null;
-            string preselected = null;
-            DialogResult result;
-            FormDriver driver = new FormDriver(
-                () =>
-                {
-                    LoginForm login = FormDriver.Find<LoginForm>();
-                    ComboBox sets = login == null ? null : FormDriver.Get<ComboBox>(login, "cmbDbName");
-                    if (sets == null || sets.Items.Count == 0) return false;
-                    offered = sets.Items.Cast<string>().ToArray();
-                    preselected = sets.Text;
-                    FormDriver.Fill(login, "btnOk", "txtUserId", "ADMIN", "txtPassword", "123");
-                    return true;
-                },
-                () =>
-                {
-                    LoginForm login = FormDriver.Find<LoginForm>();
-                    FormDriver.Get<ComboBox>(login, "cmbDbName").SelectedIndex = 1;
-                    FormDriver.Fill(login, "btnOk", "txtUserId", "ADMIN", "txtPassword", "123");
-                    return true;
-                });
+            // Behind the licence: the account sets as the splash fills them once the licence is granted.
+            CommonGlobal.DbNames = new List<string> { "测试账套", "总部账套" };
+            CommonGlobal.DbStrings = new List<string> { "Data Source=" + dir + "headoffice.db;FailIfMissing=True", "Data Source=" + dir + "none.db;FailIfMissing=True" };
+            CommonGlobal.DbTimeouts = new List<int> { 60, 30 };
+            Exception missing;
+            string wrong, right;
             try
             {
-                MyConfigSetting.GetDbConfig().LicensePort = ((IPEndPoint)listener.LocalEndpoint).Port;
-                MyConfigSetting.SaveConfig();
                 using (LoginForm login = new LoginForm())
                 {
-                    result = login.ShowDialog();
+                    Call(login, "ShowDbNames");
+                    ComboBox sets = FormDriver.Get<ComboBox>(login, "cmbDbName");
+                    Assert.Equal("总部账套", sets.Text);
+                    missing = Record.Exception(() => Call(login, "CheckLogin", "ADMIN", "123"));
+                    sets.SelectedIndex = 0;
+                    wrong = (string)Call(login, "CheckLogin", "ADMIN", "999");
+                    right = (string)Call(login, "CheckLogin", "ADMIN", "123");
                 }
-                driver.Check();
             }
             finally
             {
-                driver.Dispose();
-                File.WriteAllText(configFile, shipped);
-                MyConfigSetting.InitConfig();
                 DirectDbHelper.UseConnectionString(null);
-                if (ShareValues.Connection != null && ShareValues.Connection.Active) ShareValues.Connection.Active = false;
-                peer.Join(5000);
-                listener.Stop();
             }
-            Assert.Equal(new[] { "LICENSEREQ" }, requests);
-            Assert.Equal(list.Names, CommonGlobal.DbNames);
-            Assert.Equal(list.Dbs, CommonGlobal.DbStrings);
-            Assert.Equal(list.Timeouts, CommonGlobal.DbTimeouts);
-            Assert.Equal(list.Names, offered);
-            Assert.Equal("总部账套", preselected);
-            Assert.Single(driver.Messages);
-            Assert.StartsWith("连接数据库失败：", driver.Messages[0]);
-            Assert.Equal(DialogResult.OK, result);
+            Assert.NotNull(missing);
+            Assert.NotEqual("", wrong);
+            Assert.Equal("", right);
             Assert.Equal(new[] { "测试账套", "ADMIN", "系统管理员" }, new[] { CommonGlobal.CurrentDbName, CommonGlobal.UserId, CommonGlobal.UserName });
         }
     }
