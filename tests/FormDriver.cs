@@ -45,6 +45,8 @@ namespace Program.Tests
             // it does not tick again), a new timer is started once overdue, whose ticks end the run as failed.
             watchdog = new System.Threading.Timer(delegate
             {
+                // A driver that a failed test left behind stays out of the later runs.
+                if (Current != this) return;
                 if (Error == null) Error = new TimeoutException("the program did not end");
                 try
                 {
@@ -76,6 +78,11 @@ namespace Program.Tests
 
         private void Tick(object sender, EventArgs e)
         {
+            if (Current != this)
+            {
+                timer.Stop();
+                return;
+            }
             // Under Mono a message loop may outlive its closed main window after a modal bill form was shown from a
             // posted step (and ExitThread does not end it); with every window closed and every step run, the program
             // is done, and the tick's exception ends the loop.
