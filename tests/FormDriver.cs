@@ -28,6 +28,8 @@ namespace Program.Tests
         private readonly DateTime deadline = DateTime.Now.AddSeconds(60);
         private readonly Control poster = new Control();
         private bool posted;
+        private readonly int total;
+        private readonly Stack<List<Form>> running = new Stack<List<Form>>();
 
         /// <summary>The driver of the windows now running.</summary>
         public static FormDriver Current;
@@ -38,6 +40,7 @@ namespace Program.Tests
             // A quit message that an earlier run of the program left behind would end the next message loop at once.
             Application.DoEvents();
             this.steps = new List<Func<bool>>(steps);
+            total = steps.Length;
             poster.CreateControl();
             timer.Tick += Tick;
             timer.Start();
@@ -108,17 +111,21 @@ namespace Program.Tests
                     return;
                 }
             }
-            // A step may open a modal dialog, whose loop runs the next steps; it is taken off the list while it runs.
+            // A step may open a modal dialog, whose loop runs the next steps; it is taken off the list while it runs. A
+            // step that pumps messages without opening a window (Application.DoEvents) runs to its end first.
             if (steps.Count == 0 || Error != null || posted) return;
+            if (running.Count > 0 && OwnWindows().All(running.Peek().Contains)) return;
             Func<bool> step = steps[0];
             steps.RemoveAt(0);
             posted = true;
             poster.BeginInvoke((MethodInvoker)delegate
             {
                 posted = false;
+                running.Push(OwnWindows());
                 try
                 {
-                    if (DateTime.Now > deadline) throw new TimeoutException("the windows did not reach the step");
+                    if (DateTime.Now > deadline) throw new TimeoutException("the windows did not reach step " + (total - steps.Count) + " (shown: "
+                        + string.Join(", ", OwnWindows().Select(f => f.GetType().Name)) + ")");
                     if (!step())
                     {
                         steps.Insert(0, step);
@@ -130,7 +137,19 @@ namespace Program.Tests
                     if (Error == null) Error = ex;
                     Application.Exit();
                 }
+                finally
+                {
+                    running.Pop();
+                    // A message loop that waits for a condition the step changed (a drop-down closed) looks again.
+                    poster.BeginInvoke((MethodInvoker)delegate { });
+                }
             });
+        }
+
+        /// <summary>The program's visible windows, message boxes aside.</summary>
+        private static List<Form> OwnWindows()
+        {
+            return Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.GetType().Name != "MessageBoxForm").ToList();
         }
 
         public static T Find<T>() where T : Form

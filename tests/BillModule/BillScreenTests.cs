@@ -227,8 +227,11 @@ namespace Program.Tests.BillModule
             Assert.Empty(Messages(driver));
         }
 
-        /// <summary>Selects the query dialog's store row and clicks its drop-down button, which opens the store list.</summary>
-        private static Func<MainForm, bool> OpenStoreDropDown(List<bool> buttonShown)
+        /// <summary>
+        /// Selects the query dialog's store row and clicks its drop-down button; in the store list that opens, picks a store
+        /// (noting whether the list's window takes input) and confirms it.
+        /// </summary>
+        private static Func<MainForm, bool> PickStore(int row, List<bool> buttonShown, List<bool> enabled)
         {
             return On<BillQueryDefaultForm>(q =>
             {
@@ -238,26 +241,21 @@ namespace Program.Tests.BillModule
                 Control view = FormDriver.Get<Control>(q.QryPropertyGridEx, "property_grid_view");
                 Control box = FormDriver.Get<Control>(view, "grid_textbox");
                 buttonShown.Add(box.Right <= view.ClientSize.Width);
+                // Messages still due to the dialog (its activation, its frame) would close the drop-down as a click beside it does.
+                Application.DoEvents();
+                q.BeginInvoke((MethodInvoker)delegate
+                {
+                    StorePropertyChooseControl c = Application.OpenForms.Cast<Form>().Where(f => f.Visible)
+                        .SelectMany(f => f.Controls.OfType<StorePropertyChooseControl>()).FirstOrDefault();
+                    enabled.Add(c != null && (bool)typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUI").GetMethod("IsEnabled",
+                        System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).Invoke(null, new object[] { c.FindForm().Handle }));
+                    if (c == null) return;
+                    DataGridView grid = FormDriver.Get<DataGridView>(c, "myDataGridView1");
+                    grid.CurrentCell = grid.Rows[row].Cells[0];
+                    FormDriver.Get<Button>(c, "buttonOK").PerformClick();
+                });
                 FormDriver.Get<Button>(box, "dropdown_button").PerformClick();
             });
-        }
-
-        /// <summary>Picks a store in the open store list (noting whether its window takes input) and confirms it.</summary>
-        private static Func<MainForm, bool> PickStore(int row, List<bool> enabled)
-        {
-            return m =>
-            {
-                StorePropertyChooseControl c = Application.OpenForms.Cast<Form>().Where(f => f.Visible)
-                    .SelectMany(f => f.Controls.OfType<StorePropertyChooseControl>()).FirstOrDefault();
-                if (c == null) return false;
-                Form host = c.FindForm();
-                enabled.Add((bool)typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUI").GetMethod("IsEnabled",
-                    System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).Invoke(null, new object[] { host.Handle }));
-                DataGridView grid = FormDriver.Get<DataGridView>(c, "myDataGridView1");
-                grid.CurrentCell = grid.Rows[row].Cells[0];
-                FormDriver.Get<Button>(c, "buttonOK").PerformClick();
-                return true;
-            };
         }
 
         [Fact]
@@ -271,7 +269,7 @@ namespace Program.Tests.BillModule
                 picked.Add(q.QryPropertyGridEx.Item[BillQueryDefaultForm.C_OrigStore].Value);
                 FormDriver.Fill(q, "buttonOK");
             });
-            Run(query, OpenStoreDropDown(buttonShown), PickStore(0, enabled), confirm, query, OpenStoreDropDown(buttonShown), PickStore(1, enabled), confirm);
+            Run(query, PickStore(0, buttonShown, enabled), confirm, query, PickStore(1, buttonShown, enabled), confirm);
             Assert.Equal(new[] { true, true }, buttonShown);
             Assert.Equal(new[] { true, true }, enabled);
             Assert.Equal(new object[] { "[S01]南京路店", "[S02]淮海路店" }, picked);
