@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
@@ -110,6 +109,7 @@ namespace Program.Tests.UIFramework
             Assert.EndsWith("EXIT -> connection closed", requests[1]);
         }
 
+        /// <summary>Calls a non-public instance method.</summary>
         private static object Call(object target, string method, params object[] args)
         {
             return target.GetType().GetMethod(method, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(target, args);
