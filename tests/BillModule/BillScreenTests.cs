@@ -105,6 +105,17 @@ namespace Program.Tests.BillModule
             return On<SalRetDetForm>(act);
         }
 
+        /// <summary>Takes the detail's lines ("sku qty", by SKU), then drops the edits and closes the detail.</summary>
+        private static Func<MainForm, bool> ReadLines(Action<string[]> take)
+        {
+            return OnDetail(d =>
+            {
+                take(d.DetTable.Rows.Cast<DataRow>().OrderBy(r => r["Sku"]).Select(r => r["Sku"] + " " + r["PreQty"]).ToArray());
+                d.DetTable.RejectChanges();
+                d.Close();
+            });
+        }
+
         /// <summary>Clicks an item of the detail form's toolbar, which acts on the toolbar's ItemClicked.</summary>
         private static void Click(Form form, string item)
         {
@@ -468,12 +479,7 @@ namespace Program.Tests.BillModule
                 FormDriver.Get<TextBox>(f, "textFileName").Text = file;
                 FormDriver.Get<Button>(f, "buttonImport").PerformClick();
                 f.Close();
-            }), OnDetail(d =>
-            {
-                lines = d.DetTable.Rows.Cast<DataRow>().OrderBy(r => r["Sku"]).Select(r => r["Sku"] + " " + r["PreQty"]).ToArray();
-                d.DetTable.RejectChanges();
-                d.Close();
-            }));
+            }), ReadLines(l => lines = l));
             File.Delete(file);
             Assert.Equal(new[] { "ST00101M 4", "ST00102M 2" }, lines);
             Assert.Contains("成功导入条码数：2\n不存在条码：NOSUCH\n读取出错条码:ST00201L", driver.Messages);
@@ -488,12 +494,7 @@ namespace Program.Tests.BillModule
             {
                 FormDriver.Fill(f, "buttonImport", "textFileName", Servers.RepoDir + "tests/BillModule/skus.xlsx");
                 f.Close();
-            }), OnDetail(d =>
-            {
-                lines = d.DetTable.Rows.Cast<DataRow>().OrderBy(r => r["Sku"]).Select(r => r["Sku"] + " " + r["PreQty"]).ToArray();
-                d.DetTable.RejectChanges();
-                d.Close();
-            }));
+            }), ReadLines(l => lines = l));
             Assert.Equal(new[] { "ST00101M 3", "ST00201L 1" }, lines);
             Assert.Contains("成功导入条码数：2\n不存在条码：NOSUCH", driver.Messages);
         }
@@ -510,12 +511,7 @@ namespace Program.Tests.BillModule
                 FormDriver.Get<NumericUpDown>(f, "myNumericUpDown1").Value = 3;
                 FormDriver.Fill(f, "myButton1");
                 FormDriver.Fill(f, "buttonOK");
-            }), OnDetail(d =>
-            {
-                lines = d.DetTable.Rows.Cast<DataRow>().OrderBy(r => r["Sku"]).Select(r => r["Sku"] + " " + r["PreQty"]).ToArray();
-                d.DetTable.RejectChanges();
-                d.Close();
-            }));
+            }), ReadLines(l => lines = l));
             Assert.Equal(new[] { "ST00101L 3", "ST00101M 4", "ST00102M 3" }, lines);
         }
 
@@ -559,12 +555,7 @@ namespace Program.Tests.BillModule
                 skus.Select("Sku = 'ST00201L'")[0]["Qty"] = 2;
                 skus.Select("Sku = 'ST00101M'")[0]["Qty"] = 1;
                 FormDriver.Fill(f, "buttonOK");
-            }), OnDetail(d =>
-            {
-                lines = d.DetTable.Rows.Cast<DataRow>().OrderBy(r => r["Sku"]).Select(r => r["Sku"] + " " + r["PreQty"]).ToArray();
-                d.DetTable.RejectChanges();
-                d.Close();
-            }));
+            }), ReadLines(l => lines = l));
             Assert.Equal(new[] { "ST00101M 2", "ST00201L 2" }, lines);
         }
 
