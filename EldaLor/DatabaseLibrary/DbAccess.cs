@@ -33,7 +33,7 @@ namespace EldaLor.DatabaseLibrary
         }
 
         /// <summary>
-        /// 打开一个新连接，调用方负责关闭
+        /// 打开一个新连接，调用方负责关闭（连同在它上面建的命令：Mono.Data.Sqlite在连接关闭之后回收未释放的语句会使进程崩溃）
         /// </summary>
         public DbConnection OpenConnection()
         {
@@ -61,16 +61,18 @@ namespace EldaLor.DatabaseLibrary
         public object ExecuteScalar(string sql, CommandType type, params object[] parms)
         {
             using (DbConnection con = OpenConnection())
+            using (DbCommand cmd = CreateCommand(con, sql, type, parms))
             {
-                return CreateCommand(con, sql, type, parms).ExecuteScalar();
+                return cmd.ExecuteScalar();
             }
         }
 
         public int ExecuteNonQuery(string sql, CommandType type, params object[] parms)
         {
             using (DbConnection con = OpenConnection())
+            using (DbCommand cmd = CreateCommand(con, sql, type, parms))
             {
-                return CreateCommand(con, sql, type, parms).ExecuteNonQuery();
+                return cmd.ExecuteNonQuery();
             }
         }
 
@@ -80,9 +82,9 @@ namespace EldaLor.DatabaseLibrary
         public void FillData(string sql, CommandType type, DataTable table, params object[] parms)
         {
             using (DbConnection con = OpenConnection())
+            using (DbDataAdapter da = Factory.CreateDataAdapter())
+            using (da.SelectCommand = CreateCommand(con, sql, type, parms))
             {
-                DbDataAdapter da = Factory.CreateDataAdapter();
-                da.SelectCommand = CreateCommand(con, sql, type, parms);
                 da.MissingSchemaAction = MissingSchemaAction.Add;
                 da.Fill(table);
             }

@@ -73,14 +73,18 @@ namespace pos.ClientDataAccess
                     foreach (DataRow row in table.Rows)
                     {
                         if (row.RowState == DataRowState.Deleted) continue;
-                        DbCommand cmd = Db.CreateCommand(con, insert, CommandType.Text, row.ItemArray);
-                        cmd.Transaction = tran;
-                        cmd.ExecuteNonQuery();
+                        using (DbCommand cmd = Db.CreateCommand(con, insert, CommandType.Text, row.ItemArray))
+                        {
+                            cmd.Transaction = tran;
+                            cmd.ExecuteNonQuery();
+                        }
                     }
                 }
-                DbCommand last = Db.CreateCommand(con, sql, CommandType.Text, parms);
-                last.Transaction = tran;
-                last.ExecuteNonQuery();
+                using (DbCommand last = Db.CreateCommand(con, sql, CommandType.Text, parms))
+                {
+                    last.Transaction = tran;
+                    last.ExecuteNonQuery();
+                }
                 tran.Commit();
             }
         }

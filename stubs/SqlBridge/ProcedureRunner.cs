@@ -55,27 +55,32 @@ namespace SqlBridge
         /// <summary>Runs the procedure's body with the arguments on the command's connection and transaction.</summary>
         public static int Run(DbCommand inner, string name, List<string> args)
         {
-            DbCommand look = inner.Connection.CreateCommand();
-            look.Transaction = inner.Transaction;
-            look.CommandText = "select Body from TSysProcedure where ProcName = @name";
-            DbParameter p = look.CreateParameter();
-            p.ParameterName = "@name";
-            p.Value = name;
-            look.Parameters.Add(p);
-            object body = look.ExecuteScalar();
+            object body;
+            using (DbCommand look = inner.Connection.CreateCommand())
+            {
+                look.Transaction = inner.Transaction;
+                look.CommandText = "select Body from TSysProcedure where ProcName = @name";
+                DbParameter p = look.CreateParameter();
+                p.ParameterName = "@name";
+                p.Value = name;
+                look.Parameters.Add(p);
+                body = look.ExecuteScalar();
+            }
             if (body == null || body == DBNull.Value)
                 throw new InvalidOperationException("Could not find stored procedure '" + name + "'.");
-            DbCommand run = inner.Connection.CreateCommand();
-            run.Transaction = inner.Transaction;
-            run.CommandText = Convert.ToString(body);
-            for (int i = 0; i < args.Count; i++)
+            using (DbCommand run = inner.Connection.CreateCommand())
             {
-                DbParameter a = run.CreateParameter();
-                a.ParameterName = "@p" + (i + 1);
-                a.Value = args[i];
-                run.Parameters.Add(a);
+                run.Transaction = inner.Transaction;
+                run.CommandText = Convert.ToString(body);
+                for (int i = 0; i < args.Count; i++)
+                {
+                    DbParameter a = run.CreateParameter();
+                    a.ParameterName = "@p" + (i + 1);
+                    a.Value = args[i];
+                    run.Parameters.Add(a);
+                }
+                return run.ExecuteNonQuery();
             }
-            return run.ExecuteNonQuery();
         }
     }
 }
