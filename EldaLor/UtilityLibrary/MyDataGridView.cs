@@ -51,7 +51,8 @@ namespace EldaLor.UtilityLibrary
 
         /// <summary>
         /// Mono的DataGridView在数据源换了列之后仍离开、绘制原来的当前单元格(可能已不存在)：
-        /// 表格得知列变化之前先放弃正在输入的值和当前单元格
+        /// 表格得知列变化之前先放弃正在输入的值和当前单元格；
+        /// Mono的CurrencyManager换了列表后仍停在原来的行上(新列表可能没有这一行)，表格又移到该行：先退回到新列表的最后一行
         /// </summary>
         private class GridBindingSource : BindingSource
         {
@@ -68,6 +69,12 @@ namespace EldaLor.UtilityLibrary
                 {
                     grid.CancelEdit();
                     grid.CurrentCell = null;
+                }
+                if (null != grid && e.ListChangedType == System.ComponentModel.ListChangedType.PropertyDescriptorChanged && Position >= Count)
+                {
+                    // 不经Position属性：它先结束原来那一行(已不存在)的编辑
+                    typeof(CurrencyManager).GetField("listposition", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .SetValue(CurrencyManager, Count - 1);
                 }
                 base.OnListChanged(e);
             }

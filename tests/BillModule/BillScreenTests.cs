@@ -526,7 +526,7 @@ namespace Program.Tests.BillModule
                 FormDriver.Get<TabControl>(f, "myTabControl1").SelectedIndex = 1;
                 FormDriver.Fill(f, "buttonMatrixButton", "textMatrixStyle", "ST001");
                 DataGridView grid = FormDriver.Get<DataGridView>(f, "myDataGridView2");
-                grid.CurrentCell = grid.Rows[0].Cells[2];
+                grid.CurrentCell = grid.Rows[1].Cells[2];
                 grid.BeginEdit(true);
                 grid.EditingControl.Text = "2";
                 FormDriver.Fill(f, "buttonMatrixButton", "textMatrixStyle", "ST002");
