@@ -22,14 +22,18 @@ namespace Program.Tests
         /// <summary>The answer given to the next message boxes.</summary>
         public DialogResult Answer = DialogResult.Yes;
 
-        /// <summary>A step's exception, or the timeout; the program's windows are then closed.</summary>
+        /// <summary>A step's exception, or the timeout; the program's loops are then ended.</summary>
         public Exception Error;
+
+        /// <summary>What the driver saw at the first failure: the step, the windows shown, the messages answered.</summary>
+        private string seen;
 
         private readonly DateTime deadline = DateTime.Now.AddSeconds(60);
         private readonly Control poster = new Control();
         private bool posted;
         private readonly int total;
         private readonly Stack<List<Form>> running = new Stack<List<Form>>();
+        private readonly List<Form> before = Application.OpenForms.Cast<Form>().ToList();
 
         /// <summary>The driver of the windows now running.</summary>
         public static FormDriver Current;
@@ -44,22 +48,19 @@ namespace Program.Tests
             poster.CreateControl();
             timer.Tick += Tick;
             timer.Start();
-            // Should the program's loop outlive the timer (under Mono a timer whose tick threw into a caller that caught
-            // it does not tick again), a new timer is started once overdue, whose ticks end the run as failed.
+            // Should the program's loop outlive the timer (under Mono a timer whose tick threw does not tick again), the
+            // run is ended as failed once overdue.
             watchdog = new System.Threading.Timer(delegate
             {
                 // A driver that a failed test left behind stays out of the later runs.
                 if (Current != this) return;
-                if (Error == null) Error = new TimeoutException("the program did not end");
                 try
                 {
                     poster.BeginInvoke((MethodInvoker)delegate
                     {
                         if (disposed) return;
-                        Timer ender = new Timer { Interval = 100 };
-                        ender.Tick += delegate { throw new ProgramEndedException(); };
-                        enders.Add(ender);
-                        ender.Start();
+                        Fail(new TimeoutException("the program did not end"));
+                        End();
                     });
                 }
                 catch (Exception)
@@ -72,11 +73,39 @@ namespace Program.Tests
         private readonly List<Timer> enders = new List<Timer>();
         private bool disposed;
 
-        /// <summary>Throws a step's exception; fails if a step did not run.</summary>
+        /// <summary>Throws a step's exception with what the driver saw; fails if a step did not run.</summary>
         public void Check()
         {
-            if (Error != null) throw new Exception("step failed", Error);
-            Xunit.Assert.True(steps.Count == 0, steps.Count + " steps did not run");
+            if (Error != null) throw new Exception(seen, Error);
+            Xunit.Assert.True(steps.Count == 0, steps.Count + " steps did not run; messages answered: " + string.Join(" | ", Messages));
+        }
+
+        /// <summary>
+        /// Throws out of the message loop that the next tick comes in, and so on until the test's own code runs again and
+        /// disposes the driver: all the program's loops end, those of its dialogs first (a dialog's caller may catch it).
+        /// Under Mono a timer whose tick threw does not tick again, so each throw arms a new one first.
+        /// </summary>
+        private void End()
+        {
+            if (disposed) return;
+            Timer ender = new Timer { Interval = 100 };
+            ender.Tick += delegate
+            {
+                ender.Stop();
+                End();
+                throw new ProgramEndedException();
+            };
+            enders.Add(ender);
+            ender.Start();
+        }
+
+        /// <summary>Keeps the first failure, not the ends that follow it, with what the driver saw then.</summary>
+        private void Fail(Exception ex)
+        {
+            if (Error != null) return;
+            seen = "at step " + (total - steps.Count) + " of " + total + "; windows shown: "
+                + string.Join(", ", OwnWindows().Select(f => f.GetType().Name + " \"" + f.Text + "\"")) + "; messages answered: " + string.Join(" | ", Messages);
+            Error = ex;
         }
 
         private void Tick(object sender, EventArgs e)
@@ -88,18 +117,15 @@ namespace Program.Tests
             }
             // Under Mono a message loop may outlive its closed main window after a modal bill form was shown from a
             // posted step (and ExitThread does not end it); with every window closed and every step run, the program
-            // is done, and the tick's exception ends the loop.
-            // After a step's failure, which Application.Exit does
-            // not always end under Mono, or past the deadline, every tick throws until all the program's loops have ended
-            // (a dialog's caller may catch it).
-            if (DateTime.Now > deadline.AddSeconds(30) && Error == null) Error = new TimeoutException("the program did not end");
-            if (Error != null) throw new ProgramEndedException();
-            if (steps.Count == 0 && Application.OpenForms.Count == 0)
+            // is done, and its loops are ended. So are they after a step's failure, or past the deadline.
+            if (DateTime.Now > deadline.AddSeconds(30)) Fail(new TimeoutException("the program did not end"));
+            if (Error != null || (steps.Count == 0 && !Open().Any()))
             {
                 timer.Stop();
-                throw new ProgramEndedException();
+                End();
+                return;
             }
-            foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+            foreach (Form form in Open().ToList())
             {
                 if (form.GetType().Name == "MessageBoxForm")
                 {
@@ -124,8 +150,7 @@ namespace Program.Tests
                 running.Push(OwnWindows());
                 try
                 {
-                    if (DateTime.Now > deadline) throw new TimeoutException("the windows did not reach step " + (total - steps.Count) + " (shown: "
-                        + string.Join(", ", OwnWindows().Select(f => f.GetType().Name)) + ")");
+                    if (DateTime.Now > deadline) throw new TimeoutException("the windows did not reach step " + (total - steps.Count));
                     if (!step())
                     {
                         steps.Insert(0, step);
@@ -133,9 +158,7 @@ namespace Program.Tests
                 }
                 catch (Exception ex)
                 {
-                    // The first failure is the one reported, not the ends that follow it.
-                    if (Error == null) Error = ex;
-                    Application.Exit();
+                    Fail(ex);
                 }
                 finally
                 {
@@ -146,15 +169,31 @@ namespace Program.Tests
             });
         }
 
+        /// <summary>
+        /// The open forms. Mono may list a form again after it was disposed (a late activation adds it back); such a form
+        /// is no window of the run.
+        /// </summary>
+        private static IEnumerable<Form> Open()
+        {
+            return Application.OpenForms.Cast<Form>().Where(f => !f.IsDisposed);
+        }
+
         /// <summary>The program's visible windows, message boxes aside.</summary>
         private static List<Form> OwnWindows()
         {
-            return Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.GetType().Name != "MessageBoxForm").ToList();
+            return Open().Where(f => f.Visible && f.GetType().Name != "MessageBoxForm").ToList();
         }
 
         public static T Find<T>() where T : Form
         {
-            return Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+            return Open().OfType<T>().FirstOrDefault(f => f.Visible);
+        }
+
+        /// <summary>Takes off the error handlers that a program's Main adds to the process (both programs name them alike).</summary>
+        public static void RemoveErrorHandlers(Type program)
+        {
+            Application.ThreadException -= (System.Threading.ThreadExceptionEventHandler)Delegate.CreateDelegate(typeof(System.Threading.ThreadExceptionEventHandler), program, "Application_ThreadException");
+            AppDomain.CurrentDomain.UnhandledException -= (UnhandledExceptionEventHandler)Delegate.CreateDelegate(typeof(UnhandledExceptionEventHandler), program, "CurrentDomain_UnhandledException");
         }
 
         public static T Get<T>(object owner, string field)
@@ -182,6 +221,8 @@ namespace Program.Tests
         {
         }
 
+        /// <summary>Stops the driver; the windows that the run left open (message boxes, dialogs closed but not disposed, the
+        /// windows of a failed run) go with it.</summary>
         public void Dispose()
         {
             disposed = true;
@@ -189,6 +230,24 @@ namespace Program.Tests
             enders.ForEach(t => t.Dispose());
             timer.Dispose();
             poster.Dispose();
+            foreach (Form f in Open().Except(before).ToList()) f.Dispose();
+            ResetLoops();
+        }
+
+        /// <summary>
+        /// Mono's message loops, ended by an exception, leave their state behind: the thread's application context (whose
+        /// main form a later run's menu drop-downs are made children of, failing once it is disposed) and the modal
+        /// windows. No loop runs now; that state is put back as it is before any loop.
+        /// </summary>
+        private static void ResetLoops()
+        {
+            const BindingFlags any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
+            Assembly forms = typeof(Form).Assembly;
+            object thread = forms.GetType("System.Windows.Forms.Application+MWFThread").GetProperty("Current", any).GetValue(null, null);
+            thread.GetType().GetField("context", any).SetValue(thread, null);
+            thread.GetType().GetField("messageloop_started", any).SetValue(thread, false);
+            ((System.Collections.Stack)forms.GetType("System.Windows.Forms.XplatUIX11").GetField("ModalWindows", any).GetValue(null)).Clear();
+            ((System.Collections.ArrayList)typeof(Form).GetField("modal_dialogs", any).GetValue(null)).Clear();
         }
     }
 }

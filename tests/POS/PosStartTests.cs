@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using EldaLor.CommonConfig;
+using EldaLor.UIFramework;
 using pos.WinFacade.posForms;
 using pos.WinFacade.WFForms;
 using Xunit;
@@ -20,15 +21,28 @@ namespace Program.Tests.POS
     {
         private readonly string dataDir = TestDb.CreateAll();
 
+        /// <summary>
+        /// Runs the POS; what the run leaves in the test process goes with it: the online probe's timer, and the error
+        /// handlers and module loading that it adds to the process. What the program throws after a failed step is left
+        /// to the driver's Check, which names the step.
+        /// </summary>
         public static void RunPos()
         {
+            Type program = Assembly.Load("POS").GetType("POS.Program");
+            UIApp.CurrentMainForm = null;
             try
             {
-                Assembly.Load("POS").GetType("POS.Program").GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static)
-                    .Invoke(null, new object[] { new string[0] });
+                program.GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { new string[0] });
             }
-            catch (TargetInvocationException ex) when (ex.InnerException is FormDriver.ProgramEndedException)
+            catch (TargetInvocationException ex) when (ex.InnerException is FormDriver.ProgramEndedException || FormDriver.Current.Error != null)
             {
+            }
+            finally
+            {
+                object probe = UIApp.CurrentMainForm == null ? null : FormDriver.Get<object>(UIApp.CurrentMainForm, "coto");
+                if (probe != null) FormDriver.Get<System.Threading.Timer>(probe, "timer").Dispose();
+                FormDriver.RemoveErrorHandlers(program);
+                AppDomain.CurrentDomain.AssemblyLoad -= (AssemblyLoadEventHandler)Delegate.CreateDelegate(typeof(AssemblyLoadEventHandler), program, "CurrentDomain_AssemblyLoad");
             }
         }
 

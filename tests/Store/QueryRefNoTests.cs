@@ -20,7 +20,12 @@ namespace Program.Tests.Store
     [Collection("Servers")]
     public class QueryRefNoTests
     {
-        private static readonly string Today = DateTime.Today.ToString("yyyy-MM-dd");
+        /// <summary>The day of the test, as the program takes it (a run may go on past midnight).</summary>
+        private static string Today
+        {
+            get { return DateTime.Today.ToString("yyyy-MM-dd"); }
+        }
+
         private readonly Servers servers;
 
         public QueryRefNoTests(Servers servers)

@@ -24,7 +24,12 @@ namespace Program.Tests.Transfer
     [Collection("Servers")]
     public class TransferTests
     {
-        private static readonly string Today = DateTime.Today.ToString("yyyy-MM-dd");
+        /// <summary>The day of the test, as the tool takes it (a run may go on past midnight).</summary>
+        private static string Today
+        {
+            get { return DateTime.Today.ToString("yyyy-MM-dd"); }
+        }
+
         private readonly Servers servers;
 
         public TransferTests(Servers servers)
@@ -78,15 +83,21 @@ namespace Program.Tests.Transfer
             {
                 typeof(AppMain).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { new string[0] });
             }
-            catch (TargetInvocationException ex) when (ex.InnerException is FormDriver.ProgramEndedException)
+            catch (TargetInvocationException ex) when (ex.InnerException is FormDriver.ProgramEndedException || FormDriver.Current.Error != null)
             {
             }
-            // The single-instance mutex of this run is let go, so that the next run in this process starts again.
-            foreach (Mutex m in Mutexes) Release(m);
-            Mutexes.Clear();
+            // The single-instance mutex of this run is let go, so that the next run in this process starts again, and
+            // the service timers stop (the program's end would end them; they would probe and write the settings later).
+            foreach (TransForm tool in Tools)
+            {
+                Release(Field<Mutex>(tool, "mytex"));
+                foreach (string timer in new[] { "fsTimer", "netTimer", "downTimer" }) Field<System.Timers.Timer>(tool, timer).Dispose();
+            }
+            Tools.Clear();
+            FormDriver.RemoveErrorHandlers(typeof(AppMain));
         }
 
-        private static readonly List<Mutex> Mutexes = new List<Mutex>();
+        private static readonly List<TransForm> Tools = new List<TransForm>();
 
         /// <summary>Mono keeps a mutex owned by a thread alive until it is released.</summary>
         private static void Release(Mutex m)
@@ -125,8 +136,7 @@ namespace Program.Tests.Transfer
         {
             return f =>
             {
-                Mutex m = Field<Mutex>(f, "mytex");
-                if (!Mutexes.Contains(m)) Mutexes.Add(m);
+                if (!Tools.Contains(f)) Tools.Add(f);
                 act(f);
                 return true;
             };
@@ -382,7 +392,7 @@ namespace Program.Tests.Transfer
         {
             FormDriver driver = new FormDriver(
                 () => { TransForm f = Application.OpenForms.OfType<TransForm>().FirstOrDefault(); if (f == null) return false;
-                    Mutexes.Add(Field<Mutex>(f, "mytex")); Invoke(f, "niOption_Click"); return true; },
+                    Tools.Add(f); Invoke(f, "niOption_Click"); return true; },
                 () => { OptionForm o = FormDriver.Find<OptionForm>(); if (o == null) return false;
                     FormDriver.Get<NumericUpDown>(o, "numDown").Value = 45; FormDriver.Get<Button>(o, "btnOK").PerformClick(); return true; });
             Start();

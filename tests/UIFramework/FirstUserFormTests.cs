@@ -39,9 +39,17 @@ namespace Program.Tests.UIFramework
             FormDriver driver = new FormDriver(Enter(" ", ""), Enter("NOBODY", "1"), Enter("ADMIN", "999"), Enter("U01", "111"), Enter("ADMIN", "123"));
             try
             {
+                result = DialogResult.None;
                 using (FirstUserForm form = new FirstUserForm())
                 {
-                    result = form.ShowDialog();
+                    // What the program throws after a failed step is left to Check, which names the step.
+                    try
+                    {
+                        result = form.ShowDialog();
+                    }
+                    catch (Exception) when (driver.Error != null)
+                    {
+                    }
                 }
                 driver.Check();
             }

@@ -89,7 +89,14 @@ namespace Program.Tests.UIFramework
                         FormDriver.Get<Button>(splash, "buttonExit").PerformClick();
                     })))
                 {
-                    new UIApp().Main(new string[0]);
+                    // What the program throws after a failed step is left to Check, which names the step.
+                    try
+                    {
+                        new UIApp().Main(new string[0]);
+                    }
+                    catch (Exception) when (driver.Error != null)
+                    {
+                    }
                     driver.Check();
                 }
                 savedConfig = File.ReadAllText(configFile);
