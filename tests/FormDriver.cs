@@ -73,6 +73,21 @@ namespace Program.Tests
         private readonly List<Timer> enders = new List<Timer>();
         private bool disposed;
 
+        /// <summary>
+        /// Runs the program under this driver until its loops end. What the program throws after a failed step is left to
+        /// Check, which names the step.
+        /// </summary>
+        public void Run(Action program)
+        {
+            try
+            {
+                program();
+            }
+            catch (Exception ex) when (ex is ProgramEndedException || ex.InnerException is ProgramEndedException || Error != null)
+            {
+            }
+        }
+
         /// <summary>Throws a step's exception with what the driver saw; fails if a step did not run.</summary>
         public void Check()
         {

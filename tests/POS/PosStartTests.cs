@@ -22,9 +22,8 @@ namespace Program.Tests.POS
         private readonly string dataDir = TestDb.CreateAll();
 
         /// <summary>
-        /// Runs the POS; what the run leaves in the test process goes with it: the online probe's timer, and the error
-        /// handlers and module loading that it adds to the process. What the program throws after a failed step is left
-        /// to the driver's Check, which names the step.
+        /// Runs the POS under the current driver; what the run leaves in the test process goes with it: the online probe's
+        /// timer, and the error handlers and module loading that it adds to the process.
         /// </summary>
         public static void RunPos()
         {
@@ -32,10 +31,7 @@ namespace Program.Tests.POS
             UIApp.CurrentMainForm = null;
             try
             {
-                program.GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { new string[0] });
-            }
-            catch (TargetInvocationException ex) when (ex.InnerException is FormDriver.ProgramEndedException || FormDriver.Current.Error != null)
-            {
+                FormDriver.Current.Run(() => program.GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { new string[0] }));
             }
             finally
             {

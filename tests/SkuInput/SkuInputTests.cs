@@ -39,13 +39,7 @@ namespace Program.Tests.SkuInput
             List<Func<bool>> all = new List<Func<bool>>(steps);
             all.Add(() => { host.Close(); return true; });
             FormDriver driver = new FormDriver(all.ToArray());
-            try
-            {
-                Application.Run(host);
-            }
-            catch (FormDriver.ProgramEndedException)
-            {
-            }
+            driver.Run(() => Application.Run(host));
             driver.Dispose();
             driver.Check();
             return driver;
@@ -351,13 +345,7 @@ namespace Program.Tests.SkuInput
                 w.buttonNext.PerformClick();
                 return true;
             });
-            try
-            {
-                Application.Run(w);
-            }
-            catch (FormDriver.ProgramEndedException)
-            {
-            }
+            driver.Run(() => Application.Run(w));
             driver.Dispose();
             driver.Check();
             Assert.Equal(new[] { "0 下一步(&N) False", "1 下一步(&N) True", "1 下一步(&N) True", "0 下一步(&N) False",

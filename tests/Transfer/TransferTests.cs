@@ -79,13 +79,7 @@ namespace Program.Tests.Transfer
 
         private static void Start()
         {
-            try
-            {
-                typeof(AppMain).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { new string[0] });
-            }
-            catch (TargetInvocationException ex) when (ex.InnerException is FormDriver.ProgramEndedException || FormDriver.Current.Error != null)
-            {
-            }
+            FormDriver.Current.Run(() => typeof(AppMain).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { new string[0] }));
             // The single-instance mutex of this run is let go, so that the next run in this process starts again, and
             // the service timers stop (the program's end would end them; they would probe and write the settings later).
             foreach (TransForm tool in Tools)

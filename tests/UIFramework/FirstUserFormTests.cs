@@ -42,14 +42,7 @@ namespace Program.Tests.UIFramework
                 result = DialogResult.None;
                 using (FirstUserForm form = new FirstUserForm())
                 {
-                    // What the program throws after a failed step is left to Check, which names the step.
-                    try
-                    {
-                        result = form.ShowDialog();
-                    }
-                    catch (Exception) when (driver.Error != null)
-                    {
-                    }
+                    driver.Run(() => result = form.ShowDialog());
                 }
                 driver.Check();
             }

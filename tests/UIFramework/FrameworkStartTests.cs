@@ -89,14 +89,7 @@ namespace Program.Tests.UIFramework
                         FormDriver.Get<Button>(splash, "buttonExit").PerformClick();
                     })))
                 {
-                    // What the program throws after a failed step is left to Check, which names the step.
-                    try
-                    {
-                        new UIApp().Main(new string[0]);
-                    }
-                    catch (Exception) when (driver.Error != null)
-                    {
-                    }
+                    driver.Run(() => new UIApp().Main(new string[0]));
                     driver.Check();
                 }
                 savedConfig = File.ReadAllText(configFile);
