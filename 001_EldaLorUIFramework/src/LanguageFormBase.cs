@@ -29,6 +29,16 @@ namespace EldaLor.UIFramework
             foreach (Control control in this.Controls)
             {
                 cr.ApplyResources(control, control.Name);
+                ApplyChildResources(cr, control);
+            }
+        }
+
+        private void ApplyChildResources(ComponentResourceManager cr, Control parent)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                cr.ApplyResources(child, child.Name);
+                ApplyChildResources(cr, child);
             }
         }
 
