@@ -149,7 +149,7 @@ namespace EldaLor.BaseModule
             this.myDataGridView2.RowHeadersWidth = 30;
             this.myDataGridView2.RowTemplate.Height = 23;
             this.myDataGridView2.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
-            this.myDataGridView2.Size = new System.Drawing.Size(803, 396);
+            this.myDataGridView2.Size = new System.Drawing.Size(691, 396);
             this.myDataGridView2.TabIndex = 6;
             // 
             // buttonMatrixButton
