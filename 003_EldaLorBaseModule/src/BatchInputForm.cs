@@ -146,7 +146,7 @@ namespace EldaLor.BaseModule
                             continue;
                         }
 
-                        int qty = Convert.ToInt32(t.Rows[i][COLQty]);
+                        int qty = t.Rows[i][COLQty] == DBNull.Value ? 0 : Convert.ToInt32(t.Rows[i][COLQty]);
                         // Zero means the row is not wanted. Negative quantities are kept.
                         if (qty != 0)
                         {
@@ -183,7 +183,7 @@ namespace EldaLor.BaseModule
                     // Column 0 holds the colour; columns from 1 on are sizes.
                     for (int col = 1; col < t.Columns.Count; col++)
                     {
-                        int qty = Convert.ToInt32(t.Rows[r][col]);
+                        int qty = t.Rows[r][col] == DBNull.Value ? 0 : Convert.ToInt32(t.Rows[r][col]);
                         if (qty != 0)
                         {
                             if (null == viewmatrix)
@@ -194,6 +194,7 @@ namespace EldaLor.BaseModule
 
                             if (tempsku.Length > 0)
                             {
+                                _resultData.Tables[0].Rows[_resultData.Tables[0].Rows.Count - 1][COLQty] = qty;
                                 lstSku.Add(tempsku);
                                 lstQty.Add(qty);
                                 // Dictionary.Add throws if two grid cells map to the same SKU.
@@ -340,18 +341,21 @@ namespace EldaLor.BaseModule
             }
 
             DataTable t = skuviewData.Tables[0];
-            stylematrix = this.textMatrixStyle.Text.Trim();
 
             // RowFilter changes the table's shared DefaultView, not a copy.
-            viewmatrix = t.DefaultView;
-            viewmatrix.RowFilter = "Style='" + this.textMatrixStyle.Text.Trim().Replace("'", "''") + "' ";
+            DataView view = t.DefaultView;
+            string oldFilter = view.RowFilter;
+            view.RowFilter = "Style='" + this.textMatrixStyle.Text.Trim().Replace("'", "''") + "' ";
 
             // An unknown style stops here, before the grid is rebuilt.
-            if (viewmatrix.Count == 0)
+            if (view.Count == 0)
             {
+                view.RowFilter = oldFilter;
                 MsgBoxHelper.ShowInformation("款号" + this.textMatrixStyle.Text.Trim() + "不存在.");
                 return;
             }
+            stylematrix = this.textMatrixStyle.Text.Trim();
+            viewmatrix = view;
 
             //读取颜色列表
             List<string> clrList = GetColFormView(viewmatrix, "ClrName");

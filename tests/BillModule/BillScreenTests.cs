@@ -544,6 +544,26 @@ namespace Program.Tests.BillModule
         }
 
         [Fact]
+        public void BatchInputMatrixKeepsItsStyleAfterAnUnknownOneAndTakesAClearedQuantityAsNone()
+        {
+            string a = NewBill(2, "ST00101M 1 99");
+            string[] lines = null;
+            FormDriver driver = Run(OnBill(a, "button1Edit"), OnDetail(d => Click(d, "buttonBatchInput")), On<BatchInputForm>(f =>
+            {
+                FormDriver.Get<TabControl>(f, "myTabControl1").SelectedIndex = 1;
+                FormDriver.Fill(f, "buttonMatrixButton", "textMatrixStyle", "ST001");
+                FormDriver.Get<NumericUpDown>(f, "myNumericUpDown1").Value = 3;
+                FormDriver.Fill(f, "myButton1");
+                DataGridView grid = FormDriver.Get<DataGridView>(f, "myDataGridView2");
+                grid.Rows.Cast<DataGridViewRow>().First(r => r.Cells[0].Value.ToString() == "01").Cells["L"].Value = DBNull.Value;
+                FormDriver.Fill(f, "buttonMatrixButton", "textMatrixStyle", "NOSUCH");
+                FormDriver.Fill(f, "buttonOK");
+            }), ReadLines(l => lines = l));
+            Assert.Equal(new[] { "款号NOSUCH不存在." }, Messages(driver));
+            Assert.Equal(new[] { "ST00101M 4", "ST00102M 3" }, lines);
+        }
+
+        [Fact]
         public void BatchInputAddsTheLinesGivenAQuantity()
         {
             string a = NewBill(2, "ST00101M 1 99");
