@@ -1494,7 +1494,7 @@ namespace EldaLor.BaseModule
             if (!dt.Columns.Contains(COLDiscount) || !dt.Columns.Contains(COLDprice) || !dt.Columns.Contains(COLFPrice)) return;
             // The edited row is found through e.RowHandle and not FocusedRowHandle, because the
             // focus has already been moved off it above.
-            DataRow dr = dt.Rows[gridView1.GetDataSourceRowIndex(e.RowHandle)];
+            DataRow dr = gridView1.GetDataRow(e.RowHandle);
             if (dr == null) return;
             decimal dprice = 0;
             decimal fprice = 0;
