@@ -341,7 +341,8 @@ namespace EldaLor.BaseModule
             string columnstatusname = "StatusName";
             // StatusName is added only when the status column exists, and only once, so repeated
             // DataMember changes reuse it.
-            if (dt.Columns.Contains(columnstatus) && !dt.Columns.Contains(columnstatusname))
+            if (!dt.Columns.Contains(columnstatus)) return;
+            if (!dt.Columns.Contains(columnstatusname))
             {
                 dt.Columns.Add(columnstatusname, typeof(string));
             }
@@ -349,6 +350,7 @@ namespace EldaLor.BaseModule
             // added column.
             foreach (DataRow row in dt.Rows)
             {
+                if (row.IsNull(columnstatus)) continue;
                 switch (Convert.ToInt32(row[columnstatus].ToString()))
                 {
                     case 2:
@@ -431,8 +433,11 @@ namespace EldaLor.BaseModule
             {
                 // Returns None when the status column is missing or its value is not a defined
                 // BillStatusEnum member. A None status disables every status-gated button.
-                if (Enum.IsDefined(typeof(BillStatusEnum), row[GetColStatusName()]))
-                    status = (BillStatusEnum)Convert.ToInt32(row[GetColStatusName()]);
+                object value = row[GetColStatusName()];
+                if (value is DBNull) return status;
+                if (!(value is string)) value = Convert.ToInt32(value);
+                if (Enum.IsDefined(typeof(BillStatusEnum), value))
+                    status = (BillStatusEnum)Convert.ToInt32(value);
             }
             return status;
         }
@@ -994,6 +999,11 @@ namespace EldaLor.BaseModule
             {
                 mlsfrm.ShowFinish();
                 mlsfrm.Close();
+            }
+            if (e.Error != null)
+            {
+                MsgBoxHelper.ShowWarning("加载数据失败: " + e.Error.Message);
+                return;
             }
             this.BindGridControl();
             InitCustomColumnDisplayText();
