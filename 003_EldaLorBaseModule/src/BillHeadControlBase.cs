@@ -384,7 +384,7 @@ namespace EldaLor.BaseModule
             {
                 // A null value converts to 0. The result must lie within Minimum..Maximum, or
                 // setting Value throws.
-                c.Value = Convert.ToDecimal(o.ParmValue);
+                c.Value = DBNull.Value == o.ParmValue ? 0m : Convert.ToDecimal(o.ParmValue);
             }
             else
             {
@@ -401,7 +401,7 @@ namespace EldaLor.BaseModule
             if (direction == ControlDirectrion.SetValue)
             {
                 // Accepts the byte 1/0 written below as well as bool; null converts to false.
-                c.Checked = Convert.ToBoolean(o.ParmValue);
+                c.Checked = DBNull.Value != o.ParmValue && Convert.ToBoolean(o.ParmValue);
             }
             else
             {
@@ -418,7 +418,7 @@ namespace EldaLor.BaseModule
             if (null == o) return;
             if (direction == ControlDirectrion.SetValue)
             {
-                c.Checked = Convert.ToBoolean(o.ParmValue);
+                c.Checked = DBNull.Value != o.ParmValue && Convert.ToBoolean(o.ParmValue);
             }
             else
             {
