@@ -101,9 +101,9 @@ namespace EldaLor.BaseModule
             if (!(String.IsNullOrEmpty(this.Text)))
             {
                 string rtytop = "";
-                // Text must start with "[id]". The id is everything between the first character
+                // When Text starts with "[id]", the id is everything between the first character
                 // and the first ']', so "[B01]Shop" gives "B01".
-                rtytop = this.Text.Substring(1, this.Text.IndexOf("]") - 1);
+                if (this.Text.IndexOf("]") > 0) rtytop = this.Text.Substring(1, this.Text.IndexOf("]") - 1);
                 for (int i = 0; i < control.myDataGridView1.Rows.Count; i++)
                 {
                     // The first grid row whose first cell equals that id becomes current.
@@ -127,12 +127,14 @@ namespace EldaLor.BaseModule
         {
             try
             {
-                // Text not in the "[id]name" form leaves the previous id and name unchanged.
+                // Text not in the "[id]name" form clears the id and name.
                 _buyerid = this.Text.Substring(1, this.Text.IndexOf("]") - 1);
                 _buyername = this.Text.Substring(this.Text.IndexOf("]") + 1);
             }
             catch
             {
+                _buyerid = "";
+                _buyername = "";
             }
         }
         /// <summary>
