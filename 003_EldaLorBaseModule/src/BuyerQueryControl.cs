@@ -290,7 +290,7 @@ namespace EldaLor.BaseModule
 			if (e.KeyChar == '\r')
 			{
 				//在经销商filter中进行手工输入
-				string strFilter = buyerdataLeft.TDefBuyer.BuyerIdColumn.ColumnName + " like '" + textBuyerId.Text.Trim().Replace("'", "''") + "*' ";
+				string strFilter = buyerdataLeft.TDefBuyer.BuyerIdColumn.ColumnName + " like '" + MyPickerUIControl.EscapeLikeValue(textBuyerId.Text.Trim()) + "*' ";
 				//首先清空原有条件
 				myGridLeft.MyDataSource.RemoveFilter();
 				myGridLeft.MyDataSource.Filter = strFilter;

@@ -179,7 +179,7 @@ namespace EldaLor.BaseModule
         /// <summary>
         /// 转义过滤表达式中的特殊字符
         /// </summary>
-        private static string EscapeLikeValue(string value)
+        internal static string EscapeLikeValue(string value)
         {
             // Wildcards and brackets are wrapped in brackets so they match literally. Quotes are
             // doubled because the value sits inside a quoted literal, so "a*b'" becomes "a[*]b''".
