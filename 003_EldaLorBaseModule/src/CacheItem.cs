@@ -165,28 +165,24 @@ namespace EldaLor.BaseModule
 
     public class DataSetCacheItem : CacheItem
     {
-        private DataSet _dscachedobj;
-
         /// <summary>
-        /// new hides the base property. Code typed as CacheItem, including GetValue and
-        /// RefreshInvoke, still reads and writes the base field, not this one.
+        /// new hides the base property. It reads and writes the base value, so GetValue and
+        /// RefreshInvoke see the same object.
         /// </summary>
         public new DataSet cachedObject
         {
-            get { return _dscachedobj; }
-            set { _dscachedobj = value; }
+            get { return base.cachedObject as DataSet; }
+            set { base.cachedObject = value; }
         }
 
     }
 
     public class DataTableCacheItem : CacheItem
     {
-        private DataTable _dtcachedobj;
-
         public new DataTable cachedObject
         {
-            get { return _dtcachedobj; }
-            set { _dtcachedobj = value; }
+            get { return base.cachedObject as DataTable; }
+            set { base.cachedObject = value; }
         }
     }
 
