@@ -58,9 +58,10 @@ namespace EldaLor.BaseModule
             if (!string.IsNullOrEmpty(this.Text))
             {
                 string rowfilter = "";
-                // Text must contain a ']' past the first character here; "[F01]Main" gives "F01".
+                // When Text contains a ']' past the first character, "[F01]Main" gives "F01".
                 // This selects the matching grid row.
-                rowfilter = this.Text.Substring(1, this.Text.IndexOf("]") - 1);
+                int closeIndex = this.Text.IndexOf("]");
+                if (closeIndex > 0) rowfilter = this.Text.Substring(1, closeIndex - 1);
                 for (int i = 0; i < control.myDataGridView1.Rows.Count; i++)
                 {
                     if (rowfilter == control.myDataGridView1[0, i].Value.ToString())
@@ -78,13 +79,14 @@ namespace EldaLor.BaseModule
         {
             try
             {
-                // Text that is not in "[id]name" form throws here, and the previous id and name
-                // are kept.
+                // Text that is not in "[id]name" form throws here and clears the id and name.
                 _factoryid = this.Text.Substring(1, this.Text.IndexOf("]") - 1);
                 _factoryname = this.Text.Substring(this.Text.IndexOf("]") + 1);
             }
             catch
             {
+                _factoryid = "";
+                _factoryname = "";
             }
         }
 
