@@ -270,6 +270,7 @@ namespace EldaLor.BaseModule
                 myDataGridView1.Select();
                 myDataGridView1.Focus();
             }
+            if (null == myDataGridView1.CurrentRow) return;
             if (e.KeyCode == Keys.Up)//键盘向上键处理
             {
                 if (myDataGridView1.CurrentRow.Index > 0)
