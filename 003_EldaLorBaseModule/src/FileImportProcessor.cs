@@ -65,9 +65,8 @@ namespace EldaLor.BaseModule
                     int idx_sku = 0,idx_qty=1;
                     char[] delimiter = new char[] { ' ', '\t' };
                     String[] strarr;
-                    // Each single space or tab is a separator, so "A01  3" gives {"A01", "", "3"};
-                    // TwoColumn then reads qty "" and lists A01 as a wrong quantity.
-                    strarr = str.Trim().Split(delimiter);
+                    // Runs of spaces or tabs count as one separator, so "A01  3" gives {"A01", "3"}.
+                    strarr = str.Trim().Split(delimiter, StringSplitOptions.RemoveEmptyEntries);
                     // Lines with fewer than two fields are dropped without being listed anywhere.
                     if (strarr.Length < 2)
                     {
