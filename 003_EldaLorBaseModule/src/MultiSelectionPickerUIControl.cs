@@ -341,6 +341,7 @@ namespace EldaLor.BaseModule
             var table = intable.Copy();
 
             int showIndex = 0;
+            DataRow showRow = null;
             if (null != SelectedResult)
             {
                 for (int i = 0; i < table.Rows.Count; i++)
@@ -354,8 +355,8 @@ namespace EldaLor.BaseModule
                         else
                         {
                             // In single-pick mode only the first matching row counts. Its index is
-                            // taken from the copy's row order before sorting.
-                            showIndex = i; 
+                            // looked up in the grid after sorting.
+                            showRow = dr; 
                             break;
                         }
                     }
@@ -368,6 +369,18 @@ namespace EldaLor.BaseModule
             myDataGridView1.MyDataSource.DataSource = dSource;
             myDataGridView1.MyDataSource.DataMember = dSource.Tables[0].TableName;
             myDataGridView1.MyDataSource.Sort = CODEORDER + " ASC ";
+            if (showRow != null)
+            {
+                for (int i = 0; i < myDataGridView1.Rows.Count; i++)
+                {
+                    DataRowView rv = myDataGridView1.Rows[i].DataBoundItem as DataRowView;
+                    if (rv != null && rv.Row == showRow)
+                    {
+                        showIndex = i;
+                        break;
+                    }
+                }
+            }
             // Puts the cursor on the first column of row showIndex. This is row 0 when nothing
             // matched.
             if(!IsShowCheckBox && myDataGridView1.RowCount>0)
@@ -502,7 +515,7 @@ namespace EldaLor.BaseModule
             // A'1 gives " Code like '*A''1*' ". Blank input leaves no filter.
             myDataGridView1.MyDataSource.RemoveFilter();
             if (myTextBox1.Text.Trim().Length == 0) return;
-            myDataGridView1.MyDataSource.Filter = " " + CODE + " like '*" + myTextBox1.Text.Trim().Replace("'", "''") +
+            myDataGridView1.MyDataSource.Filter = " " + CODE + " like '*" + MyPickerUIControl.EscapeLikeValue(myTextBox1.Text.Trim()) +
                                                   "*' ";
         }
 
