@@ -22,8 +22,8 @@ namespace EldaLor.BaseModule
         private MyCheckBox myCheckBox1;
         private EldaLor.DExWinLibrary.MyDExGridControl myDExGrid = new EldaLor.DExWinLibrary.MyDExGridControl();
         /// <summary>
-        /// Matches already stepped past. Changing the column, changing the match mode, loading the
-        /// form or finding no further match sets it back to zero.
+        /// Matches already stepped past. Changing the search text, the column or the match mode,
+        /// loading the form or finding no further match sets it back to zero.
         /// </summary>
         public int PassedCount = 0;
         private System.ComponentModel.IContainer components = null;
@@ -102,9 +102,10 @@ namespace EldaLor.BaseModule
             {
                 for(int i = 0;i<myDExGrid.MainGridView1.RowCount;i++)
                 {
+                    int n = myDExGrid.MainGridView1.GetDataSourceRowIndex(i);
                     for (int j = 0; j < myDExGrid.MainGridView1.Columns.Count; j++)
                     {
-                        object thisV = ((DataView)myDExGrid.MainGridView1.DataSource).Table.Rows[j][dr["Value"].ToString()];
+                        object thisV = ((DataView)myDExGrid.MainGridView1.DataSource).Table.Rows[n][myDExGrid.MainGridView1.Columns[j].FieldName];
                         bool blnFit = false;
                         if (myCheckBox1.Checked) 
                         {
@@ -219,6 +220,11 @@ namespace EldaLor.BaseModule
             PassedCount = 0;
         }
 
+        private void myTextBox1_TextChanged(object sender, EventArgs e)
+        {
+            PassedCount = 0;
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing && (components != null))
@@ -277,6 +283,7 @@ namespace EldaLor.BaseModule
             this.myTextBox1.Name = "myTextBox1";
             this.myTextBox1.Size = new System.Drawing.Size(202, 21);
             this.myTextBox1.TabIndex = 3;
+            this.myTextBox1.TextChanged += new EventHandler(this.myTextBox1_TextChanged);
             // 
             // myComboBox1
             // 
