@@ -270,19 +270,24 @@ namespace EldaLor.BaseModule
             }
             else
             {
-                for (int i = 0; i < node.Nodes.Count; i++)
-                {
-                    OrgTreeNode node1 = node.Nodes[i] as OrgTreeNode;
-                    if (null == node1) continue;
-                    if (node1.OrgType == OrganizationType.Store)
-                        continue;
-                    if (node1.OrgId.ToUpper().Trim() == storeid.ToUpper().Trim())
-                    {
-                        return node1;
-                    }
-                }
-                return null;
+                return FindStoreNode(node.Nodes, storeid);
             }
+        }
+
+        private static OrgTreeNode FindStoreNode(TreeNodeCollection nodes, string storeid)
+        {
+            for (int i = 0; i < nodes.Count; i++)
+            {
+                OrgTreeNode node1 = nodes[i] as OrgTreeNode;
+                if (null == node1) continue;
+                if (node1.OrgType == OrganizationType.Store && node1.OrgId.ToUpper().Trim() == storeid.ToUpper().Trim())
+                {
+                    return node1;
+                }
+                OrgTreeNode found = FindStoreNode(node1.Nodes, storeid);
+                if (null != found) return found;
+            }
+            return null;
         }
 
         /// <summary>
