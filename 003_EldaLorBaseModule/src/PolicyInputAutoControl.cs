@@ -622,9 +622,11 @@ namespace EldaLor.BaseModule
         public string GetPairTextFromCode(string text) {
             string pairCode = text;
 
-            Dictionary<string, string>.Enumerator viDicCodeText = dicCodeText.GetEnumerator();
-            while (viDicCodeText.MoveNext()) {
-                pairCode = pairCode.Replace(viDicCodeText.Current.Key, viDicCodeText.Current.Value);
+            List<string> codes = new List<string>(dicCodeText.Keys);
+            // Longer codes go first so a code that prefixes another cannot break it.
+            codes.Sort((a, b) => b.Length.CompareTo(a.Length));
+            foreach (string code in codes) {
+                pairCode = pairCode.Replace(code, dicCodeText[code]);
             }
 
             return pairCode;
