@@ -269,6 +269,7 @@ namespace EldaLor.BaseModule
             catch (Exception exp)
             {
                 LogHelper.RunLogger(exp.Message, exp, e);
+                return;
             }
             if (null == myDataGridView1.CurrentCell) return;            
             this.buttonOK_Click(sender, e);
