@@ -120,7 +120,7 @@ namespace EldaLor.BaseModule
         {
             string realKey = GetKey(key);
             CacheItem t = null;
-            if (items.TryGetValue(key, out t))
+            if (items.TryGetValue(realKey, out t))
             {
                 object v = t.cachedObject;
                 if (null == v)
@@ -144,7 +144,10 @@ namespace EldaLor.BaseModule
                             if (item.Key.Length > 0)
                             {
                                 item.RefreshUpdateNoThd();
-                                items.Add(item);
+                                lock (lckobj)
+                                {
+                                    items.Add(item);
+                                }
                                 return item.cachedObject as T;
                             }
                         }
