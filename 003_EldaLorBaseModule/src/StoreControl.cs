@@ -85,7 +85,7 @@ namespace EldaLor.BaseModule
             if (!string.IsNullOrEmpty(this.Text))
             {
                 string temp = "";
-                temp = this.Text.Substring(1, this.Text.IndexOf("]") - 1);
+                if (this.Text.IndexOf("]") > 0) temp = this.Text.Substring(1, this.Text.IndexOf("]") - 1);
                 for (int i = 0; i < control.myDataGridView1.Rows.Count; i++)
                 {
                     if (temp == control.myDataGridView1[0, i].Value.ToString())
@@ -110,12 +110,15 @@ namespace EldaLor.BaseModule
         {
             try
             {
-                // Text without the bracket shape throws here and is swallowed, so StoreId and
-                // StoreName keep their earlier values.
+                // Text without the bracket shape throws here and clears StoreId and StoreName.
                 _storeid = this.Text.Substring(1, this.Text.IndexOf("]") - 1); ;
                 _storename = this.Text.Substring(this.Text.IndexOf("]") + 1);
             }
-            catch { }
+            catch
+            {
+                _storeid = "";
+                _storename = "";
+            }
         }
 
         /// <summary>
