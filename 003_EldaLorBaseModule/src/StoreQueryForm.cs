@@ -177,7 +177,7 @@ namespace EldaLor.BaseModule
             // buttonOK
             // 
             this.buttonOK.Anchor = ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Right)));
-            this.buttonOK.DialogResult = DialogResult.OK;
+            this.buttonOK.DialogResult = DialogResult.None;
             this.buttonOK.Location = new System.Drawing.Point(465, 442);
             this.buttonOK.Name = "buttonOK";
             this.buttonOK.Size = new System.Drawing.Size(90, 29);
