@@ -125,7 +125,7 @@ namespace EldaLor.BaseModule
         /// </summary>
         public MyStyleData ReturnedData
         {
-            get { return styledataLeft; }
+            get { return styledata; }
         }
         /// <summary>
         /// 构造目前查询返回的款号
