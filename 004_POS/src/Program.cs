@@ -144,8 +144,9 @@ namespace POS
                     // Only the first matching type in each assembly is created. The interface name
                     // match is case-sensitive, and the type needs a public parameterless
                     // constructor.
-                    if (null != typeArray[i].GetInterface("ISingleModule", false) ||
-                        typeArray[i].IsSubclassOf(typeof(SingleModuleBase)))
+                    if (!typeArray[i].IsAbstract &&
+                        (null != typeArray[i].GetInterface("ISingleModule", false) ||
+                        typeArray[i].IsSubclassOf(typeof(SingleModuleBase))))
                         return (Activator.CreateInstance(typeArray[i]) as ISingleModule);
                 }
             }
