@@ -24,9 +24,11 @@ namespace pos.Win32UIOnOperate
 			{
 				var sysParm = new ProxyTSysParm();
 				var sysparm_value = sysParm.GetDataStringById("P004");
-				// A non-numeric value throws here, and a throw in a static constructor leaves the
-				// type unusable. The byte cast keeps the low 8 bits, so 257 becomes 1.
-				CurVipForClient = (VipClientType)(byte)int.Parse(sysparm_value);
+				// A blank or non-numeric value keeps the default type. The byte cast keeps the
+				// low 8 bits, so 257 becomes 1.
+				int vipType;
+				if (int.TryParse(sysparm_value, out vipType))
+					CurVipForClient = (VipClientType)(byte)vipType;
 				var showOtherVip = sysParm.GetDataStringById("P005");
 				IsShowOtherStoreVIP = (showOtherVip.ToUpper().Trim() == "YES");
 				var EditOtherStore = sysParm.GetDataStringById("P006");
