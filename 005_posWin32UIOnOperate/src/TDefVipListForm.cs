@@ -676,6 +676,7 @@ namespace pos.Win32UIOnOperate
 		/// </summary>
 		private void MakeViewFilter()
 		{
+			if ( maindv == null ) return;
 			if (cbValid.Checked )
 			{
 				if ( cbNoValid.Checked )
