@@ -1854,17 +1854,17 @@ INSERT INTO TDefCardLog(CardNo,LogDate,Active,Creater,CreateDate,Memo) VALUES ('
 
                 foreach (FileInfo fi in files)
                 {
+                    System.IO.File.Copy(fi.FullName, System.IO.Path.Combine(strBakPath, fi.Name), true);
                     if (XmlAppConfig.TransType == "1")
                     {
                         System.IO.File.Copy(fi.FullName, System.IO.Path.Combine(strServerPath, fi.Name), true);
                     }
                     else
                     {
-                        FtpUpload.RunsOnWorkerThread(strServerPath, fi.Directory + "\\" + fi.Name);
+                        FtpUpload.RunsOnWorkerThread(strServerPath, System.IO.Path.Combine(strBakPath, fi.Name));
                     }
-                    // After sending, each file is copied to bak and deleted, so the next upload
+                    // Each file is copied to bak and then deleted, so the next upload
                     // sends only new files.
-                    System.IO.File.Copy(fi.FullName, System.IO.Path.Combine(strBakPath, fi.Name), true);
                     System.IO.File.Delete(fi.FullName);
                 }
                 MessageBox.Show("上传成功！", "提示");
