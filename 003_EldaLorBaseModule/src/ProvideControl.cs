@@ -71,7 +71,12 @@ namespace EldaLor.BaseModule
         protected override void ReturnValue()
         {
             int pos = this.Text.IndexOf("]");
-            if (!this.Text.StartsWith("[") || pos < 0) return;
+            if (!this.Text.StartsWith("[") || pos < 0)
+            {
+                _provideid = "";
+                _providename = "";
+                return;
+            }
             _provideid = this.Text.Substring(1, pos - 1);
             _providename = this.Text.Substring(pos + 1);
         }
