@@ -175,9 +175,9 @@ namespace EldaLor.BaseModule
             myDataGridView1.MyDataSource.RemoveFilter();
             if (myTextBox1.Text.Trim().Length > 0)
             {
-                // Prefix match on store code, with single quotes doubled for the filter syntax.
-                // For example, O'B becomes like 'O''B*'.
-                myDataGridView1.MyDataSource.Filter = _data.TDefStore.StoreColumn.ColumnName + " like '" + myTextBox1.Text.Trim().Replace("'", "''") + "*' ";
+                // Prefix match on store code, with single quotes doubled and wildcards or brackets
+                // bracketed for the filter syntax. For example, O'B becomes like 'O''B*'.
+                myDataGridView1.MyDataSource.Filter = _data.TDefStore.StoreColumn.ColumnName + " like '" + MyPickerUIControl.EscapeLikeValue(myTextBox1.Text.Trim()) + "*' ";
             }
         }
 

@@ -368,10 +368,11 @@ namespace EldaLor.BaseModule
         {
             if (e.KeyChar == '\r')
             {
-                // Prefix match in DataView syntax, where * is the wildcard and quotes are doubled.
-                // For example, input A'1 gives Style like 'A''1*'.
+                // Prefix match in DataView syntax, where * is the wildcard, quotes are doubled and
+                // wildcards or brackets typed in are bracketed. For example, input A'1 gives Style
+                // like 'A''1*'.
                 string strValue = styledataLeft.TDefStyle.StyleColumn.ColumnName
-                                + " like '" + textStyle.Text.Trim().Replace("'", "''") + "*' ";
+                                + " like '" + MyPickerUIControl.EscapeLikeValue(textStyle.Text.Trim()) + "*' ";
 
                 myGridLeft.MyDataSource.RemoveFilter();
 
@@ -470,6 +471,7 @@ namespace EldaLor.BaseModule
 
         private void myGridLeft_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
+            if (e.RowIndex < 0) return;
             Move2Right(myGridLeft.Rows[e.RowIndex]);
             styledataLeft.AcceptChanges();
             styledataRight.AcceptChanges();
@@ -478,6 +480,7 @@ namespace EldaLor.BaseModule
 
         private void myGridRight_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
+            if (e.RowIndex < 0) return;
             Move2Left(myGridRight.Rows[e.RowIndex]);
 
             styledataLeft.AcceptChanges();

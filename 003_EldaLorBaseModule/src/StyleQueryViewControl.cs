@@ -97,7 +97,7 @@ namespace EldaLor.BaseModule
             if (e.KeyChar == (char)Keys.Enter)
             {
                 //查询部分
-                string whereStr = styledataLeft.TDefStyle.StyleColumn.ColumnName + " like '" + textStyle.Text.Trim().Replace("'", "''") + "*' ";
+                string whereStr = styledataLeft.TDefStyle.StyleColumn.ColumnName + " like '" + MyPickerUIControl.EscapeLikeValue(textStyle.Text.Trim()) + "*' ";
                 myGridLeft.MyDataSource.RemoveFilter();
                 myGridLeft.MyDataSource.Filter = whereStr;
             }
