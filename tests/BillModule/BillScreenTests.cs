@@ -20,7 +20,7 @@ using MainForm = EldaLor.UIFramework.MainForm;
 namespace Program.Tests.BillModule
 {
     /// <summary>
-    /// 003's bill list and bill detail base forms as the example module joins them (menu entry 退货单(示例)), from the
+    /// EldaLor.BaseModule's bill list and bill detail base forms as the example module joins them (menu entry 退货单(示例)), from the
     /// POS start, on the head-office server stand-in. Each test works on bills of its own, dated today.
     /// </summary>
     [Collection("BillServers")]

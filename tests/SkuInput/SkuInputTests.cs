@@ -15,7 +15,7 @@ using Xunit;
 namespace Program.Tests.SkuInput
 {
     /// <summary>
-    /// 003's barcode and style entry (SkuInputControl with its colour x size dialog), the size-matrix tables, the text
+    /// EldaLor.BaseModule's barcode and style entry (SkuInputControl with its colour x size dialog), the size-matrix tables, the text
     /// import form and the wizard base, on the head-office sample (styles ST001/ST002, colours 01/02, sizes M/L).
     /// </summary>
     public class SkuInputTests

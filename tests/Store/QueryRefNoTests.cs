@@ -15,7 +15,7 @@ using Xunit;
 namespace Program.Tests.Store
 {
     /// <summary>
-    /// The paid-receipt screen (006 QueryRefNo) opened from the navigation menu: query, reprint, reversal.
+    /// The paid-receipt screen (pos.WinFacade's QueryRefNo) opened from the navigation menu: query, reprint, reversal.
     /// </summary>
     [Collection("Servers")]
     public class QueryRefNoTests

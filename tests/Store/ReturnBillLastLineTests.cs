@@ -14,7 +14,7 @@ using MainForm = EldaLor.UIFramework.MainForm;
 namespace Program.Tests.Store
 {
     /// <summary>
-    /// Deleting the last line of a new sales-return bill (005 TBusSalRetDtForm), then clicking in the grid, editing and saving.
+    /// Deleting the last line of a new sales-return bill (pos.Win32UIOnOperate's TBusSalRetDtForm), then clicking in the grid, editing and saving.
     /// </summary>
     [Collection("Servers")]
     public class ReturnBillLastLineTests

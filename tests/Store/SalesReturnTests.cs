@@ -13,7 +13,7 @@ using MainForm = EldaLor.UIFramework.MainForm;
 namespace Program.Tests.Store
 {
     /// <summary>
-    /// The sales-return bill (005 TBusSalRetDtForm) from its list in the navigation menu, on the head-office server stand-in.
+    /// The sales-return bill (pos.Win32UIOnOperate's TBusSalRetDtForm) from its list in the navigation menu, on the head-office server stand-in.
     /// </summary>
     [Collection("Servers")]
     public class SalesReturnTests

@@ -12,7 +12,7 @@ using Xunit;
 namespace Program.Tests.Store
 {
     /// <summary>
-    /// The store database's sample receipts (004_POS/store.sql) on the paid-receipt screen: shown at once, reversed, and a
+    /// The store database's sample receipts (POS/store.sql) on the paid-receipt screen: shown at once, reversed, and a
     /// reversal whose save the database refuses.
     /// </summary>
     [Collection("Servers")]

@@ -13,7 +13,7 @@ using MainForm = EldaLor.UIFramework.MainForm;
 namespace Program.Tests.Store
 {
     /// <summary>
-    /// The VIP card list (005 TDefVipListForm) opened from the navigation menu, on the head-office server stand-in.
+    /// The VIP card list (pos.Win32UIOnOperate's TDefVipListForm) opened from the navigation menu, on the head-office server stand-in.
     /// </summary>
     [Collection("Servers")]
     public class VipListTests

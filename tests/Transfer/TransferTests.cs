@@ -18,7 +18,7 @@ using Xunit;
 namespace Program.Tests.Transfer
 {
     /// <summary>
-    /// The transfer tool (002, PosTransfer.exe) from its start, AppMain.Main, driven through its tray window's handlers,
+    /// The transfer tool (pelvoria.WinPosTrans, PosTransfer.exe) from its start, AppMain.Main, driven through its tray window's handlers,
     /// against the head-office server stand-in and the store database.
     /// </summary>
     [Collection("Servers")]
@@ -36,7 +36,7 @@ namespace Program.Tests.Transfer
         {
             this.servers = servers;
             servers.UseSettings();
-            File.Copy(Servers.RepoDir + "002_pelvoriaWinPosTrans/PelvoriaConfig.xml", TestDb.BaseDir + "PelvoriaConfig.xml", true);
+            File.Copy(Servers.RepoDir + "pelvoria.WinPosTrans/PelvoriaConfig.xml", TestDb.BaseDir + "PelvoriaConfig.xml", true);
             // The tool's user32 stand-in, beside its shadow copy, where its dllmap finds it (once: it is loaded).
             string user32 = Path.GetDirectoryName(typeof(TransForm).Assembly.Location) + "/libuser32.so";
             if (!File.Exists(user32)) File.Copy(TestDb.BaseDir + "libuser32.so", user32);
@@ -177,7 +177,7 @@ namespace Program.Tests.Transfer
             Assert.Equal(new[] { "读配置文件出错." }, driver.Messages);
             ReleaseUnshownTool();
 
-            File.Copy(Servers.RepoDir + "002_pelvoriaWinPosTrans/PelvoriaConfig.xml", TestDb.BaseDir + "PelvoriaConfig.xml", true);
+            File.Copy(Servers.RepoDir + "pelvoria.WinPosTrans/PelvoriaConfig.xml", TestDb.BaseDir + "PelvoriaConfig.xml", true);
             PosStartTests.SetSetting("AppConfig.xml", "PcOnlineNow", "False");
             bool[] seen = null;
             int closeItem = -1;

@@ -1,6 +1,6 @@
 -- Store database: the schema of a store's local POS database in SQLite (it stands in for the store's Access file),
 -- with the few rows a fresh store database needs and a few sample receipts (at the end).
--- Create it with: sqlite3 out/store.db < 004_POS/store.sql
+-- Create it with: sqlite3 out/store.db < POS/store.sql
 -- Dates are text, as the code writes and compares them: post_date and InfoDate 'yyyy-MM-dd', op_date and the
 -- attendance times 'yyyy-MM-dd HH:mm:ss'. A datetime column would come back as DateTime and print by culture.
 
