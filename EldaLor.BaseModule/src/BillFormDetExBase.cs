@@ -75,8 +75,7 @@ namespace EldaLor.BaseModule
             // Alt or Ctrl pressed alone is ignored and does not reach the barcode handler. A
             // derived form can veto any other key through textSku_PreKeyDown.
             if (e.KeyCode == Keys.Menu || e.KeyCode == Keys.ControlKey) return;
-            bool flagPreKeyDown = textSku_PreKeyDown();
-            if (flagPreKeyDown)
+            if (textSku_PreKeyDown())
             {
                 skuInputControl1.textSku_KeyDown(sender, e);
             }
@@ -1518,7 +1517,7 @@ namespace EldaLor.BaseModule
                 // 0.85 and Qty 3 give 507.45.
                 if (!dt.Columns[COLFPrice].ReadOnly)
                 {
-                    dr[COLFPrice] = Decimal.Round((decimal)(dprice * discount), 2);
+                    dr[COLFPrice] = Decimal.Round(dprice * discount, 2);
                     // With 同款同价 checked (the designer sets it checked by default), every
                     // non-deleted row whose "style" matches gets the same discount and a price
                     // computed from this row's DPrice. DataColumnCollection finds "style"
@@ -1530,14 +1529,14 @@ namespace EldaLor.BaseModule
                             if (_dr.RowState == DataRowState.Deleted) continue;
                             if (_dr["style"].ToString() != dr["style"].ToString()) continue;
                             _dr[COLDiscount] = discount;
-                            _dr[COLFPrice] = Decimal.Round((decimal)(dprice * discount), 2);
+                            _dr[COLFPrice] = Decimal.Round(dprice * discount, 2);
                         }
                     }
                 }
                 else
                 {
                     int.TryParse(dr[COLQty].ToString(), out qty);
-                    dr[COLFAmount] = Decimal.Round((decimal)(dprice * discount * qty), 2);
+                    dr[COLFAmount] = Decimal.Round(dprice * discount * qty, 2);
                 }
             }
 
@@ -1551,7 +1550,7 @@ namespace EldaLor.BaseModule
                 // rounded to 2 places.
                 if (!decimal.TryParse(e.Value.ToString(), out fprice) || fprice < 0)
                 {
-                    dr[e.Column.FieldName] = Decimal.Round((decimal)(dprice * discount), 2);
+                    dr[e.Column.FieldName] = Decimal.Round(dprice * discount, 2);
                     return;
                 }
                 dr[COLDiscount] = Decimal.Round(dprice == 0 ? 0 : fprice / dprice, 4);
@@ -1581,7 +1580,7 @@ namespace EldaLor.BaseModule
                 // An amount that does not parse is replaced by FPrice × Qty rounded to 2 places.
                 if (!decimal.TryParse(e.Value.ToString(), out famount))
                 {
-                    dr[e.Column.FieldName] = Decimal.Round((decimal)(fprice * qty), 2);
+                    dr[e.Column.FieldName] = Decimal.Round(fprice * qty, 2);
                     return;
                 }
                 dr[COLDiscount] = Decimal.Round(dprice == 0 || qty == 0 ? 0 : famount / qty / dprice, 4);
@@ -1598,7 +1597,7 @@ namespace EldaLor.BaseModule
                 decimal.TryParse(dr[COLDiscount].ToString(), out discount);
                 // COLQty is compared upper-cased, so a quantity column named QtyApply in any
                 // letter case never gets its amount recomputed.
-                if(COLQty.ToUpper()!="QTYAPPLY") dr[COLFAmount] = Decimal.Round((decimal)(dprice * discount * qty), 2);
+                if(COLQty.ToUpper()!="QTYAPPLY") dr[COLFAmount] = Decimal.Round(dprice * discount * qty, 2);
             }
         }
         #endregion
@@ -1703,11 +1702,11 @@ namespace EldaLor.BaseModule
             DataTable dt = ds.Tables[myDExGridControl1.DataMember];
             if (dt == null) return;
             decimal dprice = 0;
-            decimal fprice = 0;
+            decimal discount = 0;
             int qty = 0;
-            // fprice holds the typed discount here. The designer caps the spinner at 1 with four
-            // decimals, but the text is what gets parsed, and only a negative value is rejected.
-            if (!decimal.TryParse(this.numUnionDiscount.Text, out fprice) || fprice < 0)
+            // The designer caps the spinner at 1 with four decimals, but the text is what gets
+            // parsed, and only a negative value is rejected.
+            if (!decimal.TryParse(this.numUnionDiscount.Text, out discount) || discount < 0)
             {
                 MsgBoxHelper.ShowInformation("请输入有效值！");
                 return;
@@ -1716,15 +1715,15 @@ namespace EldaLor.BaseModule
             {
                 if (dr.RowState == DataRowState.Deleted) continue;
                 decimal.TryParse(dr[COLDprice].ToString(), out dprice);
-                if(!dt.Columns[COLDiscount].ReadOnly) dr[COLDiscount] = Decimal.Round(fprice, 4);
+                if(!dt.Columns[COLDiscount].ReadOnly) dr[COLDiscount] = Decimal.Round(discount, 4);
                 // DPrice 88 and discount 0.75 give FPrice 66.00. When FPrice is read-only, the
                 // amount is written as DPrice × discount × Qty. 同款同价 plays no part in bulk
                 // setting.
-                if (!dt.Columns[COLFPrice].ReadOnly) dr[COLFPrice] = Decimal.Round(dprice * fprice, 2);
+                if (!dt.Columns[COLFPrice].ReadOnly) dr[COLFPrice] = Decimal.Round(dprice * discount, 2);
                 else
                 {
                     int.TryParse(dr[COLQty].ToString(), out qty);
-                    dr[COLFAmount] = Decimal.Round(dprice * fprice * qty, 2);
+                    dr[COLFAmount] = Decimal.Round(dprice * discount * qty, 2);
                 }
             }
             UnionSetEvent();

@@ -224,11 +224,11 @@ namespace EldaLor.BaseModule
                 DoPresenter();
             }
 
-            String multiselectstyle = Convert.ToInt32((SharedCacheData.GetValue<MySysParameterData>("MySysParameterCache")).TSysParm.FindByParmId("D0109").ParmValue).ToString();
+            int multiSelectStyle = Convert.ToInt32((SharedCacheData.GetValue<MySysParameterData>("MySysParameterCache")).TSysParm.FindByParmId("D0109").ParmValue);
             // The parameter value selects the grid selection mode. A value of 1 means single row
             // selection. A value of 2 turns on multi-select and keeps the current mode. Any other
             // number means multi-select by cell. A non-numeric value throws during load.
-            switch ( Convert.ToInt32(multiselectstyle))                      
+            switch (multiSelectStyle)                      
             {
                 case 1:
                     gridView1.OptionsSelection.MultiSelect = false;
@@ -353,25 +353,25 @@ namespace EldaLor.BaseModule
                 if (row.IsNull(columnstatus)) continue;
                 switch (Convert.ToInt32(row[columnstatus].ToString()))
                 {
-                    case 2:
+                    case (int)BillStatusEnum.Orignal:
                         row[columnstatusname] = "制单";
                         break;
-                    case 4:
+                    case (int)BillStatusEnum.Checked:
                         row[columnstatusname] = "审核";
                         break;
-                    case 8:
+                    case (int)BillStatusEnum.OutPicked:
                         row[columnstatusname] = "拣货";
                         break;
-                    case 16:
+                    case (int)BillStatusEnum.OutCharged:
                         row[columnstatusname] = "记账";
                         break;
-                    case 32:
+                    case (int)BillStatusEnum.InAccepted:
                         row[columnstatusname] = "验收";
                         break;
-                    case 1:
+                    case (int)BillStatusEnum.Abolished:
                         row[columnstatusname] = "作废";
                         break;
-                    case 64:
+                    case (int)BillStatusEnum.BillEnded:
                         row[columnstatusname] = "结案";
                         break;
                 }
@@ -507,8 +507,7 @@ namespace EldaLor.BaseModule
                 // conditions survive to the next query.
                 fm.Hide();
                 // The result has the same prefix, condition and suffix shape as MakeInitialSql.
-                string sql = SqlPrefix + fm.GetSqlCondition() + SqlSuffix;
-                return sql;
+                return SqlPrefix + fm.GetSqlCondition() + SqlSuffix;
             }
             else if (res == DialogResult.Cancel)
             {
@@ -635,8 +634,7 @@ namespace EldaLor.BaseModule
             sql = sql.Replace("[Positive]", bco.QtyDirection.ToString());
             sql = sql.Replace("[Operator]", SqlQuote(CommonGlobal.UserId));
 
-            bool res = SharedInvoke.GetInvokeType<ISQLHelper>(DataInvokeMode.BusinessLogicLayer).ExecuteNonQuery(sql);
-            return res;
+            return SharedInvoke.GetInvokeType<ISQLHelper>(DataInvokeMode.BusinessLogicLayer).ExecuteNonQuery(sql);
         }
 
         protected virtual string CopyStoreProcedure
@@ -685,9 +683,9 @@ namespace EldaLor.BaseModule
                             // sorting or filtering. The id is read from the fixed billid column.
                             // If any step fails, only the status text is lost and the action still
                             // runs.
-                            object Row =
+                            object billId =
                                 ((DataView)gridView1.DataSource).Table.Rows[gridView1.GetDataSourceRowIndex(this.gridView1.FocusedRowHandle)]["billid"];
-                            GlobalMainObj.MainObj.ShowMsgText("正在审核单据：'" + Row + "'......");
+                            GlobalMainObj.MainObj.ShowMsgText("正在审核单据：'" + billId + "'......");
                         }
                         catch
                         {
@@ -738,9 +736,9 @@ namespace EldaLor.BaseModule
                     {
                         try
                         {
-                            object Row =
+                            object billId =
                                 ((DataView)gridView1.DataSource).Table.Rows[gridView1.GetDataSourceRowIndex(this.gridView1.FocusedRowHandle)]["billid"];
-                            GlobalMainObj.MainObj.ShowMsgText("正在取消审核单据：'" + Row + "'......");
+                            GlobalMainObj.MainObj.ShowMsgText("正在取消审核单据：'" + billId + "'......");
                         }
                         catch
                         {
@@ -789,9 +787,9 @@ namespace EldaLor.BaseModule
                     {
                         try
                         {
-                            object Row =
+                            object billId =
                                 ((DataView)gridView1.DataSource).Table.Rows[gridView1.GetDataSourceRowIndex(this.gridView1.FocusedRowHandle)]["billid"];
-                            GlobalMainObj.MainObj.ShowMsgText("正在作废单据：'" + Row + "'......");
+                            GlobalMainObj.MainObj.ShowMsgText("正在作废单据：'" + billId + "'......");
                         }
                         catch
                         {
@@ -840,9 +838,9 @@ namespace EldaLor.BaseModule
                     {
                         try
                         {
-                            object Row =
+                            object billId =
                                 ((DataView)gridView1.DataSource).Table.Rows[gridView1.GetDataSourceRowIndex(this.gridView1.FocusedRowHandle)]["billid"];
-                            GlobalMainObj.MainObj.ShowMsgText("正在记帐单据：'" + Row + "'......");
+                            GlobalMainObj.MainObj.ShowMsgText("正在记帐单据：'" + billId + "'......");
                         }
                         catch
                         {
@@ -891,9 +889,9 @@ namespace EldaLor.BaseModule
                     {
                         try
                         {
-                            object Row =
+                            object billId =
                                 ((DataView)gridView1.DataSource).Table.Rows[gridView1.GetDataSourceRowIndex(this.gridView1.FocusedRowHandle)]["billid"];
-                            GlobalMainObj.MainObj.ShowMsgText("正在验收单据：'" + Row + "'......");
+                            GlobalMainObj.MainObj.ShowMsgText("正在验收单据：'" + billId + "'......");
                         }
                         catch
                         {

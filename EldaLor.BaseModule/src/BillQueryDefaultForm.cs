@@ -555,7 +555,7 @@ namespace EldaLor.BaseModule
                 CustomQueryProperty itemQuery = itemStatus as CustomQueryProperty;
                 itemQuery.MakeItemValue();
                 strCondition = itemQuery.ColName;
-                int val=1;
+                int val = (int)BillStatusEnum.Abolished;
                 if (itemQuery.ColValue == "1")
                     strAbolishedCondition = " and " + strCondition + " <='"
                         + val.ToString() + "' ";

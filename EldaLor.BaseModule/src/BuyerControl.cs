@@ -100,14 +100,14 @@ namespace EldaLor.BaseModule
 
             if (!(String.IsNullOrEmpty(this.Text)))
             {
-                string rtytop = "";
+                string buyerId = "";
                 // When Text starts with "[id]", the id is everything between the first character
                 // and the first ']', so "[B01]Shop" gives "B01".
-                if (this.Text.IndexOf("]") > 0) rtytop = this.Text.Substring(1, this.Text.IndexOf("]") - 1);
+                if (this.Text.IndexOf("]") > 0) buyerId = this.Text.Substring(1, this.Text.IndexOf("]") - 1);
                 for (int i = 0; i < control.myDataGridView1.Rows.Count; i++)
                 {
                     // The first grid row whose first cell equals that id becomes current.
-                    if (rtytop == control.myDataGridView1[0, i].Value.ToString())
+                    if (buyerId == control.myDataGridView1[0, i].Value.ToString())
                     {
                         control.myDataGridView1.CurrentCell = control.myDataGridView1.Rows[i].Cells[0];
                         break;

@@ -209,7 +209,7 @@ namespace EldaLor.BaseModule
 			this.MinimumSize = new System.Drawing.Size(600, 400);
 			this.Name = "BuyerQueryControl";
 			this.Size = new System.Drawing.Size(706, 434);
-			this.Load += new System.EventHandler(this.StyleQueryControl_Load);
+			this.Load += new System.EventHandler(this.BuyerQueryControl_Load);
 			this.myPanel1.ResumeLayout(false);
 			((System.ComponentModel.ISupportInitialize)(this.myGridRight)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.myGridLeft)).EndInit();

@@ -59,7 +59,7 @@ namespace EldaLor.BaseModule
 		}
 
 		#region Form Method
-		private void StyleQueryControl_Load(object sender, EventArgs e)
+		private void BuyerQueryControl_Load(object sender, EventArgs e)
 		{
 			if (this.DesignMode) return;
 
@@ -145,7 +145,7 @@ namespace EldaLor.BaseModule
 			}
 		}
 
-		//界面方法，使某phase经销商进入右边grid
+		//界面方法，移动所选经销商到右边grid
 		private void button2Right_Click(object sender, EventArgs e)
 		{
 			// Committing first leaves no pending deletions. Committing afterwards removes the
@@ -185,7 +185,7 @@ namespace EldaLor.BaseModule
 			leftdataitem.Delete();
 		}
 
-		//界面方法，使某phase经销商进入左边grid
+		//界面方法，移动所选经销商到左边grid
 		private void button2Left_Click(object sender, EventArgs e)
 		{
 			buyerdataLeft.AcceptChanges();
@@ -217,7 +217,7 @@ namespace EldaLor.BaseModule
 			rightdataitem.Delete();
 		}
 
-		//界面方法，使某phase经销商全部进入右边grid
+		//界面方法，移动全部经销商到右边grid
 		private void button2RightAll_Click(object sender, EventArgs e)
 		{
             buyerdataLeft.AcceptChanges();
@@ -248,7 +248,7 @@ namespace EldaLor.BaseModule
 			buyerdataRight.AcceptChanges();
 		}
 
-		//界面方法，使某phase经销商全部进入左边grid
+		//界面方法，移动全部经销商到左边grid
 		private void button2LeftAll_Click(object sender, EventArgs e)
 		{
             buyerdataLeft.AcceptChanges();
@@ -304,20 +304,20 @@ namespace EldaLor.BaseModule
 
 		private void cbAllStore_CheckedChanged(object sender, EventArgs e)
 		{
-			bool store = !cbAllStore.Checked;
+			bool enabled = !cbAllStore.Checked;
 			//对控件属性控制
-			buttonQuery.Enabled = store;
-			myGridLeft.Enabled = store;
-			myGridRight.Enabled = store;
-			button2Left.Enabled = store;
-			button2LeftAll.Enabled = store;
-			button2Right.Enabled = store;
-			button2RightAll.Enabled = store;
-			cbInputBuyerId.Enabled = store;
+			buttonQuery.Enabled = enabled;
+			myGridLeft.Enabled = enabled;
+			myGridRight.Enabled = enabled;
+			button2Left.Enabled = enabled;
+			button2LeftAll.Enabled = enabled;
+			button2Right.Enabled = enabled;
+			button2RightAll.Enabled = enabled;
+			cbInputBuyerId.Enabled = enabled;
 			// Clearing this raises its own CheckedChanged handler, which also sets
 			// buttonQuery.Enabled.
 			cbInputBuyerId.Checked = false;
-			buyerTaskPane1.Enabled = store;
+			buyerTaskPane1.Enabled = enabled;
 		}
 
 		/// <summary>

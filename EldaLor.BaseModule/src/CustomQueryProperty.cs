@@ -49,17 +49,17 @@ namespace EldaLor.BaseModule
                 case BillQueryItemType.BillStatus:
                     // These checks run one after another on the same ColValue. The first entry
                     // clears Operation, the second gives ">= 1" and the third gives "< 0".
-                    if (ColValue == BillQueryDefaultForm.arrayStatus[0])
+                    if (ColValue == BillQueryDefaultForm.arrayStatus[(int)BillStatusValueSelection.Both])
                     {
                         Operation = string.Empty;
                         ColValue = int.MinValue.ToString();
                     }
-                    if (ColValue == BillQueryDefaultForm.arrayStatus[1])
+                    if (ColValue == BillQueryDefaultForm.arrayStatus[(int)BillStatusValueSelection.Yes])
                     {
                         Operation = ">=";
                         ColValue = "1";
                     }
-                    if (ColValue == BillQueryDefaultForm.arrayStatus[2])
+                    if (ColValue == BillQueryDefaultForm.arrayStatus[(int)BillStatusValueSelection.No])
                     {
                         Operation = "<";
                         ColValue = "0";

@@ -57,14 +57,14 @@ namespace EldaLor.BaseModule
             control.DoRefresh(false);
             if (!string.IsNullOrEmpty(this.Text))
             {
-                string rowfilter = "";
+                string factoryId = "";
                 // When Text contains a ']' past the first character, "[F01]Main" gives "F01".
                 // This selects the matching grid row.
                 int closeIndex = this.Text.IndexOf("]");
-                if (closeIndex > 0) rowfilter = this.Text.Substring(1, closeIndex - 1);
+                if (closeIndex > 0) factoryId = this.Text.Substring(1, closeIndex - 1);
                 for (int i = 0; i < control.myDataGridView1.Rows.Count; i++)
                 {
-                    if (rowfilter == control.myDataGridView1[0, i].Value.ToString())
+                    if (factoryId == control.myDataGridView1[0, i].Value.ToString())
                     {
                         control.myDataGridView1.CurrentCell = control.myDataGridView1.Rows[i].Cells[0];
                         break;
@@ -105,7 +105,7 @@ namespace EldaLor.BaseModule
                 // Setting an empty id does nothing and keeps the current Value.
                 if (DesignMode) return;
                 if (string.IsNullOrEmpty(value)) return;
-                string id = (string)value;
+                string id = value;
                 // The id is looked up in SharedData, not in data passed to SetData. An unknown id
                 // clears Value but keeps the previous FactoryId and FactoryName.
                 MyFactoryData.TDefFactoryRow row = SharedData.DataFactory.TDefFactory.FindByFactoryId(id);

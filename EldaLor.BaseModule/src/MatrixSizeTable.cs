@@ -313,7 +313,7 @@ namespace EldaLor.BaseModule
             string sizeGId = skuView[0][styledata.TDefStyle.SizeGIdColumn.ColumnName].ToString();
             string size = skuView[0][skudata.TDefSku.SizeColumn.ColumnName].ToString();
             EldaLor.ServerDataModels.MySizeData.TDefSizeViewRow sizeRow = 
-                (EldaLor.ServerDataModels.MySizeData.TDefSizeViewRow)SharedData.DataSize.TDefSizeView.FindBySizeGIdSize(sizeGId, size);
+                SharedData.DataSize.TDefSizeView.FindBySizeGIdSize(sizeGId, size);
             // The size is checked before anything is cleared, so a failure leaves the current grid
             // intact.
             if (sizeRow == null)

@@ -110,8 +110,7 @@ namespace EldaLor.BaseModule
         {
             // IndexOfKey returns -1 when there is no image for the key, and callers only set
             // ImageIndex for values above -1. The key match ignores case.
-            int index = imgLst.Images.IndexOfKey(icnName);
-            return index;
+            return imgLst.Images.IndexOfKey(icnName);
         }
 
         //-----------------system tree----------------
@@ -181,7 +180,7 @@ namespace EldaLor.BaseModule
             }
             MakeSysTreeNode(data, rootNode);
 
-            //删除所有的子节点没有节点的子节点，销毁节点，节约容纳，一期可以绑定，但是2期orcle不支持，所以人工控制
+            //删除所有的子节点没有节点的子节点，销毁节点，节约容纳，Oracle不支持该绑定，所以人工控制
             for (int i = rootNode.Nodes.Count - 1; i >= 0; i--)
             {
                 DeleteNotNodeNoChild(rootNode.Nodes[i]);
@@ -196,7 +195,7 @@ namespace EldaLor.BaseModule
         }
 
         /// <summary>
-        /// 删除所有的子节点没有节点的子节点，销毁节点，节约容纳，一期可以绑定，但是2期orcle不支持，所以人工控制
+        /// 删除所有的子节点没有节点的子节点，销毁节点，节约容纳，Oracle不支持该绑定，所以人工控制
         /// </summary>
         private static void DeleteNotNodeNoChild(TreeNode tn)
         {

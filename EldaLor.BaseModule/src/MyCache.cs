@@ -465,11 +465,8 @@ namespace EldaLor.BaseModule
         protected override object Refresh()
         {
             // The service result is returned as is, so a null result is cached as null.
-            MyBillRetailData md = SharedInvoke.GetInvokeType<IBillRetail>
+            return SharedInvoke.GetInvokeType<IBillRetail>
                    (DataInvokeMode.DataEntity).GetDataAll_TDefPayWay();
-
-
-            return md;
         }
 
     }

@@ -607,9 +607,9 @@ namespace EldaLor.BaseModule
         /// </summary>
         public string GetPairCodeFromText(string text) {
             string pairCode = text;
-            Dictionary<string, string>.Enumerator viDicCodeText = dicCodeText.GetEnumerator();
-            while (viDicCodeText.MoveNext()) {
-                pairCode = pairCode.Replace(viDicCodeText.Current.Value, viDicCodeText.Current.Key);
+            Dictionary<string, string>.Enumerator pairs = dicCodeText.GetEnumerator();
+            while (pairs.MoveNext()) {
+                pairCode = pairCode.Replace(pairs.Current.Value, pairs.Current.Key);
             }
 
             return pairCode;

@@ -211,12 +211,12 @@ namespace EldaLor.BaseModule
             }
             else
             {
-                DataGridViewRow drv = this.myDataGridView1.CurrentRow;
+                DataGridViewRow gridRow = this.myDataGridView1.CurrentRow;
                 // Without a usable current row the drop-down stays open and the previous result is
                 // kept.
-                if (drv == null) return;
+                if (gridRow == null) return;
 
-                DataRowView tmpRowView = drv.DataBoundItem as DataRowView;
+                DataRowView tmpRowView = gridRow.DataBoundItem as DataRowView;
                 if (null == tmpRowView) return;
                 MyProvideData.TDefProvideRow tmpProvideRow = tmpRowView.Row as MyProvideData.TDefProvideRow;
                 if (null == tmpProvideRow) return;

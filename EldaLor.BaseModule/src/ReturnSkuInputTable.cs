@@ -143,12 +143,12 @@ namespace EldaLor.BaseModule
                 if (rowStyle != null)
                 {
                     EldaLor.ServerDataModels.MyColorData.TDefClrViewRow clr =
-                        (EldaLor.ServerDataModels.MyColorData.TDefClrViewRow)SharedData.DataClr.TDefClrView.FindByClrGIdClr(rowStyle.ClrGId, rowSku.Clr);
+                        SharedData.DataClr.TDefClrView.FindByClrGIdClr(rowStyle.ClrGId, rowSku.Clr);
                     if (clr != null)
                         row[ClrName] = clr.ClrName;
 
                     EldaLor.ServerDataModels.MySizeData.TDefSizeViewRow size = 
-                        (EldaLor.ServerDataModels.MySizeData.TDefSizeViewRow)SharedData.DataSize.TDefSizeView.FindBySizeGIdSize(rowStyle.SizeGId, rowSku.Size);
+                        SharedData.DataSize.TDefSizeView.FindBySizeGIdSize(rowStyle.SizeGId, rowSku.Size);
                     if (size != null)
                         row[SizeName] = size.SizeName;
                 }

@@ -21,10 +21,10 @@ namespace EldaLor.BaseModule
         {
             items.Clear();
             CachePairs.Clear();
-            Type[] allllTyps = Assembly.GetExecutingAssembly().GetTypes();
-            for (int i = 0; i < allllTyps.Length; i++)
+            Type[] allTypes = Assembly.GetExecutingAssembly().GetTypes();
+            for (int i = 0; i < allTypes.Length; i++)
             {
-                Type t = allllTyps[i];
+                Type t = allTypes[i];
                 if (t.IsSubclassOf(typeof(CacheItem)))
                 {
                     CacheItem item = Activator.CreateInstance(t) as CacheItem;
@@ -37,7 +37,7 @@ namespace EldaLor.BaseModule
                     }
                 }
             }
-            allllTyps = null;
+            allTypes = null;
         }
 
 

@@ -870,8 +870,7 @@ namespace EldaLor.BaseModule
                     if (InputText.Length > OlyBillHelper.OlyLength)
                     {
                         string styleNoLast = InputText.Substring(0, InputText.Length - OlyBillHelper.OlyLength);
-                        MyStyleData.TDefSkuDataTable t2 = SharedData.DataCacheTDefSku.TDefSku;
-                        rows = t2.Select("Style='" + EscapeFilterValue(styleNoLast) 
+                        rows = SharedData.DataCacheTDefSku.TDefSku.Select("Style='" + EscapeFilterValue(styleNoLast) 
                             + "' and Clr='" + EscapeFilterValue(textClr.Text.Trim()) 
                             + "' and Size='" + EscapeFilterValue(textSixe.Text.Trim()) + "' ");
                     }

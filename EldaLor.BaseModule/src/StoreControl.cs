@@ -71,13 +71,13 @@ namespace EldaLor.BaseModule
 
             control.checkAll.Visible = IfFullVisible;
             //初始化弹出控件
-            StorePriProcessor mydata = new StorePriProcessor();
+            StorePriProcessor processor = new StorePriProcessor();
             // Relation and privilege must be assigned before DoRefresh(true) so the loaded store
             // list is built with them.
-            mydata.StoreRelation = this.storeRelation;
-            mydata.StorePri = this.storePri;
-            mydata.DoRefresh(true);
-            control.SetData(mydata.StoreData);
+            processor.StoreRelation = this.storeRelation;
+            processor.StorePri = this.storePri;
+            processor.DoRefresh(true);
+            control.SetData(processor.StoreData);
             control.DoRefresh(false);
 
             // Text is expected as "[id]name", e.g. "[S01]Main" gives "S01"; the grid row whose

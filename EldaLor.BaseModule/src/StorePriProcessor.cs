@@ -68,7 +68,7 @@ namespace EldaLor.BaseModule
                 if (keep && StorePri != UserStoreDataPri.None)
                 {
                     MyUserPriData.TSysUserDataPriRow pri = tree.UserPriData.TSysUserDataPri.FindByUserIdPriTypeDataId(CommonGlobal.UserId, "P001", row.Store);
-                    keep = null != pri && (Convert.ToInt64(pri.PriValue) & (long)StorePri) > 0;
+                    keep = null != pri && (pri.PriValue & (long)StorePri) > 0;
                 }
                 if (!keep) row.Delete();
             }

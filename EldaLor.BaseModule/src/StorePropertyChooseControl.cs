@@ -76,7 +76,7 @@ namespace EldaLor.BaseModule
             if (this.DesignMode) return;
         }
         /// <summary>
-        /// 做下拉数据的刷新 修改510 将将获取数据替换成调用缓存
+        /// 做下拉数据的刷新：数据取自缓存
         /// </summary>
         /// <param name="useDefaultData">是否使用缺省的字典数据为可选单据</param>
         public void DoRefresh(bool useDefaultData)

@@ -207,7 +207,7 @@ namespace EldaLor.BaseModule
             this.MinimumSize = new System.Drawing.Size(600, 400);
             this.Name = "StoreQueryControl";
             this.Size = new System.Drawing.Size(689, 434);
-            this.Load += new System.EventHandler(this.StyleQueryControl_Load);
+            this.Load += new System.EventHandler(this.StoreQueryControl_Load);
             this.myPanel1.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.myGridRight)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.myGridLeft)).EndInit();

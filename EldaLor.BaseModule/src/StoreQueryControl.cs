@@ -96,7 +96,7 @@ namespace EldaLor.BaseModule
             }
         }
 
-        private void StyleQueryControl_Load(object sender, EventArgs e)
+        private void StoreQueryControl_Load(object sender, EventArgs e)
         {
             if (this.DesignMode)
                 return;
@@ -230,17 +230,17 @@ namespace EldaLor.BaseModule
                 return;
 
             // This checks the left table; the left list keeps each code at most once.
-            bool existsInRight = false;
+            bool existsInLeft = false;
             for (int i = 0; i < storedataLeft.TDefStore.Rows.Count; i++)
             {
                 if (storedataLeft.TDefStore[i].Store == store.Store)
                 {
-                    existsInRight = true;
+                    existsInLeft = true;
                     break;
                 }
             }
 
-            if (!existsInRight)
+            if (!existsInLeft)
             {
                 storedataLeft.TDefStore.ImportRow(store);
             }
@@ -290,17 +290,17 @@ namespace EldaLor.BaseModule
                 if (null == store)
                     return;
 
-                bool existsInRight = false;
+                bool existsInLeft = false;
                 for (int i = 0; i < storedataLeft.TDefStore.Rows.Count; i++)
                 {
                     if (store.Store == storedataLeft.TDefStore[i].Store)
                     {
-                        existsInRight = true;
+                        existsInLeft = true;
                         break;
                     }
                 }
 
-                if (!existsInRight)
+                if (!existsInLeft)
                 {
                     storedataLeft.TDefStore.ImportRow(store);
                 }

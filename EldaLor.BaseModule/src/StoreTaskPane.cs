@@ -98,19 +98,19 @@ namespace EldaLor.BaseModule
 
             // There is one slot per frame, and a slot stays null when its frame holds no
             // CheckedListBox.
-            CheckedListBox[] oC4 = new CheckedListBox[this.TaskFrames.Count];
+            CheckedListBox[] listBoxes = new CheckedListBox[this.TaskFrames.Count];
             for (int i = 0; i < this.TaskFrames.Count; i++)
             {
                 TaskFrame oTaskFrame = this.TaskFrames[i];
                 foreach (Control a in oTaskFrame.Controls)
-                    if (a is CheckedListBox) { oC4[i] = (CheckedListBox)a; break; }
+                    if (a is CheckedListBox) { listBoxes[i] = (CheckedListBox)a; break; }
             }
 
             //--判断是不是有
-            for (int i = 0; i < oC4.Length; i++)
+            for (int i = 0; i < listBoxes.Length; i++)
             {
-                if (null == oC4[i]) continue;
-                if (oC4[i].CheckedItems.Count == 0) continue;
+                if (null == listBoxes[i]) continue;
+                if (listBoxes[i].CheckedItems.Count == 0) continue;
                 // One tick in any group is enough. If no group has one, ResultString stays empty.
                 IsNoneSelection = false;
                 break;
@@ -122,32 +122,32 @@ namespace EldaLor.BaseModule
                 
                 for (int i = 0; i < this.TaskFrames.Count; i++)
                 {
-                    if (null == oC4[i]) continue;
+                    if (null == listBoxes[i]) continue;
 
-                    CheckedListBox oC0 = oC4[i];
+                    CheckedListBox listBox = listBoxes[i];
                     // The tag is the pane name, and it is used as the column name in the
                     // condition.
-                    String tag = oC0.Tag.ToString();
+                    String tag = listBox.Tag.ToString();
                     // Each group becomes one bracketed term, and the terms are joined with "and".
                     // For example, ticking Area 01 and 02 gives "(true) and (Area='01'  or
                     // Area='02' ) and (true) and (true)".
                     if (i == 0) oSQL.Append("(");
                     // A group with nothing ticked adds no restriction, because any value passes
                     // it.
-                    if (oC0.CheckedItems.Count == 0) oSQL.Append("true"); //不选择条件全部都是
+                    if (listBox.CheckedItems.Count == 0) oSQL.Append("true"); //不选择条件全部都是
                     else
                     {
-                        for (int j = 0; j < oC0.CheckedItems.Count; j++)
+                        for (int j = 0; j < listBox.CheckedItems.Count; j++)
                         {
                             if (j == 0)
                             {
                                 // Single quotes are doubled so the id stays inside the quoted
                                 // literal.
-                                oSQL.Append(tag + "='" + this.GetSplitId(oC0.CheckedItems[j].ToString()).Replace("'", "''") +"' ");
+                                oSQL.Append(tag + "='" + this.GetSplitId(listBox.CheckedItems[j].ToString()).Replace("'", "''") +"' ");
                             }
                             else
                             {
-                                oSQL.Append(" or " + tag + "='" + this.GetSplitId(oC0.CheckedItems[j].ToString()).Replace("'", "''") + "' ");
+                                oSQL.Append(" or " + tag + "='" + this.GetSplitId(listBox.CheckedItems[j].ToString()).Replace("'", "''") + "' ");
                             }
                         }
                     }

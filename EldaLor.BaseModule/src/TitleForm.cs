@@ -98,7 +98,7 @@ namespace EldaLor.BaseModule
             this.panelTitleOnly.Name = "panelTitleOnly";
             this.panelTitleOnly.Size = new Size(462, 25);
             this.panelTitleOnly.TabIndex = 1;
-            this.panelTitleOnly.MouseDown += new MouseEventHandler(this.panel1_MouseDown);
+            this.panelTitleOnly.MouseDown += new MouseEventHandler(this.panelTitleOnly_MouseDown);
             // 
             // labelText
             // 
@@ -154,7 +154,7 @@ namespace EldaLor.BaseModule
             Close();
         }
 
-        private void panel1_MouseDown(object sender, MouseEventArgs e)
+        private void panelTitleOnly_MouseDown(object sender, MouseEventArgs e)
         {
             // Mouse-down gave the panel mouse capture. Releasing it lets the system move loop take
             // over the drag.
