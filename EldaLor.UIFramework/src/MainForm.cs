@@ -45,7 +45,7 @@ namespace EldaLor.UIFramework
 					// DockPanel reads a portion above 1 as pixels. This pins the left dock at 200
 					// pixels, in place of the designer's 0.2 share of the width. It runs only when
 					// a new navigation form is created.
-					this.dockPanel1.DockLeftPortion = 200;//31181
+					this.dockPanel1.DockLeftPortion = 200;
                 }
                 return _navfrm;
             }
@@ -136,7 +136,7 @@ namespace EldaLor.UIFramework
         public bool PrepareData()
         {
             this.navfrm.PrepareData();
-			this.navfrm.MdiParentForm = this;//31181
+			this.navfrm.MdiParentForm = this;
             return true;
         }
 		
@@ -159,7 +159,7 @@ namespace EldaLor.UIFramework
                 // Adding the connection to Controls makes the form its parent, so it is disposed
                 // along with the form.
                 this.Controls.Add(_connection);
-                _connection.Disconnected += new EventHandler<EventArgs>(clientConnection1_Disconnected);
+                _connection.Disconnected += new EventHandler<EventArgs>(connection_Disconnected);
             }
 
             // The navigation form is docked left before the desktop is shown as a document, so the
@@ -195,7 +195,7 @@ namespace EldaLor.UIFramework
             this.menuNetStatus.Visible = false;
             // The online checker exists only for subsystems 8 and 32. Elsewhere coto stays null
             // and the net-status menu stays hidden, which is why menuNetRefresh checks coto first.
-            if (CommonGlobal.CurrentSubSystem == 8 || CommonGlobal.CurrentSubSystem == 32)
+            if (CommonGlobal.CurrentSubSystem == ENumSubSystemCode.EK_ZAZN_POS || CommonGlobal.CurrentSubSystem == 32)
             {
                 this.menuNetStatus.Visible = true;
                 this.coto = new CheckOnlineTimerObject();
@@ -223,10 +223,9 @@ namespace EldaLor.UIFramework
         {
             if (this.coto != null)
             {
-                bool result = CheckOnlineHelper.CheckInterNet();
                 // The new result is stored and the config reloaded before the image is taken, so
                 // the icon shows this check and not the previous state.
-                XmlAppConfig.PcOnlineNow = result;
+                XmlAppConfig.PcOnlineNow = CheckOnlineHelper.CheckInterNet();
                 XmlAppConfig.LoadPcOnline();
 				this.picOnLine.Image = coto.GetOnLineImage();
 			}
@@ -239,7 +238,7 @@ namespace EldaLor.UIFramework
         {
         }
 
-        private void clientConnection1_Disconnected(object sender, EventArgs e)
+        private void connection_Disconnected(object sender, EventArgs e)
         {
             MessageBox.Show("License服务器已停止。");
         }
@@ -282,7 +281,7 @@ namespace EldaLor.UIFramework
         {
             // Subsystem 1 may change the password offline. Every other subsystem must reach the
             // internet first, so the change stays in step with head office data.
-            if (CommonGlobal.CurrentSubSystem != 1 && !CheckOnlineHelper.CheckInterNet())
+            if (CommonGlobal.CurrentSubSystem != CommonSubSystem.MS && !CheckOnlineHelper.CheckInterNet())
             {
                 MessageBox.Show("为保持与总部数据一致，当前修改密码要求在线，请联网后再试。");
                 return;
@@ -306,10 +305,10 @@ namespace EldaLor.UIFramework
             this.menuViewNavTree.Checked = this.navfrm.Visible;
             this.menuViewMyDesktop.Checked = this.deskfrm.Visible;
 
-            EldaLor.ModuleServiceFramework.IServiceRTOutput frm = (this.GetService(typeof(EldaLor.ModuleServiceFramework.IServiceRTOutput)) as EldaLor.ModuleServiceFramework.IServiceRTOutput);
-            if (null != frm)
+            EldaLor.ModuleServiceFramework.IServiceRTOutput outputService = (this.GetService(typeof(EldaLor.ModuleServiceFramework.IServiceRTOutput)) as EldaLor.ModuleServiceFramework.IServiceRTOutput);
+            if (null != outputService)
             {
-                this.menuViewOutput.Checked = ((Form)frm.OutputForm).Visible;
+                this.menuViewOutput.Checked = ((Form)outputService.OutputForm).Visible;
             }
         }
         private void menuViewToolBar_Click(object sender, System.EventArgs e)
@@ -494,10 +493,10 @@ namespace EldaLor.UIFramework
         }
         private void menuViewOutput_Click(object sender, EventArgs e)
         {
-            EldaLor.ModuleServiceFramework.IServiceRTOutput frm = (this.GetService(typeof(EldaLor.ModuleServiceFramework.IServiceRTOutput)) as EldaLor.ModuleServiceFramework.IServiceRTOutput);
-            if (null != frm)
+            EldaLor.ModuleServiceFramework.IServiceRTOutput outputService = (this.GetService(typeof(EldaLor.ModuleServiceFramework.IServiceRTOutput)) as EldaLor.ModuleServiceFramework.IServiceRTOutput);
+            if (null != outputService)
             {
-                frm.ShowOutputForm();
+                outputService.ShowOutputForm();
             }
         }
 
@@ -646,8 +645,8 @@ namespace EldaLor.UIFramework
         }
         private void toolStripDbAccess_Click(object sender, EventArgs e)
         {
-            CompactAccessForm varForm = new CompactAccessForm();
-            varForm.ShowDialog(this);
+            CompactAccessForm compactForm = new CompactAccessForm();
+            compactForm.ShowDialog(this);
         }
 
         private void toolStripMoneyBox_Click(object sender, EventArgs e)
@@ -657,7 +656,7 @@ namespace EldaLor.UIFramework
             {
                 // The dialog saves the setting elsewhere. The config is reloaded and the cached
                 // flag re-read so the next opening of the dialog starts from the saved value.
-                CustomConfig.InitConfig();//32481 如果保存了现金抽屉的设置，则重新加载一下
+                CustomConfig.InitConfig();// 如果保存了现金抽屉的设置，则重新加载一下
                 isopenauto = CustomConfig.MyMonneyBoxOpenAuto;
             }
         }
@@ -728,7 +727,7 @@ namespace EldaLor.UIFramework
             {
                 // Any failure from the message service counts as no data, and the method returns
                 // without touching the status bar.
-                tempDs = webService.GetByReceiver(pos.Win32UICommon.GlobalVars.UserId.ToString());//31181
+                tempDs = webService.GetByReceiver(pos.Win32UICommon.GlobalVars.UserId.ToString());
             }
             catch
             {

@@ -113,9 +113,9 @@ namespace POS
             }
             else
             {
-                UIApp mainform = new UIApp();
-                mainform.FrmObjLogin = new LoginNewForm();
-                mainform.Main(args);
+                UIApp uiApp = new UIApp();
+                uiApp.FrmObjLogin = new LoginNewForm();
+                uiApp.Main(args);
             }
         }
 
@@ -157,40 +157,40 @@ namespace POS
         private static void CurrentDomain_UnhandledException(object sender, UnhandledExceptionEventArgs e)
         {
             Exception ex = (Exception)e.ExceptionObject;
-            string errTitle = string.Empty;
+            string errMsg = string.Empty;
             // ThreeTire mode adds the source and stack trace; other modes show only the message.
             if (currentRunMode == ApplicatonRunMode.ThreeTire)
             {
-                errTitle = "系统错误：" + ex.Message +
+                errMsg = "系统错误：" + ex.Message +
                             "\n\n\n请重试或联系系统管理员，或检查是否有新版本！\n\n\n详细信息：\n\n错误对象: " + ex.Source + "\n堆栈跟踪：" + ex.StackTrace;
             }
             else
             {
-                errTitle = "系统错误：" + ex.Message +
+                errMsg = "系统错误：" + ex.Message +
                             "\n\n\n请重试或联系系统管理员，或检查是否有新版本！";
             }
             // Logged before the message box, which blocks until the user closes it.
-            LogHelper.RunLogger(errTitle);
+            LogHelper.RunLogger(errMsg);
 
-            MessageBox.Show(errTitle);
+            MessageBox.Show(errMsg);
         }
 
         private static void Application_ThreadException(object sender, System.Threading.ThreadExceptionEventArgs e)
         {
             Exception ex = e.Exception;
-            string errTitle = string.Empty;
+            string errMsg = string.Empty;
             if (currentRunMode == ApplicatonRunMode.ThreeTire)
             {
-                errTitle = "系统错误：" + ex.Message +
+                errMsg = "系统错误：" + ex.Message +
                             "\n\n\n请重试或联系系统管理员，或检查是否有新版本！\n\n\n详细信息：\n\n错误对象: " + ex.Source + "\n堆栈跟踪：" + ex.StackTrace;
             }
             else
             {
-                errTitle = "系统错误：" + ex.Message +
+                errMsg = "系统错误：" + ex.Message +
                             "\n\n\n请重试或联系系统管理员，或检查是否有新版本！";
             }
-            LogHelper.RunLogger(errTitle);
-            MessageBox.Show(errTitle);
+            LogHelper.RunLogger(errMsg);
+            MessageBox.Show(errMsg);
         }
         #endregion
     }
