@@ -56,11 +56,11 @@ namespace pelvoria.WinPosTrans
 		/// 必需的设计器变量。
 		/// </summary>
 		private System.ComponentModel.IContainer components;
-		private const string MYSHOWTEXT = "无法连接服务器.\n可能是网络不通或配置错误.";
+		private const string CANNOT_CONNECT_MSG = "无法连接服务器.\n可能是网络不通或配置错误.";
 		/// <summary>
 		/// Holding the Mutex in a field keeps the named mutex owned for as long as the form lives.
 		/// </summary>
-		private System.Threading.Mutex mytex;
+		private System.Threading.Mutex instanceMutex;
 		private bool mutex_created;
 		public bool app_exit = false;
 		//Ws Object
@@ -78,13 +78,13 @@ namespace pelvoria.WinPosTrans
 			InitializeComponent();
 
 			//检查应用程序实例
-			this.mytex = new System.Threading.Mutex(true, "BMSPosTrans", out this.mutex_created);
+			this.instanceMutex = new System.Threading.Mutex(true, "BMSPosTrans", out this.mutex_created);
 			// Another process already owns the named mutex, so this instance closes at once.
 			// _formstate is only created past this point, so only the first instance gets it.
 			if (mutex_created == false)
 			{
 				this.app_exit = true;
-				this.mytex.WaitOne(0, false);
+				this.instanceMutex.WaitOne(0, false);
 				this.Close();
 				Application.Exit();
 				return;
@@ -359,7 +359,7 @@ namespace pelvoria.WinPosTrans
 			this.btnHideFrm.Size = new System.Drawing.Size(96, 30);
 			this.btnHideFrm.TabIndex = 6;
 			this.btnHideFrm.Text = "隐藏窗口";
-			this.btnHideFrm.Click += new System.EventHandler(this.btnExitApp_Click);
+			this.btnHideFrm.Click += new System.EventHandler(this.btnHideFrm_Click);
 			// 
 			// netTimer
 			// 
@@ -457,7 +457,7 @@ namespace pelvoria.WinPosTrans
 		/// <summary>
 		/// This only hides the form. The timers keep running and the tray icon stays.
 		/// </summary>
-		private void btnExitApp_Click(object sender, System.EventArgs e)
+		private void btnHideFrm_Click(object sender, System.EventArgs e)
 		{
 			this.Hide();
 		}
@@ -558,19 +558,19 @@ namespace pelvoria.WinPosTrans
 		{
 			this.Cursor = Cursors.WaitCursor;
 			pos.ClientConfig.XmlAppConfig.LoadServerURL();
-			bool a = XmlAppConfig.PcOnlineNow;
-			bool b = this.CheckInterNet();
+			bool wasOnline = XmlAppConfig.PcOnlineNow;
+			bool isOnline = this.CheckInterNet();
 			// PcOnlineNow is written, and LoadPcOnline called, only when the probe result differs
 			// from the stored value. Comparing the two strings is the same as comparing the two
 			// bools.
-			if (b.ToString() != a.ToString())
+			if (isOnline.ToString() != wasOnline.ToString())
 			{
-				XmlAppConfig.PcOnlineNow = b;
+				XmlAppConfig.PcOnlineNow = isOnline;
 				XmlAppConfig.LoadPcOnline();
 			}
 			if (XmlAppConfig.PcOnlineNow == false)
 			{
-				MessageBox.Show(MYSHOWTEXT);
+				MessageBox.Show(CANNOT_CONNECT_MSG);
 				this.Cursor = Cursors.Default;
 				return;
 			}
@@ -697,11 +697,11 @@ namespace pelvoria.WinPosTrans
 			this.lblDownText.Text = string.Empty;
 			if (this._formstate.IsTransRun)
 			{
-				bool a = XmlAppConfig.PcOnlineNow;
-				bool b = this.CheckInterNet();
-				if (b.ToString() != a.ToString())
+				bool wasOnline = XmlAppConfig.PcOnlineNow;
+				bool isOnline = this.CheckInterNet();
+				if (isOnline.ToString() != wasOnline.ToString())
 				{
-					XmlAppConfig.PcOnlineNow = b;
+					XmlAppConfig.PcOnlineNow = isOnline;
 					XmlAppConfig.LoadPcOnline();
 				}
 				if (XmlAppConfig.PcOnlineNow == false)
@@ -728,11 +728,11 @@ namespace pelvoria.WinPosTrans
 				// skip its work. That can happen while the start handlers below show a MessageBox
 				// and pump messages. The flag is set again at the end.
 				this._formstate.IsNetRun = false;
-                                bool a = XmlAppConfig.PcOnlineNow;
-                                bool b = this.CheckInterNet();
-                                if (b.ToString() != a.ToString())
+                                bool wasOnline = XmlAppConfig.PcOnlineNow;
+                                bool isOnline = this.CheckInterNet();
+                                if (isOnline.ToString() != wasOnline.ToString())
                                 {
-                                        XmlAppConfig.PcOnlineNow = b;
+                                        XmlAppConfig.PcOnlineNow = isOnline;
                                         XmlAppConfig.LoadPcOnline();
                                 }
                                 // When the server is reachable, stopped services restart. When it
@@ -772,7 +772,7 @@ namespace pelvoria.WinPosTrans
 			// Manual runs probe the server but never change PcOnlineNow.
 			if (this.CheckInterNet() == false)
 			{
-				MessageBox.Show(MYSHOWTEXT);
+				MessageBox.Show(CANNOT_CONNECT_MSG);
 				this.Cursor = Cursors.Default;
 				return;
 			}
@@ -838,7 +838,7 @@ namespace pelvoria.WinPosTrans
             this.lblUpText.Text = string.Empty;
             if (this.CheckInterNet() == false)
             {
-                MessageBox.Show(MYSHOWTEXT);
+                MessageBox.Show(CANNOT_CONNECT_MSG);
                 this.Cursor = Cursors.Default;
                 return;
             }
@@ -864,16 +864,16 @@ namespace pelvoria.WinPosTrans
         {
             this.Cursor = Cursors.WaitCursor;
             pos.ClientConfig.XmlAppConfig.LoadServerURL();
-            bool a = XmlAppConfig.PcOnlineNow;
-            bool b = this.CheckInterNet();
-            if (b.ToString() != a.ToString())
+            bool wasOnline = XmlAppConfig.PcOnlineNow;
+            bool isOnline = this.CheckInterNet();
+            if (isOnline.ToString() != wasOnline.ToString())
             {
-                XmlAppConfig.PcOnlineNow = b;
+                XmlAppConfig.PcOnlineNow = isOnline;
                 XmlAppConfig.LoadPcOnline();
             }
             if (XmlAppConfig.PcOnlineNow == false)
             {
-                MessageBox.Show(MYSHOWTEXT);
+                MessageBox.Show(CANNOT_CONNECT_MSG);
                 this.Cursor = Cursors.Default;
                 return;
             }
@@ -900,11 +900,11 @@ namespace pelvoria.WinPosTrans
             this.lblDownText.Text = string.Empty;
             if (this._formstate.IsDownRun)
             {
-                bool a = XmlAppConfig.PcOnlineNow;
-                bool b = this.CheckInterNet();
-                if (b.ToString() != a.ToString())
+                bool wasOnline = XmlAppConfig.PcOnlineNow;
+                bool isOnline = this.CheckInterNet();
+                if (isOnline.ToString() != wasOnline.ToString())
                 {
-                    XmlAppConfig.PcOnlineNow = b;
+                    XmlAppConfig.PcOnlineNow = isOnline;
                     XmlAppConfig.LoadPcOnline();
                 }
                 if (XmlAppConfig.PcOnlineNow == false)

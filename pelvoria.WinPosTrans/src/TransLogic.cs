@@ -455,13 +455,13 @@ namespace pelvoria.WinPosTrans
             DownAccess mydown = new DownAccess(XmlAppConfig.StoreId, true);
             bool b = mydown.MyDownObj.UpdateRowVersBeforeDown();
 
-            TSysParmPWSWse objparm159 = new TSysParmPWSWse();
-            objparm159.Url = XmlAppConfig.ServerURL + "OnLineSOS/TSysParmPWS.asmx";
-            objparm159.SetPolicy(new pos.ClientTransfer.ZipPolicyClient());
+            TSysParmPWSWse parmService = new TSysParmPWSWse();
+            parmService.Url = XmlAppConfig.ServerURL + "OnLineSOS/TSysParmPWS.asmx";
+            parmService.SetPolicy(new pos.ClientTransfer.ZipPolicyClient());
             try
             {
-                string s159 = objparm159.GetDataStringById("1801");
-                if (s159.ToUpper() == "YES")
+                string pandStoreChargeValue = parmService.GetDataStringById("1801");
+                if (pandStoreChargeValue.ToUpper() == "YES")
                 {
                     if (!XmlPosConfig.PandStoreCharge)
                     {
@@ -485,7 +485,7 @@ namespace pelvoria.WinPosTrans
 
             try
             {
-                string s = objparm159.GetDataStringById("1104");
+                string s = parmService.GetDataStringById("1104");
                 if (s.ToUpper().Trim() != "NO")//YES
                 {
                     if (!XmlPosConfig.IsUnitedPrice)
@@ -558,8 +558,7 @@ namespace pelvoria.WinPosTrans
             }
             if (IsUnitedPrice())
             {
-                bool bb = MCopyStylePriceData();
-                if (bb) downSuccCount++;
+                if (MCopyStylePriceData()) downSuccCount++;
             }
             else
             {

@@ -84,7 +84,7 @@ namespace Program.Tests.Transfer
             // the service timers stop (the program's end would end them; they would probe and write the settings later).
             foreach (TransForm tool in Tools)
             {
-                Release(Field<Mutex>(tool, "mytex"));
+                Release(Field<Mutex>(tool, "instanceMutex"));
                 foreach (string timer in new[] { "fsTimer", "netTimer", "downTimer" }) Field<System.Timers.Timer>(tool, timer).Dispose();
             }
             Tools.Clear();
@@ -120,7 +120,7 @@ namespace Program.Tests.Transfer
                 TransForm tool = events[key] == null ? null : events[key].Target as TransForm;
                 if (tool != null && !tool.IsDisposed && !tool.IsHandleCreated)
                 {
-                    Release(Field<Mutex>(tool, "mytex"));
+                    Release(Field<Mutex>(tool, "instanceMutex"));
                     icon.Dispose();
                 }
             }
@@ -394,12 +394,7 @@ namespace Program.Tests.Transfer
             driver.Check();
             Assert.StartsWith("更改时间选项", driver.Messages.Single());
             Assert.Equal("45", PosStartTests.Setting("PelvoriaConfig.xml", "DownInterval"));
-            Assert.Equal(45, XmlPelvoriaConfigOf("DownInterval"));
-        }
-
-        private static int XmlPelvoriaConfigOf(string name)
-        {
-            return (int)typeof(pos.ClientConfig.XmlPelvoriaConfig).GetField(name).GetValue(null);
+            Assert.Equal(45, pos.ClientConfig.XmlPelvoriaConfig.DownInterval);
         }
     }
 }
