@@ -634,7 +634,7 @@ namespace pos.Win32UIOnOperate
             int itotalpreqty = 0;
             int itotaloutqty = 0;
             int itotalrealqty = 0;
-            double itotalmoney = 0;
+            double totalMoney = 0;
 
             foreach (DataRow dr in _dtdata.Tables[BindedTableName].Rows)
             {
@@ -648,7 +648,7 @@ namespace pos.Win32UIOnOperate
                         // The amount always uses PreQty, even when charging. For FPrice 59.5 × 2
                         // plus 30 × 1, the amount is 149. A row whose price or quantity cannot be
                         // parsed is left out of the amount.
-                        itotalmoney += double.Parse(dr["FPrice"].ToString()) * int.Parse(dr["PreQty"].ToString());
+                        totalMoney += double.Parse(dr["FPrice"].ToString()) * int.Parse(dr["PreQty"].ToString());
                     }
                     catch
                     {
@@ -660,7 +660,7 @@ namespace pos.Win32UIOnOperate
             lblTotalPreQty.Text = itotalpreqty.ToString();
             lblTotalOutQty.Text = itotaloutqty.ToString();
             // "c" formats with the current culture's currency symbol.
-            lblTotalPrice.Text = itotalmoney.ToString("c");
+            lblTotalPrice.Text = totalMoney.ToString("c");
         }
 
         /// <summary>
@@ -942,7 +942,7 @@ namespace pos.Win32UIOnOperate
 
             // 检查账面数量和出库数量是否有差异
             this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
-            bool meq = true;
+            bool qtyMatches = true;
             foreach (DataRow dr in _dtdata.Tables["TBusSalRetDt"].Rows)
             {
                 if (dr.RowState != DataRowState.Deleted)
@@ -951,12 +951,12 @@ namespace pos.Win32UIOnOperate
                     // triggers the prompt below, for example PreQty 5 with QtyOut 4.
                     if (int.Parse(dr["QtyOut"].ToString()) != int.Parse(dr["PreQty"].ToString()))
                     {
-                        meq = false;
+                        qtyMatches = false;
                         break;
                     }
                 }
             }
-            if (!meq)
+            if (!qtyMatches)
             {
                 // Button2 makes No the default, so pressing Enter on this prompt cancels the
                 // charge.

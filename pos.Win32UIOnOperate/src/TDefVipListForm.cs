@@ -647,16 +647,16 @@ namespace pos.Win32UIOnOperate
 		/// </summary>
 		private void BindDataSet()
 		{
-			string myid;
+			string cardNo;
 			if ( maindv !=null )
 			{
 				extraGrid1.BindGrid( maindv );
 				if ( maindv.Count >0)
 				{
-					myid = Convert.ToString(maindv[0]["CardNo"]);
+					cardNo = Convert.ToString(maindv[0]["CardNo"]);
 					// History shown below is for maindv[0], the first row in sort order (valid,
 					// CardNo, Store) after filtering.
-					valuedt = bll.ExecuteDataSet(string.Format("select * from TDefCardValueView where cardno = '{0}'",SqlText(myid))).Tables[0];
+					valuedt = bll.ExecuteDataSet(string.Format("select * from TDefCardValueView where cardno = '{0}'",SqlText(cardNo))).Tables[0];
 					valuedt.TableName = "TDefCardValueView";
 
 					extraGrid2.BindGrid( valuedt );

@@ -1090,7 +1090,7 @@ namespace pos.WinFacade
 			// Column 6 is op_date in the column order set by InitRefextraGrid, and it is passed on
 			// as OprDate. Print and reversal read cells by index, so reordering those columns
 			// changes what they read.
-			string opr = RefextraGrid[RefextraGrid.CurrentRowIndex, 6].ToString();//操作员
+			string opDate = RefextraGrid[RefextraGrid.CurrentRowIndex, 6].ToString();//录入时间
 			DataRow RetailRow = null;
 
 			foreach(DataRow dr in _refData.Tables["td_saled"].Rows)
@@ -1114,7 +1114,6 @@ namespace pos.WinFacade
 			double dcCustomerPay = 0;           //付款额
 			double dcCustomerback = 0;          //找零额
 			double dcPaywayAnotherAmount = 0;     //其他付款方式合计
-			string printOPR = opr;
 			
 
 			// The first payment row is printed on its own. All later rows are joined with spaces
@@ -1125,21 +1124,19 @@ namespace pos.WinFacade
 			// 计算付款额
 			for(int iRow = 0; iRow < PaywayextraGrid.VisibleRowCount ; ++iRow)
 			{				
-				double outText = double.Parse(PaywayextraGrid[iRow, 1].ToString());
+				double payAmount = double.Parse(PaywayextraGrid[iRow, 1].ToString());
 				
 				if (iRow > 0)
 				{
 					paywayStr = paywayStr + PaywayextraGrid[iRow, 0].ToString() + " ";
-					dcPaywayAnotherAmount = dcPaywayAnotherAmount + outText;
+					dcPaywayAnotherAmount = dcPaywayAnotherAmount + payAmount;
 				}
 
-				dcCustomerPay = dcCustomerPay + outText;
+				dcCustomerPay = dcCustomerPay + payAmount;
 			}
 			// 计算总原价
 			DataSet curAllRetail = dataBack.Copy();
-			tc_styleBL objStyleSvc = new tc_styleBL();
-			DataSet styleDataSet = objStyleSvc.GetDataAll();
-			double TSumPrice = dcCustomerPay;
+			DataSet styleDataSet = new tc_styleBL().GetDataAll();
             int iTotalQty = 0;
 			double oSumPrice = 0;
 			if( styleDataSet != null )
@@ -1167,8 +1164,7 @@ namespace pos.WinFacade
 				}
 			}
             DataSet curAllRetail1 = curAllRetail.Copy();
-            TBusVouchersUseBL blVouchUses = new TBusVouchersUseBL();
-            TBusVouchersUseData vouchData = blVouchUses.GetDataByMasterID(refNo);
+            TBusVouchersUseData vouchData = new TBusVouchersUseBL().GetDataByMasterID(refNo);
             foreach (DataRow dr in vouchData.Tables["TBusVouchersUse"].Rows)
             {
                 if (dr.RowState == DataRowState.Deleted) continue;
@@ -1197,9 +1193,9 @@ namespace pos.WinFacade
 			posHuiDouReport.PayWayAmount1 = dcPaywayAmount1.ToString("c");
 
 			posHuiDouReport.PayWayAnotherAmount = dcPaywayAnotherAmount.ToString("c");			
-			posHuiDouReport.OprDate = printOPR;
+			posHuiDouReport.OprDate = opDate;
 			posHuiDouReport.TotalOldAmountText = oSumPrice.ToString("c");
-			posHuiDouReport.TotalAmountText = TSumPrice.ToString("c");
+			posHuiDouReport.TotalAmountText = dcCustomerPay.ToString("c");
 
 			posHuiDouReport.VipCardNo = vip;
 			posHuiDouReport.CustomerBack = dcCustomerback;			
@@ -1284,7 +1280,7 @@ namespace pos.WinFacade
                 }
 
                 DataRow drTemp = refunData.Tables["td_saled"].Rows[0];
-                string strCurrDate = drTemp["post_date"].ToString();
+                string strPostDate = drTemp["post_date"].ToString();
 
                 #region
 
@@ -1294,7 +1290,7 @@ namespace pos.WinFacade
                     // receipts not before the stock month. The check compares the first seven
                     // characters as text, so both sides must use the same zero-padded year-month
                     // form.
-                    if (strCurrDate.Substring(0, 7).CompareTo(StrFormat.
+                    if (strPostDate.Substring(0, 7).CompareTo(StrFormat.
                         GetDateShortDateString(System.DateTime.Now).Substring(0, 7)) < 0)
                     {
                         MessageBox.Show(this, "离线状态时，冲红只能冲本月单据。",
@@ -1305,7 +1301,7 @@ namespace pos.WinFacade
                 }
                 else
                 {
-                    if (strCurrDate.Substring(0, 7).CompareTo(OnLineGlobals.SysStockMonthString) < 0)
+                    if (strPostDate.Substring(0, 7).CompareTo(OnLineGlobals.SysStockMonthString) < 0)
                     {
                         MessageBox.Show(this, "单据日期小于当前库存月。",
                            "信息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
@@ -1329,15 +1325,15 @@ namespace pos.WinFacade
                 }
 
                 pos.ClientLogic.sys_parmBL blParm = new pos.ClientLogic.sys_parmBL();
-                string strLowWanted = "";//储值卡付款方式代码
-                string strHYCWantred = "";//会员卡付款方式代码
+                string depositCardPayway = "";//储值卡付款方式代码
+                string memberCardPayway = "";//会员卡付款方式代码
 
                 try
                 {
                     // P008 gives the stored-value card payway code and P010 the member card code.
                     // Both feed the filter below.
-                    strLowWanted = blParm.GetSysParmByID("P008");
-                    strHYCWantred = blParm.GetSysParmByID("P010");
+                    depositCardPayway = blParm.GetSysParmByID("P008");
+                    memberCardPayway = blParm.GetSysParmByID("P010");
                 }
                 catch
                 {
@@ -1346,7 +1342,7 @@ namespace pos.WinFacade
                 }
 
                 //从付款表明细中查询是否包含有低值卡，中含有储值卡/会员卡的付款方式
-                DataRow[] payResult = payData.Tables["td_saled_dt1"].Select(string.Format("payway = '{0}' or payway = '{1}'", strLowWanted, strHYCWantred));
+                DataRow[] payResult = payData.Tables["td_saled_dt1"].Select(string.Format("payway = '{0}' or payway = '{1}'", depositCardPayway, memberCardPayway));
                 bool hasPay = payResult.Length > 0;   //不等于0表示存在
                 // A reversal that involves card payments is refused offline, because the card
                 // balances below are restored only on the online path.
@@ -1512,7 +1508,7 @@ namespace pos.WinFacade
                             #region
                             if (hasPay && XmlAppConfig.PcOnlineNow)
                             {
-                                ProxyTTDbHelper wd = new ProxyTTDbHelper();
+                                ProxyTTDbHelper dbHelper = new ProxyTTDbHelper();
                                 // payResult holds the original receipt's card rows, so paynum is
                                 // still positive here. For example, paynum 30 lowers the
                                 // stored-value useamount by 30, or raises the member card baseamt
@@ -1524,18 +1520,18 @@ namespace pos.WinFacade
                                     string curPayway = Convert.ToString(dr["payway"]);
                                     string cardNo = dr["PrePayId"].ToString().Replace("'", "''");
                                     string userId = Convert.ToString(GlobalVars.UserId).Replace("'", "''");
-                                    if (curPayway == strLowWanted)
+                                    if (curPayway == depositCardPayway)
                                     {
-                                        wd.ExecuteNonQuery(string.Format(@"
+                                        dbHelper.ExecuteNonQuery(string.Format(@"
 update tbusdeposit set useamount = useamount - {1} where customerno = '{0}';
 INSERT INTO dbo.TBusDepositLog(CardNo ,LogDate ,Active ,Creater ,CreateDate ,Memo ,Amt)
 VALUES  ( '{0}',GETDATE(),'POS冲红','{2}',GETDATE(),'{3}','{1}');",
                                             cardNo, Convert.ToDecimal(dr["paynum"]),
                                             userId, string.Format("POS冲红减去储值卡[{0}]的消费金额[{1}]", dr["PrePayId"], dr["paynum"]).Replace("'", "''")));
                                     }
-                                    if (curPayway == strHYCWantred)
+                                    if (curPayway == memberCardPayway)
                                     {
-                                        wd.ExecuteNonQuery(string.Format(@"
+                                        dbHelper.ExecuteNonQuery(string.Format(@"
 update tdefcard set baseamt = baseamt + {1} where cardno = '{0}';
 INSERT INTO TDefCardLog(CardNo,LogDate,Active,Creater,CreateDate,Memo) VALUES ('{0}',GETDATE(),'POS冲红','{2}',GETDATE(),'{3}');",
                                           cardNo, Convert.ToDecimal(dr["paynum"]), userId, string.Format("POS冲红增加会员卡[{0}]的消费刷卡金额[{1}]", dr["PrePayId"], dr["paynum"]).Replace("'", "''")));
@@ -1558,7 +1554,7 @@ INSERT INTO TDefCardLog(CardNo,LogDate,Active,Creater,CreateDate,Memo) VALUES ('
                                 {
                                     try
                                     {
-                                        DataTable dbPayType = ((DataSet)(new tc_paywayBL()).GetDataAll()).Tables["tc_payway"];
+                                        DataTable dbPayType = new tc_paywayBL().GetDataAll().Tables["tc_payway"];
                                         foreach (DataRow dr in dbPayType.Rows)
                                         {
                                             hResult = SCLOHelper.SendPaymentType(Convert.ToString(dr["payway"]), Convert.ToString(dr["describ"]));
@@ -1642,12 +1638,12 @@ INSERT INTO TDefCardLog(CardNo,LogDate,Active,Creater,CreateDate,Memo) VALUES ('
                             // instead of calling per line.
                             if (XmlAppConfig.IsUserInterSCLO == 2)
                             {
-                                double noneSaleTic = 0;
+                                double card = 0;
                                 double dMasterAmt = 0;
-                                double dReceiptAmt = 0;
-                                double dZeroReceiptAmt = 0;
+                                double other = 0;
+                                double cash = 0;
                                 double dMasterDisAmt = 0;
-                                double dDetailDisAmt = 0;
+                                double coupon = 0;
 
                                 foreach (DataRow dr in mytd_sale.Tables["td_saled_dt"].Rows)
                                 {
@@ -1670,19 +1666,19 @@ INSERT INTO TDefCardLog(CardNo,LogDate,Active,Creater,CreateDate,Memo) VALUES ('
                                     double dPayAmt = Convert.ToDouble(dr["paynum"]);
                                     if (payway == 1)     //零售付款
                                     {
-                                        dZeroReceiptAmt += dPayAmt;
+                                        cash += dPayAmt;
                                     }
                                     else if (payway == 2 || payway == 3)     //预付款/提货金额
                                     {
-                                        noneSaleTic += dPayAmt;
+                                        card += dPayAmt;
                                     }
                                     else if (payway == 5)     //购物券
                                     {
-                                        dDetailDisAmt += dPayAmt;
+                                        coupon += dPayAmt;
                                     }
                                     else
                                     {
-                                        dReceiptAmt += dPayAmt;
+                                        other += dPayAmt;
                                     }
                                 }
 
@@ -1699,9 +1695,9 @@ INSERT INTO TDefCardLog(CardNo,LogDate,Active,Creater,CreateDate,Memo) VALUES ('
                                     // Values are inserted in the order: time, net amount, cash,
                                     // card, other, coupon, discount. This must match the column
                                     // list above.
-                                    string strMarter = string.Format(strSql, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), dMasterAmt, dZeroReceiptAmt, noneSaleTic, dReceiptAmt, dDetailDisAmt,
+                                    string insertSql = string.Format(strSql, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), dMasterAmt, cash, card, other, coupon,
                                         dMasterDisAmt);
-                                    odCommand = new OdbcCommand(strMarter, odbConn);
+                                    odCommand = new OdbcCommand(insertSql, odbConn);
                                     odCommand.ExecuteNonQuery();
                                     odbConn.Close();
                                 }
