@@ -28,7 +28,7 @@ namespace EldaLor.ServerDataModels
             public DataColumn FactoryIdColumn { get { return Columns["FactoryId"]; } }
             public DataColumn FactoryNameColumn { get { return Columns["FactoryName"]; } }
 
-            public TDefFactoryRow FindByFactoryId(string provideId) { return FindByKey(provideId); }
+            public TDefFactoryRow FindByFactoryId(string factoryId) { return FindByKey(factoryId); }
         }
 
         public class TDefFactoryRow : TypedDataRow

@@ -124,7 +124,7 @@ namespace EldaLor.UtilityLibrary
         {
             if (null != _popup || !Enabled) return;
             TDropDown control = new TDropDown();
-            ((IDropDownUI)control).SetSelectedValue(_value);
+            control.SetSelectedValue(_value);
             InitializeDropDownControl(control);
 
             Form popup = new Form();
@@ -157,7 +157,7 @@ namespace EldaLor.UtilityLibrary
                 _popup = null;
                 if (accepted)
                 {
-                    object selected = ((IDropDownUI)control).GetSelectedValue();
+                    object selected = control.GetSelectedValue();
                     Value = (TValue)(selected is TValue ? selected : Convert.ChangeType(selected, typeof(TValue)));
                     ReturnValue();
                 }

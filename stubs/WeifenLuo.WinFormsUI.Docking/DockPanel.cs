@@ -345,7 +345,7 @@ namespace WeifenLuo.WinFormsUI.Docking
                 return;
             this.activeContent = content;
             DockContent form = content as DockContent;
-            Control pane = form == null ? null : (form.Parent as Pane ?? (Control)this.documentArea);
+            Control pane = form == null ? null : (form.Parent as Pane ?? this.documentArea);
             foreach (Control ctrl in this.Controls)
             {
                 if (ctrl is Pane)

@@ -19,7 +19,7 @@ namespace Program.Tests.BaseModule
         {
             TestDb.UseDataDirectory(dataDir);
             CommonGlobal.UserId = "ADMIN";
-            CommonGlobal.CurrentSubSystem = 8;
+            CommonGlobal.CurrentSubSystem = ENumSubSystemCode.EK_ZAZN_POS;
         }
 
         private static void Reload(string key)
