@@ -376,7 +376,7 @@ namespace EldaLor.BaseModule
                 ro["颜色"] = clrList[i];
                 for (int col = 1; col < newTable.Columns.Count; col++)
                 {
-                    // Cells start at 0 so Convert.ToInt32 on confirm never meets DBNull.
+                    // Cells start at 0; one cleared by the user counts as 0 on confirm.
                     ro[col] = 0;
                 }
                 newTable.Rows.Add(ro);
