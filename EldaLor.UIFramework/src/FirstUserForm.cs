@@ -50,7 +50,9 @@ namespace EldaLor.UIFramework
                     return;
                 }
 
-                MyUserData data = SharedInvoke.GetInvokeType<ITUser>(DataInvokeMode.Web).GetDataBySql_TAdmUser("select * from TAdmUser where UserId='" + myTextBox1.Text.Trim().Replace("'", "''") + "' ");
+                // The stored password is not fetched: the server compares it, and only the user's other columns come back.
+                string userSql = "select UserId, UserName, StoreId, StoreName, BuyerId, BuyerName from TAdmUser where UserId='" + myTextBox1.Text.Trim().Replace("'", "''") + "' ";
+                MyUserData data = SharedInvoke.GetInvokeType<ITUser>(DataInvokeMode.Web).GetDataBySql_TAdmUser(userSql);
                 if (null == data)
                 {
                     MsgBoxHelper.ShowInformation("获取用户信息出错.");
@@ -64,7 +66,7 @@ namespace EldaLor.UIFramework
                     return;
                 }
 
-                if (data.TAdmUser[0].Password != myTextBox2.Text.Trim())
+                if (SharedInvoke.GetInvokeType<ITUser>(DataInvokeMode.Web).GetDataBySql_TAdmUser(userSql + "and Password='" + myTextBox2.Text.Trim().Replace("'", "''") + "' ").TAdmUser.Rows.Count == 0)
                 {
                     MsgBoxHelper.ShowInformation("密码错误.");
                     this.DialogResult = DialogResult.None;
