@@ -242,8 +242,8 @@ namespace EldaLor.BaseModule
                 }
 			}
 
-			// This empties the whole left table once the visible rows are on the right.
-			buyerdataLeft.Clear();
+			// Only the visible rows are on the right, so only they leave the left table.
+			foreach (DataRow row in buyerdataLeft.TDefBuyer.Select(myGridLeft.MyDataSource.Filter)) row.Delete();
 			buyerdataLeft.AcceptChanges();
 			buyerdataRight.AcceptChanges();
 		}

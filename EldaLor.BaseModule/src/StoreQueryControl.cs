@@ -251,8 +251,8 @@ namespace EldaLor.BaseModule
         {
             storedataLeft.AcceptChanges();
             storedataRight.AcceptChanges();
-            // Only rows shown by the current left filter are copied, and Clear then empties the
-            // whole left table, hidden rows included.
+            // Only rows shown by the current left filter are copied, and only they leave the left
+            // table; hidden rows stay.
             foreach (DataGridViewRow gridrow in myGridLeft.Rows)
             {
                 MyStoreData.TDefStoreRow store = (MyStoreData.TDefStoreRow)((DataRowView)gridrow.DataBoundItem).Row;
@@ -275,7 +275,7 @@ namespace EldaLor.BaseModule
                 }
             }
 
-            storedataLeft.Clear();
+            foreach (DataRow row in storedataLeft.TDefStore.Select(myGridLeft.MyDataSource.Filter)) row.Delete();
             storedataLeft.AcceptChanges();
             storedataRight.AcceptChanges();
         }

@@ -308,9 +308,9 @@ namespace EldaLor.BaseModule
 
             }
 
-            // Clear empties every table in styledataLeft, including rows the current filter hides.
-            // Only the visible grid rows were copied across above.
-            styledataLeft.Clear();
+            // Only the rows the current filter shows were copied across, so only they leave the
+            // left list. Hidden styles and the SKUs the imports look up stay.
+            foreach (DataRow row in styledataLeft.TDefStyle.Select(myGridLeft.MyDataSource.Filter)) row.Delete();
 
             styledataLeft.AcceptChanges();
             styledataRight.AcceptChanges();

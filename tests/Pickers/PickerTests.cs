@@ -52,6 +52,15 @@ namespace Program.Tests.Pickers
             owner.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(owner, new object[] { owner, EventArgs.Empty });
         }
 
+        /// <summary>Types the text into a text box field and presses Enter there.</summary>
+        internal static void TypeAndEnter(object owner, string field, string text)
+        {
+            TextBox box = FormDriver.Get<TextBox>(owner, field);
+            box.Text = text;
+            typeof(Control).GetMethod("OnKeyPress", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(box, new object[] { new KeyPressEventArgs('\r') });
+            Application.DoEvents();
+        }
+
         private static void Click(object owner, string button)
         {
             FormDriver.Get<Button>(owner, button).PerformClick();
@@ -159,6 +168,10 @@ namespace Program.Tests.Pickers
             Click(query, "buttonQuery");
             Assert.Equal(new[] { "S02" }, Column(FormDriver.Get<DataGridView>(query, "myGridLeft"), 0));
             Click(query, "button2RightAll");
+            // The stores the filter hid stay on the left.
+            FormDriver.Get<CheckBox>(query, "cbInputStore").Checked = true;
+            TypeAndEnter(query, "textStore", "S");
+            Assert.Equal(new[] { "S01" }, Column(FormDriver.Get<DataGridView>(query, "myGridLeft"), 0));
             Click(form, "buttonOK");
             Assert.Equal(new object[] { "S02", DialogResult.OK }, new object[] { form.ReturnStores, form.DialogResult });
         }
@@ -174,6 +187,9 @@ namespace Program.Tests.Pickers
             Click(query, "buttonQuery");
             Click(query, "button2RightAll");
             Assert.Equal("B01", query.MakeSelectedBuyerIds());
+            FormDriver.Get<CheckBox>(query, "cbInputBuyerId").Checked = true;
+            TypeAndEnter(query, "textBuyerId", "H");
+            Assert.Equal(new[] { "HQ" }, Column(FormDriver.Get<DataGridView>(query, "myGridLeft"), 0));
         }
 
         [Fact]
