@@ -56,6 +56,7 @@ namespace EldaLor.BaseModule
             this.textStyle.Name = "textStyle";
             this.textStyle.Size = new System.Drawing.Size(184, 21);
             this.textStyle.TabIndex = 21;
+            this.textStyle.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.textStyle_KeyPress);
             // 
             // cbAllStyle
             // 

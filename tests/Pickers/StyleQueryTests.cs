@@ -45,7 +45,11 @@ namespace Program.Tests.Pickers
             host.Show();
             Application.DoEvents();
             Assert.Equal(new[] { "ST001", "ST002" }, Left(q));
+            // Moving all takes the shown styles only: the expired one stays on the left.
+            FormDriver.Get<Button>(q, "button2RightAll").PerformClick();
             FormDriver.Get<CheckBox>(q, "checkOutDate").Checked = true;
+            Assert.Equal(new[] { "ST900" }, Left(q));
+            FormDriver.Get<Button>(q, "button2LeftAll").PerformClick();
             Assert.Equal(new[] { "ST001", "ST002", "ST900" }, Left(q));
 
             FormDriver.Get<RadioButton>(q, "rbAll").Checked = true;
@@ -83,6 +87,18 @@ namespace Program.Tests.Pickers
             }
             Directory.Delete(dir, true);
             Assert.Equal("SKU = ST00101M,ST00201L", q.MakeSelectedStyles());
+        }
+
+        [Fact]
+        public void StyleListShowsTheStylesOfTheTypedPrefixOnEnter()
+        {
+            StyleQueryViewControl q = new StyleQueryViewControl { Dock = DockStyle.Fill };
+            host.Controls.Add(q);
+            host.Show();
+            Application.DoEvents();
+            FormDriver.Get<CheckBox>(q, "cbInputStyle").Checked = true;
+            PickerTests.TypeAndEnter(q, "textStyle", "ST002");
+            Assert.Equal("ST002", q.MakeSelectedStyles());
         }
     }
 }
