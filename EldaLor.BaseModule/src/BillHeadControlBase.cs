@@ -157,12 +157,12 @@ namespace EldaLor.BaseModule
             string sName = inputName.Trim().ToLower();
             // A field named billdate must be a DateTimePicker, or the cast throws. Its MinDate
             // comes from a year-month system value with "-01" appended, so "2020-03" becomes
-            // 2020-03-01.
+            // 2020-03-01. An empty or unreadable value leaves the picker's own MinDate.
             if (sName.ToLower() == "billdate")
             {
                 DateTime tmpDate;
-                DateTime.TryParse(SharedCacheData.GetValue<MySysParameterData>("MySysParameterCache").TSysParm.FindByParmId("1506").ParmValue + "-01", out tmpDate);
-                ((DateTimePicker)inputCtl).MinDate = tmpDate;
+                if (DateTime.TryParse(SharedCacheData.GetValue<MySysParameterData>("MySysParameterCache").TSysParm.FindByParmId("1506").ParmValue + "-01", out tmpDate))
+                    ((DateTimePicker)inputCtl).MinDate = tmpDate;
             }
             inputCtl.Tag = sName;
             // With inputAutoAdd false, the control is tagged but no parameter is registered, so
